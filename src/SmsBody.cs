@@ -1,0 +1,159 @@
+using System;
+using System.IO;
+
+namespace ZalviRa
+{
+    public sealed class SmsBody
+    {
+        public string Phone;
+        public string TimeOfArrived;
+        public string Message;
+
+        /// <summary>
+        /// Field order is Message, Phone, TimeOfArrived; Deserialize must read in the same order.
+        /// BinaryWriter throws on a null string.
+        /// </summary>
+        static public void Serialize(BinaryWriter file, SmsBody data)
+        {
+            file.Write(data.Message);
+            file.Write(data.Phone);
+            file.Write(data.TimeOfArrived);
+        }
+
+        static public SmsBody Deserialize(BinaryReader file)
+        {
+            SmsBody data = new SmsBody
+            {
+                Message = file.ReadString(),
+                Phone = file.ReadString(),
+                TimeOfArrived = file.ReadString()
+            };
+            return data;
+        }
+
+        public SmsBody()
+        {
+            Phone = "";
+            TimeOfArrived = "";
+            Message = "";
+        }
+
+        /// <summary>
+        /// Swaps each pair of characters, as semi-octet BCD fields in PDU SMS are nibble-swapped,
+        /// e.g. "2143" becomes "1234". Needs an even length or it throws.
+        /// </summary>
+        static private string reverseString(string text)
+        {
+            string x = "";
+            for (int i = 0; i < text.Length; i += 2)
+            {
+                x += text[i + 1];
+                x += text[i];
+            }
+            return x;
+        }
+
+        static private string GetPhone(string text)
+        {
+            // Odd-length numbers are padded with an 'F' nibble, which is stripped here.
+            text = '+' + text.TrimEnd('F');
+            return text;
+        }
+
+        /// <summary>
+        /// Input is 14 swapped digits YYMMDDhhmmss plus zone; output is "DD.MM.20YY hh:mm:ss", and
+        /// the time-zone byte is dropped.
+        /// </summary>
+        static private string GetTimeArrive(string text)
+        {
+            string revText = reverseString(text);
+            return (revText.Substring(4, 2) + '.' + revText.Substring(2, 2) + ".20" +
+                revText.Substring(0, 2) + ' ' + revText.Substring(6, 2) + ':' +
+                revText.Substring(8, 2) + ':' + revText.Substring(10, 2));
+        }
+
+        /// <summary>
+        /// Unpacks GSM 7-bit packed septets: each pass shifts the whole buffer left by one bit,
+        /// carrying bit 7 of the previous byte in, so after the passes every byte holds one septet
+        /// in its low 7 bits. Work is quadratic in the buffer length.
+        /// </summary>
+        static private string DecodeBody(int messageLength, string body)
+        {
+            int bodyLength = body.Length;
+            int bytes = body.Length / 2;
+            byte[] destPtr;
+            int i, m;
+            // Eight septets fit in seven octets, so the buffer is sized for about 8/7 of the input
+            // plus slack.
+            int destLength = bytes + bytes / 8 + 15;
+
+            destPtr = new byte[destLength];
+            for (i = 0; i < destLength; i++) destPtr[i] = 0;
+            i = 0;
+            for (int j = 0; j < bodyLength; j += 2)
+                destPtr[i++] = Convert.ToByte(body.Substring(j, 2), 16);
+
+            // сдвигаем все биты в упакованной строке
+            for (i = 1; i < destLength; ++i)
+                for (m = destLength - 1; m >= i; --m)
+                {
+                    destPtr[m] <<= 1;
+
+                    if ((destPtr[m - 1] & 0x80) > 0)  /*if previous byte has bit 7 set */
+                        destPtr[m] |= 0x01;
+                    else
+                        destPtr[m] &= 0xFE;
+                }
+
+            string result = "";
+            for (int j = 0; j < messageLength; j++)
+                result += Convert.ToChar(destPtr[j] & 0x7F);
+            return result;
+        }
+
+        /// <summary>
+        /// Parses an SMS-DELIVER PDU hex string. Any malformed input, or a PID other than 0,
+        /// returns null.
+        /// </summary>
+        static public SmsBody Decode(string body)
+        {
+            try
+            {
+                // First octet is the SMSC info length in octets; skip it in hex characters, plus
+                // its own byte and the first PDU octet, e.g. 07 gives 14 + 4 = 18.
+                int position = (Convert.ToInt32(body.Substring(0, 2), 16) * 2) + 2 + 2;
+                // The address length counts digits, not octets; +4 skips the length and
+                // type-of-address bytes.
+                int numberLength = Convert.ToInt32(body.Substring(position, 2), 16);
+                position += 4;
+
+                // При нечетном числе учитывать конечный байт будет не нужно
+                numberLength += (numberLength % 2);
+                string number = GetPhone(reverseString(body.Substring(position, numberLength)));
+                // The +2 also skips the DCS byte after the PID, so data coding is never checked
+                // and 7-bit is assumed.
+                position += numberLength + 2; // + завершающие байты адреса
+
+                int typeofPID = Convert.ToInt32(body.Substring(position, 2), 16);
+                if (typeofPID != 0) // ???0?? PID
+                    return null;
+                position += 2;
+
+                // Таймштамп
+                string timeOfArrived = GetTimeArrive(body.Substring(position, 14));
+                position += 14;
+
+                // User data length is in septets, which DecodeBody uses as the character count.
+                int messageLength = Convert.ToInt32(body.Substring(position, 2), 16);
+                position += 2;
+                string mess = DecodeBody(messageLength, body.Substring(position, body.Length - position));
+
+                return new SmsBody { Phone = number, Message = mess, TimeOfArrived = timeOfArrived };
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
+    }
+}
