@@ -866,9 +866,9 @@ namespace ZalviRa
             finally
             {
                 Cursor = Cursors.Arrow;
-                // Any closed server port forces the disconnect path so the buttons and flags match
+                // In server mode a closed server port forces the disconnect path so the buttons and flags match
                 // the real link state.
-                if (server.IsOpen == false)
+                if (_isServer && server.IsOpen == false)
                 {
                     btDisconnectServer_Click(null, null);
                 }

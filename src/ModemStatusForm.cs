@@ -984,7 +984,7 @@ namespace ZalviRa
 
                 if (idimage >= 0x1FE)
                 {
-                    for (int i = 594; i <= 693; i++)
+                    for (int i = 596; i <= 695; i++)
                     {
                         buffer.Add(Data[i]);
                     }
