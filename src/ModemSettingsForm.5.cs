@@ -732,13 +732,13 @@ namespace ZalviRa
 
         private void CheckSendButton()
         {
-            // Tab index 2 is the server page and uses the server phone field. The button requires
+            // Server mode uses the server phone field. The button requires
             // a phone, a message body, and no validation error on that phone field.
-            btSend.Enabled = !string.IsNullOrEmpty(tabControlPanel.SelectedIndex == 2 
+            btSend.Enabled = !string.IsNullOrEmpty(_isServer 
                 ? modemPhoneServer.Text 
                 : modemPhone.Text) &&
                 !string.IsNullOrEmpty(richSMSData.Text) &&
-                errorProvider.GetError(tabControlPanel.SelectedIndex == 2 
+                errorProvider.GetError(_isServer 
                 ? modemPhoneServer 
                 : modemPhone) == "";
         }
@@ -802,7 +802,7 @@ namespace ZalviRa
 
             var listSms = PrepareSmsBody(phone, length, listBody);
 
-            var number = tabControlPanel.SelectedIndex == 2
+            var number = _isServer
                 ? modemPhoneServer.Text
                 : modemPhone.Text;
 
@@ -846,7 +846,7 @@ namespace ZalviRa
         /// </summary>
         private string GetConvertedPhoneNumber(out int length)
         {
-            var phone = tabControlPanel.SelectedIndex == 2
+            var phone = _isServer
                 ? modemPhoneServer.Text
                 : modemPhone.Text;
             if (phone.StartsWith("+"))
