@@ -1,4 +1,4 @@
-// Stand-in for the far end of ZalviRa, which this machine lacks (wire rules: /work/contract/WIRE.md):
+// Stand-in for the far end of ZalviRa, which this machine lacks (the wire rules are those of src/ModbusProvider.cs and src/ModbusGsm.cs):
 //  - the local GSM terminal on a serial line (--gsm): AT commands, CSD data calls that carry Modbus RTU to the
 //    device, voice calls, PDU-mode SMS, and the ^SYSSTART banner after the Reset job's DTR drops (seen through
 //    the log written by ptymodem.c, --dtr-log);
