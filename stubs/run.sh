@@ -14,12 +14,11 @@ mcs -nologo -out:stubs/bin/DeviceStandIn.exe stubs/DeviceStandIn.cs
 dotnet build ZalviRa.csproj -nologo -v q
 exe=$(find "$PWD/bin" -name ZalviRa.exe | head -n 1)
 [ -n "$exe" ] || { echo "no ZalviRa.exe under bin/" >&2; exit 1; }
-printf '127.0.0.1 localhost\n127.0.0.1 modem-relay.example\n' > run/hosts
 rm -f run/gsm run/rs485
 mono stubs/bin/DeviceStandIn.exe --gsm run/gsm --rs485 run/rs485 --relay-port 5201 --dtr-log run/dtr.log 2> run/standin.log &
 standin=$!
 trap 'kill $standin' EXIT
 while [ ! -e run/gsm ] || [ ! -e run/rs485 ]; do kill -0 $standin; sleep 0.2; done
 x=; [ -n "$DISPLAY" ] || x="xvfb-run -a"
-unshare -m --propagation private sh -c 'mount --bind "$1" /dev/ttyS0 && mount --bind run/hosts /etc/hosts && shift && exec "$@"' sh \
+unshare -m --propagation private sh -c 'mount --bind "$1" /dev/ttyS0 && mount --bind stubs/hosts /etc/hosts && shift && exec "$@"' sh \
     "$(readlink -f run/$line)" $x env MONO_IOMAP=all LD_PRELOAD="$PWD/stubs/bin/libptymodem.so" PTYMODEM_LOG="$PWD/run/dtr.log" mono "$exe"
