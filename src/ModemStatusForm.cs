@@ -185,9 +185,11 @@ namespace ZalviRa
         /// <param name="action">Действие по работе с сервером.</param>
         /// <param name="firmware">Полный путь к файлу прошивки.</param>
         public ModemStatusForm(string port, string modemphone, string ownphone, string baudrate, bool isServer, ModemActions action, string firmware) :
-            this(port, modemphone, ownphone, baudrate, isServer, action)
+            this(port, modemphone, ownphone, baudrate, isServer)
         {
+            _action = action;
             _firmware = firmware;
+            worker.RunWorkerAsync();
         }
 
         /// <summary>

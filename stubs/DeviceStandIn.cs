@@ -10,6 +10,7 @@
 // Other numbers get NO CARRIER (dial) or NOTCONNECTED (relay). The device is online at the relay after a
 // voice call to its number (or from the start with --online).
 // Usage: mono DeviceStandIn.exe --gsm run/gsm --rs485 run/rs485 --relay-port 5201 [--dtr-log run/dtr.log] [--online]
+//        [--flash-from 0]   the percentage the relay's server-side update starts at (one +STEP each 300 ms up to 100)
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -35,6 +36,7 @@ static class Program
                 case "--dtr-log": dtr = args[++i]; break;
                 case "--relay-port": port = int.Parse(args[++i]); break;
                 case "--online": Device.Online = true; break;
+                case "--flash-from": Relay.FlashPercent = int.Parse(args[++i]); break;
                 default: Console.Error.WriteLine("unknown argument " + args[i]); return;
             }
         }
@@ -50,7 +52,11 @@ static class Program
             new Thread(() => { while (true) r.Feed(r.Pty.Read(50)); }).Start();
         }
         if (port > 0)
-            new Thread(() => Relay.Serve(port)).Start();
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, port);
+            l.Start();
+            new Thread(() => Relay.Serve(l)).Start();
+        }
         Console.WriteLine("ready");
     }
 
@@ -232,6 +238,13 @@ static class Device
         _hold[0] = 23;              // internal temperature, degrees C
         _hold[10] = 5;              // controller station id
         _hold[11] = 0x0105;         // digital inputs: 5 V inputs 1 and 3, 24 V input 1
+        _hold[20] = 60;             // call period, GPRS timer, command check period, connection port, USpeed:
+        _hold[21] = 30;             // the form refuses 0 in these fields, which would keep "Принять изменения" disabled
+        _hold[22] = 10;
+        _hold[23] = 5000;
+        _hold[25] = 9600;
+        _hold[105] = 502;           // LAN ports
+        _hold[106] = 503;
         _hold[26] = 510;            // firmware version 5.10
         _hold[28] = 1234;           // modem serial number
         _hold[31] = 1250;           // Ubat, 12.50 V
@@ -791,12 +804,10 @@ static class Relay
 {
     static readonly string[] Commands = { "STOPWORK", "FRMWRBYSRVR", "STPFRMWRBYSRVR", "CHCKFRMWR" };
     static Socket _bound;
-    static int _flashPercent;
+    public static int FlashPercent;
 
-    public static void Serve(int port)
+    public static void Serve(TcpListener l)
     {
-        TcpListener l = new TcpListener(IPAddress.Loopback, port);
-        l.Start();
         while (true)
         {
             Socket s = l.AcceptSocket();
@@ -902,8 +913,8 @@ static class Relay
                         if (Device.LatestVersion > Device.Version)
                         {
                             Send(s, "LATEST");
-                            int p = _flashPercent;
-                            new Thread(() => { Thread.Sleep(1000); Send(s, p.ToString("00")); }).Start();
+                            int p = FlashPercent;
+                            new Thread(() => { Thread.Sleep(1000); try { Send(s, p.ToString("00")); } catch (Exception) { } }).Start();
                         }
                         else
                             Send(s, "ACTUAL");
@@ -936,18 +947,18 @@ static class Relay
     {
         try
         {
-            while (_flashPercent < 100)
+            while (FlashPercent < 100)
             {
                 Thread.Sleep(300);
                 if (stop[0])
                     return;
                 Send(s, "+STEP");
-                _flashPercent++;
+                FlashPercent++;
             }
             Thread.Sleep(300);
             Send(s, "FNLLY");
             Device.Version = Device.LatestVersion;
-            _flashPercent = 0;
+            FlashPercent = 0;
         }
         catch (Exception e)
         {

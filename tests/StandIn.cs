@@ -20,13 +20,13 @@ namespace ZalviRa.Tests
         public string Rs485 => Path.Combine(Dir, "rs485");
         public string DtrLog => Path.Combine(Dir, "dtr.log");
 
-        public StandIn(int relayPort = 0)
+        public StandIn(int relayPort = 0, string options = "")
         {
             Directory.CreateDirectory(Dir);
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs", "bin", "DeviceStandIn.exe");
             Environment.SetEnvironmentVariable("PTYMODEM_LOG", DtrLog);
             _process = Process.Start(new ProcessStartInfo("mono",
-                $"\"{exe}\" --gsm \"{Gsm}\" --rs485 \"{Rs485}\" --relay-port {relayPort} --dtr-log \"{DtrLog}\"")
+                $"\"{exe}\" --gsm \"{Gsm}\" --rs485 \"{Rs485}\" --relay-port {relayPort} --dtr-log \"{DtrLog}\" {options}")
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,

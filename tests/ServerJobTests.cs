@@ -1,0 +1,299 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace ZalviRa.Tests
+{
+    /// <summary>
+    /// Server mode: the program's classes against the relay stand-in on 127.0.0.1:5201 (modem-relay.example
+    /// in the test namespace), the GSM terminal on a pty.
+    /// </summary>
+    public class ServerJobTests
+    {
+        /// <summary>Answers every message box (Yes or No to a question, OK to the rest) and keeps its text.</summary>
+        private sealed class Boxes : IDisposable
+        {
+            private readonly List<string> _texts = new List<string>();
+            private readonly HashSet<Form> _seen = new HashSet<Form>();
+            private readonly System.Threading.Timer _timer;
+            public bool Yes = true;
+
+            public Boxes()
+            {
+                _timer = new System.Threading.Timer(_ => Answer(), null, 200, 200);
+            }
+
+            public string[] Texts
+            {
+                get { lock (_texts) return _texts.ToArray(); }
+            }
+
+            private void Answer()
+            {
+                Form[] forms;
+                try { forms = Application.OpenForms.Cast<Form>().ToArray(); }
+                catch (InvalidOperationException) { return; }
+                foreach (Form box in forms.Where(f => f.GetType().Name == "MessageBoxForm" && f.IsHandleCreated && _seen.Add(f)))
+                {
+                    lock (_texts)
+                        _texts.Add((string)Field(box, "msgbox_text"));
+                    string click = (MessageBoxButtons)Field(box, "msgbox_buttons") == MessageBoxButtons.YesNo ? (Yes ? "YesClick" : "NoClick") : "OkClick";
+                    MethodInfo handler = box.GetType().GetMethod(click, BindingFlags.NonPublic | BindingFlags.Instance);
+                    box.BeginInvoke((MethodInvoker)(() => handler.Invoke(box, new object[] { box, EventArgs.Empty })));
+                }
+            }
+
+            private static object Field(Form f, string name) =>
+                f.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+
+            public void Dispose() => _timer.Dispose();
+        }
+
+        private static ModemStatusForm Run(StandIn standIn, ModemActions action, string phone = StandIn.DevicePhone, string firmware = null)
+        {
+            var status = firmware == null
+                ? new ModemStatusForm(standIn.Gsm, phone, StandIn.OwnPhone, "9600", true, action)
+                : new ModemStatusForm(standIn.Gsm, phone, StandIn.OwnPhone, "9600", true, action, firmware);
+            status.ShowDialog();
+            return status;
+        }
+
+        private static string Log(StandIn standIn) => File.ReadAllText(Path.Combine(standIn.Dir, "standin.log"));
+
+        private static T Get<T>(object form, string name) => StartTests.Get<T>(form, name);
+
+        private static void Click(Form form, string handler) =>
+            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+
+        /// <summary>The main window in server mode with both numbers and the stand-in's terminal as the port.</summary>
+        private static ModemSettingsForm ServerForm(StandIn standIn, string phone = StandIn.DevicePhone)
+        {
+            var form = StartTests.Start();
+            Get<ComboBox>(form, "cbSelectMode").SelectedIndex = 2;
+            foreach (var name in new[] { "cbPortsServer", "cbPorts" })
+            {
+                var ports = Get<ComboBox>(form, name);
+                ports.Items.Add(standIn.Gsm);
+                ports.SelectedItem = standIn.Gsm;
+            }
+            Get<ComboBox>(form, "modemPhoneServer").Text = phone;
+            Get<ComboBox>(form, "ownPhone").Text = StandIn.OwnPhone;
+            return form;
+        }
+
+        private static void Close(ModemSettingsForm form)
+        {
+            if (Get<bool>(form, "_isConnectedToServer"))
+                Click(form, "btDisconnectServer_Click");
+            form.Close();
+            form.Dispose();
+        }
+
+        private static bool[] ServerButtons(ModemSettingsForm form) => new[]
+        {
+            Get<Button>(form, "btDisconnectServer").Enabled, Get<Button>(form, "btCheckFirmware").Enabled,
+            Get<Button>(form, "btDialBSK").Enabled, Get<ComboBox>(form, "cbSelectMode").Enabled,
+        };
+
+        [Fact]
+        public void ConnectThroughRelayReadsSettingsAndEnablesServerButtons()
+        {
+            using (var standIn = new StandIn(5201, "--online"))
+            using (var boxes = new Boxes())
+            {
+                var form = ServerForm(standIn);
+                Click(form, "btUpdate_Click");
+                Assert.Empty(boxes.Texts);
+                Assert.True(Get<bool>(form, "_isConnectedToServer"));
+                Assert.Equal(new[] { true, true, false, false }, ServerButtons(form));
+                Assert.Equal(510, Get<ModemSettings>(form, "ModemData").VPoInt);
+                Assert.Contains("relay: -> CONNECTED", Log(standIn));
+                Close(form);
+            }
+        }
+
+        [Fact]
+        public void ConnectRefusedForUnknownNumberBusyDeviceOrNoRelay()
+        {
+            using (var boxes = new Boxes())
+            {
+                using (var standIn = new StandIn(5201, "--online"))
+                {
+                    Assert.False(Run(standIn, ModemActions.GetConnectionWithModem, "+79009999999").Successfully);
+                    ModemSettingsForm.server.Disconnect();
+
+                    var other = new ModbusServer();
+                    other.Connect("127.0.0.1", 5201);
+                    Assert.Equal(AnswerByServer.CONNECTED, other.SendNumbersAndStayConnection("+79005556677", StandIn.DevicePhone));
+                    Assert.False(Run(standIn, ModemActions.GetConnectionWithModem).Successfully);
+                    ModemSettingsForm.server.Disconnect();
+                    other.Disconnect();
+                }
+                using (var standIn = new StandIn())
+                    Assert.False(Run(standIn, ModemActions.GetConnectionWithModem).Successfully);
+                Assert.Equal(new[]
+                {
+                    "Соединение не установлено (запрашиваемый модем не подключился за установленное время).",
+                    "Соединение не установлено (запрашиваемый модем уже работает с другим клиентом).",
+                    "Не удалось установить соединение с сервером.",
+                }, boxes.Texts);
+            }
+        }
+
+        [Fact]
+        public void VoiceCallBringsTheDeviceOnlineAtTheRelay()
+        {
+            using (var standIn = new StandIn(5201))
+            using (var boxes = new Boxes())
+            {
+                var form = ServerForm(standIn);
+                Click(form, "btDialBSK_Click");
+                Assert.Equal(new[] { "Хотите совершить голосовой вызов?" }, boxes.Texts);
+                Assert.Contains("gsm: ATD+79001110001;", Log(standIn));
+                Assert.True(Run(standIn, ModemActions.GetConnectionWithModem).Successfully);
+                ModemSettingsForm.server.Disconnect();
+                Close(form);
+            }
+        }
+
+        [Fact]
+        public void SettingsEditedAndSavedThroughRelay()
+        {
+            using (var standIn = new StandIn(5201, "--online"))
+            using (var boxes = new Boxes())
+            {
+                var form = ServerForm(standIn);
+                Click(form, "btUpdate_Click");
+                Get<TextBox>(form, "tbAutoDial").Text = "77";
+                Assert.True(Get<Button>(form, "btApply").Enabled);
+                Click(form, "btApply_Click");
+                Assert.Empty(boxes.Texts);
+                // "Принять изменения" reads the settings back from the device.
+                Assert.Equal("77", Get<ModemSettings>(form, "ModemData").GetTimeCall());
+                Assert.Contains("modbus unit FC fc 10 00-0A-00-10", Log(standIn));
+                Close(form);
+            }
+        }
+
+        [Fact]
+        public void EventLogAndArchiveThroughRelay()
+        {
+            using (var standIn = new StandIn(5201, "--online"))
+            using (var boxes = new Boxes())
+            {
+                Assert.True(Run(standIn, ModemActions.GetConnectionWithModem).Successfully);
+                var log = Run(standIn, ModemActions.GetEventLog);
+                Assert.True(log.Successfully);
+                var archive = Run(standIn, ModemActions.GetArchiveEventLog);
+                Assert.True(archive.Successfully);
+                Assert.Equal(log.Data, archive.Data);
+                Assert.Empty(boxes.Texts);
+                ModemSettingsForm.server.Disconnect();
+            }
+        }
+
+        [Fact]
+        public void FirmwareThroughRelayInKilobyteChunks()
+        {
+            using (var standIn = new StandIn(5201, "--online"))
+            using (var boxes = new Boxes())
+            {
+                // An image whose bytes 250..251 hold the CRC of bytes 256.. (low byte first).
+                var image = new byte[3000];
+                new Random(1).NextBytes(image);
+                var crc = (int)typeof(ModbusProvider).GetMethod("GetCrc", BindingFlags.NonPublic | BindingFlags.Static)
+                    .Invoke(null, new object[] { image.Skip(256).ToArray(), image.Length - 256 });
+                image[250] = (byte)crc;
+                image[251] = (byte)(crc >> 8);
+                string file = Path.Combine(standIn.Dir, "firmware.bin");
+                File.WriteAllBytes(file, image);
+
+                Assert.True(Run(standIn, ModemActions.GetConnectionWithModem).Successfully);
+                Assert.True(Run(standIn, ModemActions.Firmware, firmware: file).Successfully);
+                Assert.Empty(boxes.Texts);
+                string log = Log(standIn);
+                // Command 2020 (07-E4), write at offset 1024 of 1024 bytes.
+                Assert.Contains("fc 41 07-E4-00-00-00-04-00-04-00", log);
+                Assert.Contains("modem: restart with a 3000-byte image", log);
+                ModemSettingsForm.server.Disconnect();
+            }
+        }
+
+        [Fact]
+        public void ServerUpdateDeclinedThenRunThenUpToDate()
+        {
+            using (var standIn = new StandIn(5201, "--online --flash-from 95"))
+            using (var boxes = new Boxes { Yes = false })
+            {
+                Assert.True(Run(standIn, ModemActions.GetConnectionWithModem).Successfully);
+                Assert.False(Run(standIn, ModemActions.CheckFirmware).Successfully);
+                Assert.Contains("relay: <- STPFRMWRBYSRVR", Log(standIn));
+                ModemSettingsForm.server.Disconnect();
+
+                boxes.Yes = true;
+                Assert.True(Run(standIn, ModemActions.GetConnectionWithModem).Successfully);
+                var update = Run(standIn, ModemActions.CheckFirmware);
+                Assert.True(update.Successfully);
+                string progress = Get<RichTextBox>(update, "listOfActions").Text;
+                Assert.Contains("96%\n", progress);
+                Assert.Contains("100%\n", progress);
+                Assert.False(Run(standIn, ModemActions.CheckFirmware).Successfully);
+                Assert.Equal(new[]
+                {
+                    "Обнаружена новая версия прошивки. Обновить?",
+                    "Обнаружена новая версия прошивки. Обновить?",
+                    "Версия прошивки модема успешно обновлена.",
+                    "Установлена актуальная версия прошивки.",
+                }, boxes.Texts);
+                ModemSettingsForm.server.Disconnect();
+            }
+        }
+
+        [Fact]
+        public void DisconnectReleasesTheDeviceAndResetsTheButtons()
+        {
+            using (var standIn = new StandIn(5201, "--online"))
+            using (var boxes = new Boxes())
+            {
+                var form = ServerForm(standIn);
+                Click(form, "btUpdate_Click");
+                Assert.True(Get<BackgroundWorker>(form, "stayConnectionWorker").IsBusy);
+                Click(form, "btDisconnectServer_Click");
+                Assert.Equal(new[] { false, false, true, true }, ServerButtons(form));
+                Assert.Contains("relay: <- STOPWORK", Log(standIn));
+                var other = new ModbusServer();
+                other.Connect("127.0.0.1", 5201);
+                Assert.Equal(AnswerByServer.CONNECTED, other.SendNumbersAndStayConnection("+79005556677", StandIn.DevicePhone));
+                other.Disconnect();
+                Assert.Empty(boxes.Texts);
+                Close(form);
+            }
+        }
+
+        [Fact]
+        public void SmsInServerModeGoesToTheServerNumber()
+        {
+            using (var standIn = new StandIn(5201))
+            using (var boxes = new Boxes())
+            {
+                var form = ServerForm(standIn, "+79003334455");
+                Get<RichTextBox>(form, "richSMSData").Text = "Hello";
+                Assert.True(Get<Button>(form, "btSend").Enabled);
+                Click(form, "btSend_Click");
+                Assert.Empty(boxes.Texts);
+                // The terminal lists the sent SMS back, from the number it went to.
+                form.GetType().GetMethod("CheckSMS", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+                Application.DoEvents();
+                string arrived = Get<RichTextBox>(form, "richArrivedSMS").Text;
+                Assert.Contains("79003334455", arrived);
+                Assert.Contains("Hello", arrived);
+                Close(form);
+            }
+        }
+    }
+}
