@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
+using System.Windows.Forms;
 
 namespace ZalviRa.Tests
 {
@@ -22,6 +23,9 @@ namespace ZalviRa.Tests
 
         public StandIn(int relayPort = 0)
         {
+            // xunit runs a test under its own context; the program's status window runs its worker
+            // under the Windows Forms one, so its reports and its closing reach the window's thread.
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             Directory.CreateDirectory(Dir);
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs", "bin", "DeviceStandIn.exe");
             Environment.SetEnvironmentVariable("PTYMODEM_LOG", DtrLog);
