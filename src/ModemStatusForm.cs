@@ -203,12 +203,14 @@ namespace ZalviRa
         /// <param name="action">Действие по работе с сервером.</param>
         /// <param name="array">Массив параметров</param>
         public ModemStatusForm(string port, string modemphone, string ownphone, string baudrate, bool isServer, ModemActions action, byte[] array) :
-            this(port, modemphone, ownphone, baudrate, isServer, action)
+            this(port, modemphone, ownphone, baudrate, isServer)
         {
             if (array != null)
             {
                 Data = (byte[]) array.Clone();
             }
+            _action = action;
+            worker.RunWorkerAsync();
         }
 
         /// <summary>

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -13,8 +14,13 @@ namespace ZalviRa.Tests
     /// Server mode: the program's classes against the relay stand-in on 127.0.0.1:5201 (modem-relay.example
     /// in the test namespace), the GSM terminal on a pty.
     /// </summary>
-    public class ServerJobTests
+    public class ServerJobTests : IDisposable
     {
+        private readonly string _savedDir = Environment.CurrentDirectory;
+
+        // The main window keeps ZalviRa.bin in the current folder: each test starts from the stand-in's empty one.
+        public void Dispose() => Environment.CurrentDirectory = _savedDir;
+
         /// <summary>Answers every message box (Yes or No to a question, OK to the rest) and keeps its text.</summary>
         private sealed class Boxes : IDisposable
         {
@@ -54,8 +60,26 @@ namespace ZalviRa.Tests
             public void Dispose() => _timer.Dispose();
         }
 
+        /// <summary>
+        /// Mono's WindowsFormsSynchronizationContext posts through one static control, made on the first thread that
+        /// set such a context; when xunit runs this test on another thread (it moves on after an async test), the
+        /// status window never hears that its worker completed. Rebinds that control to this thread.
+        /// </summary>
+        private static void OnThisThread()
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            FieldInfo field = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static);
+            if (((Control)field.GetValue(null)).InvokeRequired)
+            {
+                var control = new Control();
+                control.CreateControl();
+                field.SetValue(null, control);
+            }
+        }
+
         private static ModemStatusForm Run(StandIn standIn, ModemActions action, string phone = StandIn.DevicePhone, string firmware = null)
         {
+            OnThisThread();
             var status = firmware == null
                 ? new ModemStatusForm(standIn.Gsm, phone, StandIn.OwnPhone, "9600", true, action)
                 : new ModemStatusForm(standIn.Gsm, phone, StandIn.OwnPhone, "9600", true, action, firmware);
@@ -73,6 +97,8 @@ namespace ZalviRa.Tests
         /// <summary>The main window in server mode with both numbers and the stand-in's terminal as the port.</summary>
         private static ModemSettingsForm ServerForm(StandIn standIn, string phone = StandIn.DevicePhone)
         {
+            OnThisThread();
+            Environment.CurrentDirectory = standIn.Dir;
             var form = StartTests.Start();
             Get<ComboBox>(form, "cbSelectMode").SelectedIndex = 2;
             foreach (var name in new[] { "cbPortsServer", "cbPorts" })
@@ -282,6 +308,7 @@ namespace ZalviRa.Tests
             using (var boxes = new Boxes())
             {
                 var form = ServerForm(standIn, "+79003334455");
+                Get<ComboBox>(form, "modemPhone").Text = "+79007778899";
                 Get<RichTextBox>(form, "richSMSData").Text = "Hello";
                 Assert.True(Get<Button>(form, "btSend").Enabled);
                 Click(form, "btSend_Click");
