@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -25,7 +26,7 @@ namespace ZalviRa.Tests
         {
             // xunit runs a test under its own context; the program's status window runs its worker
             // under the Windows Forms one, so its reports and its closing reach the window's thread.
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            UseFormsContext();
             Directory.CreateDirectory(Dir);
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs", "bin", "DeviceStandIn.exe");
             Environment.SetEnvironmentVariable("PTYMODEM_LOG", DtrLog);
@@ -40,6 +41,23 @@ namespace ZalviRa.Tests
             _process.BeginErrorReadLine();
             if (_process.StandardOutput.ReadLine() != "ready")
                 throw new InvalidOperationException("the stand-in did not start");
+        }
+
+        /// <summary>
+        /// Sets the Windows Forms context on this thread. Mono's context posts through one static control, made on the
+        /// first thread that set one; xunit moves to another thread after an async test, and a status window there would
+        /// never hear that its worker completed, so the control is made anew on this thread.
+        /// </summary>
+        public static void UseFormsContext()
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            FieldInfo field = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static);
+            if (((Control)field.GetValue(null)).InvokeRequired)
+            {
+                var control = new Control();
+                control.CreateControl();
+                field.SetValue(null, control);
+            }
         }
 
         public void Dispose()

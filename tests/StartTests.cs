@@ -40,7 +40,7 @@ namespace ZalviRa.Tests
         {
             Common.ArchiveOfPhones.Clear();
             Common.ArchiveOfTemplates.Clear();
-            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            StandIn.UseFormsContext();
             var form = new ModemSettingsForm();
             form.Show();
             return form;
