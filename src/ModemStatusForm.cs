@@ -1509,11 +1509,11 @@ namespace ZalviRa
                                 ? response.GetRange(0xb, quantityRecord * 2) 
                                 : response.GetRange(5, quantityRecord * 2));
                             // The second file's records start after the first block and its
-                            // sub-response header. That header is skipped as 4 bytes direct and 2
-                            // bytes via the server.
+                            // sub-response header (length and reference type), 2 bytes on both
+                            // paths.
                             data.AddRange(_isServer 
                                 ? response.GetRange(0xb + (quantityRecord * 2) + 2, (120 - quantityRecord) * 2) 
-                                : response.GetRange(5 + quantityRecord * 2 + 4, (120 - quantityRecord) * 2));
+                                : response.GetRange(5 + quantityRecord * 2 + 2, (120 - quantityRecord) * 2));
                             // Example: a tail of 16 records takes 104 from the next file, so
                             // reading continues there at record 104 with 256 - 104 = 152 left.
                             // Those become 104 -> 224, leaving 32; the next combined request then
@@ -2372,6 +2372,13 @@ namespace ZalviRa
         private void worker_DoWork(object sender, DoWorkEventArgs e)
         {
             List<byte> response;
+            // Without a modem the history reads ask register 0x0A before their methods open the
+            // port, so the port is opened for them here.
+            if (_adjuster.WithoutModem && (_action == ModemActions.GetEventLog || _action == ModemActions.GetArchiveEventLog))
+            {
+                ModemSettingsForm.Modbus.Disconnect();
+                ModemSettingsForm.Modbus.Connect(modemPort.Text, _baudrate);
+            }
             switch (_action)
             {
                 case ModemActions.Connect:

@@ -232,6 +232,12 @@ static class Device
         _hold[0] = 23;              // internal temperature, degrees C
         _hold[10] = 5;              // controller station id
         _hold[11] = 0x0105;         // digital inputs: 5 V inputs 1 and 3, 24 V input 1
+        _hold[20] = 60;             // settings the form checks (1..65535): call period, GPRS timer,
+        _hold[21] = 30;             // command check period, connect port, controller speed 9600 (24..25),
+        _hold[22] = 60;             // LAN port and LAN controller port
+        _hold[23] = 5201;
+        _hold[25] = 9600;
+        _hold[105] = _hold[106] = 502;
         _hold[26] = 510;            // firmware version 5.10
         _hold[28] = 1234;           // modem serial number
         _hold[31] = 1250;           // Ubat, 12.50 V
