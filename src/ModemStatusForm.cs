@@ -254,9 +254,13 @@ namespace ZalviRa
         /// <param name="adjuster">Настройки адаптера.</param>
         /// <param name="firmware">Полный путь к файлу прошивки.</param>
         public ModemStatusForm(string phone, string port, string baudrate, bool is2G, ModemActions action, AdjusterSettings adjuster, string firmware) :
-            this(phone, port, baudrate, is2G, action, adjuster)
+            this(phone, port, baudrate, is2G)
         {
             _firmware = firmware;
+            _action = action;
+            _adjuster = adjuster;
+
+            worker.RunWorkerAsync();
         }
 
         /// <summary>
@@ -1509,11 +1513,11 @@ namespace ZalviRa
                                 ? response.GetRange(0xb, quantityRecord * 2) 
                                 : response.GetRange(5, quantityRecord * 2));
                             // The second file's records start after the first block and its
-                            // sub-response header. That header is skipped as 4 bytes direct and 2
-                            // bytes via the server.
+                            // sub-response header. That header (length, reference type) is skipped
+                            // as 2 bytes, direct and via the server.
                             data.AddRange(_isServer 
                                 ? response.GetRange(0xb + (quantityRecord * 2) + 2, (120 - quantityRecord) * 2) 
-                                : response.GetRange(5 + quantityRecord * 2 + 4, (120 - quantityRecord) * 2));
+                                : response.GetRange(5 + quantityRecord * 2 + 2, (120 - quantityRecord) * 2));
                             // Example: a tail of 16 records takes 104 from the next file, so
                             // reading continues there at record 104 with 256 - 104 = 152 left.
                             // Those become 104 -> 224, leaving 32; the next combined request then

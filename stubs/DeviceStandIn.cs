@@ -232,7 +232,15 @@ static class Device
         _hold[0] = 23;              // internal temperature, degrees C
         _hold[10] = 5;              // controller station id
         _hold[11] = 0x0105;         // digital inputs: 5 V inputs 1 and 3, 24 V input 1
+        _hold[20] = 60;             // settings that the form's checks need in range: auto-dial period,
+        _hold[21] = 30;             // GPRS timer, command check period, connect port, speed (low word),
+        _hold[22] = 10;             // LAN ports
+        _hold[23] = 5020;
+        _hold[25] = 9600;
+        _hold[105] = 502;
+        _hold[106] = 503;
         _hold[26] = 510;            // firmware version 5.10
+        _hold[27] = 0x0201;         // firmware compatibility code (a .bxx file starts 01 02)
         _hold[28] = 1234;           // modem serial number
         _hold[31] = 1250;           // Ubat, 12.50 V
         _hold[32] = 2400;           // Uext, 24.00 V
@@ -602,7 +610,7 @@ sealed class Gsm
         _pty.Write("\r\n" + s + "\r\n");
     }
 
-    /// <summary>Reads the DTR changes logged by ptymodem.c: a drop hangs up, three within 5 s restart the terminal.</summary>
+    /// <summary>Reads the DTR changes logged by ptymodem.c: a drop hangs up, three within the 2 s before the last change (the Reset job; the SMS poller closes the port every 2 s) restart the terminal.</summary>
     void CheckDtr()
     {
         DateTime now = DateTime.Now;
@@ -630,7 +638,7 @@ sealed class Gsm
                 }
             }
         }
-        _drops.RemoveAll(t => (now - t).TotalSeconds > 5);
+        _drops.RemoveAll(t => (_lastDtr - t).TotalSeconds > 2);
         if (_drops.Count >= 3 && (now - _lastDtr).TotalMilliseconds >= 1000)
         {
             _drops.Clear();
