@@ -254,9 +254,13 @@ namespace ZalviRa
         /// <param name="adjuster">Настройки адаптера.</param>
         /// <param name="firmware">Полный путь к файлу прошивки.</param>
         public ModemStatusForm(string phone, string port, string baudrate, bool is2G, ModemActions action, AdjusterSettings adjuster, string firmware) :
-            this(phone, port, baudrate, is2G, action, adjuster)
+            this(phone, port, baudrate, is2G)
         {
             _firmware = firmware;
+            _action = action;
+            _adjuster = adjuster;
+
+            worker.RunWorkerAsync();
         }
 
         /// <summary>
