@@ -89,7 +89,7 @@ namespace ZalviRa.Tests
         }
 
         [Fact]
-        public void DialThenReadSettings()
+        public void DialThenReadSettings() => Ui.Run(() =>
         {
             using (var standIn = new StandIn())
             {
@@ -99,10 +99,10 @@ namespace ZalviRa.Tests
                 var settings = new ModemSettings(read.Data);
                 Assert.Equal(510, settings.VPoInt);
             }
-        }
+        });
 
         [Fact]
-        public void DialWith2GAsksOperatorAndWrongNumberFails()
+        public void DialWith2GAsksOperatorAndWrongNumberFails() => Ui.Run(() =>
         {
             using (var boxes = new Boxes())
             using (var standIn = new StandIn())
@@ -112,10 +112,10 @@ namespace ZalviRa.Tests
                 Assert.True(Run(standIn, ModemActions.Connect, is2G: true).Successfully);
                 Assert.Contains("AT+COPS?", Log(standIn));
             }
-        }
+        });
 
         [Fact]
-        public void ReadSettingsKeepsCallUpThenHangUp()
+        public void ReadSettingsKeepsCallUpThenHangUp() => Ui.Run(() =>
         {
             using (new Boxes())
             using (var standIn = new StandIn())
@@ -134,10 +134,10 @@ namespace ZalviRa.Tests
                 Assert.Contains("ATH", Log(standIn));
                 form.Close();
             }
-        }
+        });
 
         [Fact]
-        public void EditAndSaveSettingsThenReadBack()
+        public void EditAndSaveSettingsThenReadBack() => Ui.Run(() =>
         {
             using (new Boxes())
             using (var standIn = new StandIn())
@@ -156,10 +156,10 @@ namespace ZalviRa.Tests
                 Assert.Equal(77, Get<ModemSettings>(form, "ModemData").Data[41]);
                 form.Close();
             }
-        }
+        });
 
         [Fact]
-        public void WhitelistEditsAreSavedAndReadBack()
+        public void WhitelistEditsAreSavedAndReadBack() => Ui.Run(() =>
         {
             using (var boxes = new Boxes())
             using (var standIn = new StandIn())
@@ -187,10 +187,10 @@ namespace ZalviRa.Tests
                 Assert.Null(read.GetWhitelist(4));
                 form.Close();
             }
-        }
+        });
 
         [Fact]
-        public void ResetShowsTerminalBanner()
+        public void ResetShowsTerminalBanner() => Ui.Run(() =>
         {
             using (var standIn = new StandIn())
             {
@@ -199,10 +199,10 @@ namespace ZalviRa.Tests
                 Assert.Contains("SYSSTART", Get<TextBoxBase>(status, "listOfActions").Text);
                 Assert.Contains("gsm: restart", Log(standIn));
             }
-        }
+        });
 
         [Fact]
-        public void FirmwareUploadsChecksAndRestartsButRefusesOtherCompatCode()
+        public void FirmwareUploadsChecksAndRestartsButRefusesOtherCompatCode() => Ui.Run(() =>
         {
             using (var boxes = new Boxes())
             using (var standIn = new StandIn())
@@ -238,10 +238,10 @@ namespace ZalviRa.Tests
                 Assert.Equal(3, ModemSettingsForm.SavedFirmwareStep);
                 form.Close();
             }
-        }
+        });
 
         [Fact]
-        public void EventLogAndArchiveAreSavedAsElr()
+        public void EventLogAndArchiveAreSavedAsElr() => Ui.Run(() =>
         {
             using (var boxes = new Boxes())
             using (var standIn = new StandIn())
@@ -268,10 +268,10 @@ namespace ZalviRa.Tests
                 for (int i = 0; i < 20 * 256; i++)
                     Assert.Equal(i, log[records + 2 * i] << 8 | log[records + 2 * i + 1]);
             }
-        }
+        });
 
         [Fact]
-        public void SmsFromTemplateIsSentAndShownOnArrival()
+        public void SmsFromTemplateIsSentAndShownOnArrival() => Ui.Run(() =>
         {
             using (new Boxes())
             using (var standIn = new StandIn())
@@ -297,10 +297,10 @@ namespace ZalviRa.Tests
                 Assert.Equal("", arrived.Text);
                 form.Close();
             }
-        }
+        });
 
         [Fact]
-        public void TemplatesSaveOverwriteAndDelete()
+        public void TemplatesSaveOverwriteAndDelete() => Ui.Run(() =>
         {
             using (var boxes = new Boxes())
             using (var standIn = new StandIn())
@@ -321,10 +321,10 @@ namespace ZalviRa.Tests
                 Assert.DoesNotContain("T1", template.Items.Cast<object>());
                 form.Close();
             }
-        }
+        });
 
         [Fact]
-        public void CloseHangsUpAndKeepsPhoneArchiveUntilDeleted()
+        public void CloseHangsUpAndKeepsPhoneArchiveUntilDeleted() => Ui.Run(() =>
         {
             using (new Boxes())
             using (var standIn = new StandIn())
@@ -351,6 +351,6 @@ namespace ZalviRa.Tests
                     form.Close();
                 }
             }
-        }
+        });
     }
 }

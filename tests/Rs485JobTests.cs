@@ -48,7 +48,7 @@ namespace ZalviRa.Tests
         }
 
         [Fact]
-        public void AdjusterWindowReadsAtTheChosenBaudRateAndWritesServiceValues()
+        public void AdjusterWindowReadsAtTheChosenBaudRateAndWritesServiceValues() => Ui.Run(() =>
         {
             using (var standIn = new StandIn())
             {
@@ -94,10 +94,10 @@ namespace ZalviRa.Tests
                     Environment.CurrentDirectory = dir;
                 }
             }
-        }
+        });
 
         [Fact]
-        public void EventLogAndArchiveAreReadAsTheFirstAction()
+        public void EventLogAndArchiveAreReadAsTheFirstAction() => Ui.Run(() =>
         {
             using (var standIn = new StandIn())
             {
@@ -113,10 +113,10 @@ namespace ZalviRa.Tests
                 Assert.Equal(Enumerable.Range(0, 20 * 256), Enumerable.Range(0, 20 * 256).Select(i => log.Data[290 + 2 * i] << 8 | log.Data[291 + 2 * i]));
                 Assert.Equal(log.Data, archive.Data);
             }
-        }
+        });
 
         [Fact]
-        public void ReadFailsWhenNothingAnswersOrThePortIsMissing()
+        public void ReadFailsWhenNothingAnswersOrThePortIsMissing() => Ui.Run(() =>
         {
             using (var standIn = new StandIn())
             {
@@ -132,6 +132,6 @@ namespace ZalviRa.Tests
                 Assert.Equal("Информация о ошибке: Сбой при передаче данных!", boxes[0]);
                 Assert.StartsWith("Информация о ошибке: ", boxes[1]);
             }
-        }
+        });
     }
 }

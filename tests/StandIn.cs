@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -23,9 +25,6 @@ namespace ZalviRa.Tests
 
         public StandIn(int relayPort = 0)
         {
-            // xunit runs a test under its own context; the program's status window runs its worker
-            // under the Windows Forms one, so its reports and its closing reach the window's thread.
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             Directory.CreateDirectory(Dir);
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs", "bin", "DeviceStandIn.exe");
             Environment.SetEnvironmentVariable("PTYMODEM_LOG", DtrLog);
@@ -47,6 +46,47 @@ namespace ZalviRa.Tests
             try { _process.Kill(); } catch (InvalidOperationException) { }
             _process.WaitForExit(5000);
             ModemSettingsForm.Modbus.Disconnect();
+        }
+    }
+
+    /// <summary>
+    /// Runs a test's forms on one thread for the whole run: Mono's Windows Forms context posts the
+    /// status window's worker reports to the thread that first made that context, so every form
+    /// and its workers must live there.
+    /// </summary>
+    public static class Ui
+    {
+        private static readonly BlockingCollection<Action> Queue = new BlockingCollection<Action>();
+
+        static Ui()
+        {
+            var thread = new Thread(() =>
+            {
+                foreach (Action action in Queue.GetConsumingEnumerable())
+                {
+                    SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                    action();
+                }
+            }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+        }
+
+        public static void Run(Action body)
+        {
+            Exception error = null;
+            using (var done = new ManualResetEventSlim())
+            {
+                Queue.Add(() =>
+                {
+                    try { body(); }
+                    catch (Exception e) { error = e; }
+                    finally { done.Set(); }
+                });
+                done.Wait();
+            }
+            if (error != null)
+                ExceptionDispatchInfo.Capture(error).Throw();
         }
     }
 }

@@ -40,7 +40,6 @@ namespace ZalviRa.Tests
         {
             Common.ArchiveOfPhones.Clear();
             Common.ArchiveOfTemplates.Clear();
-            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             var form = new ModemSettingsForm();
             form.Show();
             return form;
@@ -49,7 +48,7 @@ namespace ZalviRa.Tests
         private string Bin => Path.Combine(_dir, "ZalviRa.bin");
 
         [Fact]
-        public void StartListsPhoneBooksAndWritesSettingsFile()
+        public void StartListsPhoneBooksAndWritesSettingsFile() => Ui.Run(() =>
         {
             using (var form = Start())
             {
@@ -63,10 +62,10 @@ namespace ZalviRa.Tests
                 Assert.True(File.Exists(Bin));
                 form.Close();
             }
-        }
+        });
 
         [Fact]
-        public void SettingsFileIsReadBackByTheNextStart()
+        public void SettingsFileIsReadBackByTheNextStart() => Ui.Run(() =>
         {
             string port;
             using (var form = Start())
@@ -88,10 +87,10 @@ namespace ZalviRa.Tests
                 Assert.Equal(port, Get<ComboBox>(form, "cbPorts").Text);
                 form.Close();
             }
-        }
+        });
 
         [Fact]
-        public void TruncatedSettingsFileIsReplaced()
+        public void TruncatedSettingsFileIsReplaced() => Ui.Run(() =>
         {
             File.WriteAllBytes(Bin, new byte[] { 5, (byte)'C', (byte)'O' });
             using (var form = Start())
@@ -100,6 +99,6 @@ namespace ZalviRa.Tests
                 form.Close();
             }
             Assert.True(new FileInfo(Bin).Length > 3);
-        }
+        });
     }
 }
