@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO.Ports;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading;
 
@@ -193,14 +194,7 @@ namespace ZalviRa
             byte hiStartAdr, byte lowStartAdr,
             byte hiQuantity, byte lowQuantity)
         {
-            SendDataPackage body = new SendDataPackage(6);
-            body[0] = address;
-            body[1] = function;
-            body[2] = hiStartAdr;
-            body[3] = lowStartAdr;
-            body[4] = hiQuantity;
-            body[5] = lowQuantity;
-            return body;
+            return Body(address, function, hiStartAdr, lowStartAdr, hiQuantity, lowQuantity);
         }
 
         protected SendDataPackage GetBodyFunction(
@@ -209,18 +203,8 @@ namespace ZalviRa
             byte hiQuantity, byte lowQuantity,
             ICollection<byte> values)
         {
-            SendDataPackage body = new SendDataPackage(7 + values.Count);
-            body[0] = address;
-            body[1] = function;
-            body[2] = hiStartAdr;
-            body[3] = lowStartAdr;
-            body[4] = hiQuantity;
-            body[5] = lowQuantity;
-            body[6] = (byte)values.Count;
-            int i = 7;
-            foreach (byte value in values)
-                body[i++] = value;
-            return body;
+            return Body(new List<byte> { address, function, hiStartAdr, lowStartAdr, hiQuantity, lowQuantity,
+                (byte)values.Count }.Concat(values));
         }
 
         protected SendDataPackage GetBodyFunction(
@@ -229,18 +213,8 @@ namespace ZalviRa
             byte hiRecordNum, byte lowRecordNum,
             byte hiRecordLen, byte lowRecordLen)
         {
-            SendDataPackage body = new SendDataPackage(10);
-            body[0] = address;
-            body[1] = function;
-            body[2] = byteCount;
-            body[3] = refType;
-            body[4] = hiFileId;
-            body[5] = lowFileId;
-            body[6] = hiRecordNum;
-            body[7] = lowRecordNum;
-            body[8] = hiRecordLen;
-            body[9] = lowRecordLen;
-            return body;
+            return Body(address, function, byteCount, refType, hiFileId, lowFileId,
+                hiRecordNum, lowRecordNum, hiRecordLen, lowRecordLen);
         }
 
         protected SendDataPackage GetBodyFunction(
@@ -252,25 +226,9 @@ namespace ZalviRa
             byte hiRecordNum2, byte lowRecordNum2,
             byte hiRecordLen2, byte lowRecordLen2)
         {
-            SendDataPackage body = new SendDataPackage(17);
-            body[0] = address;
-            body[1] = function;
-            body[2] = byteCount;
-            body[3] = refType1;
-            body[4] = hiFileId1;
-            body[5] = lowFileId1;
-            body[6] = hiRecordNum1;
-            body[7] = lowRecordNum1;
-            body[8] = hiRecordLen1;
-            body[9] = lowRecordLen1;
-            body[10] = refType2;
-            body[11] = hiFileId2;
-            body[12] = lowFileId2;
-            body[13] = hiRecordNum2;
-            body[14] = lowRecordNum2;
-            body[15] = hiRecordLen2;
-            body[16] = lowRecordLen2;
-            return body;
+            return Body(address, function, byteCount,
+                refType1, hiFileId1, lowFileId1, hiRecordNum1, lowRecordNum1, hiRecordLen1, lowRecordLen1,
+                refType2, hiFileId2, lowFileId2, hiRecordNum2, lowRecordNum2, hiRecordLen2, lowRecordLen2);
         }
 
         /// <summary>
@@ -278,15 +236,8 @@ namespace ZalviRa
         /// </summary>
         protected SendDataPackage GetBodyFunction202X(int address, int blockId, byte bits)
         {
-            SendDataPackage body = new SendDataPackage(7);
-            body[0] = MODEM_ADDRESS;
-            body[1] = CUSTOM_FUNCTION;
-            body[2] = (byte)(address >> 8);
-            body[3] = (byte)address;
-            body[4] = (byte)(blockId >> 8);
-            body[5] = (byte)blockId;
-            body[6] = bits;
-            return body;
+            return Body(MODEM_ADDRESS, CUSTOM_FUNCTION, (byte)(address >> 8), (byte)address,
+                (byte)(blockId >> 8), (byte)blockId, bits);
         }
 
         /// <summary>
@@ -294,14 +245,7 @@ namespace ZalviRa
         /// </summary>
         protected SendDataPackage GetBodyFunction1013(int address, byte stationId, byte hronotype)
         {
-            SendDataPackage body = new SendDataPackage(6);
-            body[0] = MODEM_ADDRESS;
-            body[1] = CUSTOM_FUNCTION;
-            body[2] = (byte)(address >> 8);
-            body[3] = (byte)address;
-            body[4] = stationId;
-            body[5] = hronotype;
-            return body;
+            return Body(MODEM_ADDRESS, CUSTOM_FUNCTION, (byte)(address >> 8), (byte)address, stationId, hronotype);
         }
 
         /// <summary>
@@ -310,20 +254,22 @@ namespace ZalviRa
         /// </summary>
         protected SendDataPackage GetBodyFunction1019(int address, byte type, int cmdData, List<byte> values)
         {
-            SendDataPackage body = new SendDataPackage(11 + values.Count);
-            body[0] = MODEM_ADDRESS;
-            body[1] = CUSTOM_FUNCTION;
-            body[2] = (byte)(address >> 8);
-            body[3] = (byte)address;
-            body[4] = type;
-            body[5] = (byte)(cmdData >> 24);
-            body[6] = (byte)(cmdData >> 16);
-            body[7] = (byte)(cmdData >> 8);
-            body[8] = (byte)cmdData;
-            body[9] = (byte)(values.Count >> 8);
-            body[10] = (byte)values.Count;
-            for (int i = 0; i < values.Count; i++)
-                body[11 + i] = values[i];
+            return Body(new List<byte> { MODEM_ADDRESS, CUSTOM_FUNCTION, (byte)(address >> 8), (byte)address, type,
+                (byte)(cmdData >> 24), (byte)(cmdData >> 16), (byte)(cmdData >> 8), (byte)cmdData,
+                (byte)(values.Count >> 8), (byte)values.Count }.Concat(values));
+        }
+
+        private static SendDataPackage Body(params byte[] bytes)
+        {
+            return Body((IEnumerable<byte>)bytes);
+        }
+
+        private static SendDataPackage Body(IEnumerable<byte> bytes)
+        {
+            List<byte> list = new List<byte>(bytes);
+            SendDataPackage body = new SendDataPackage(list.Count);
+            for (int i = 0; i < list.Count; i++)
+                body[i] = list[i];
             return body;
         }
 
