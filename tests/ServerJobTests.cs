@@ -101,7 +101,7 @@ namespace ZalviRa.Tests
         };
 
         [Fact]
-        public void ConnectThroughRelayReadsSettingsAndEnablesServerButtons()
+        public void ConnectThroughRelayReadsSettingsAndEnablesServerButtons() => Ui.Run(() =>
         {
             using (var standIn = new StandIn(5201, "--online"))
             using (var boxes = new Boxes())
@@ -114,10 +114,10 @@ namespace ZalviRa.Tests
                 Assert.Equal(510, Get<ModemSettings>(form, "ModemData").VPoInt);
                 Close(form);
             }
-        }
+        });
 
         [Fact]
-        public void ConnectRefusedForUnknownNumberBusyDeviceOrNoRelay()
+        public void ConnectRefusedForUnknownNumberBusyDeviceOrNoRelay() => Ui.Run(() =>
         {
             using (var boxes = new Boxes())
             {
@@ -142,10 +142,10 @@ namespace ZalviRa.Tests
                     "Не удалось установить соединение с сервером.",
                 }, boxes.Texts);
             }
-        }
+        });
 
         [Fact]
-        public void VoiceCallBringsTheDeviceOnlineAtTheRelay()
+        public void VoiceCallBringsTheDeviceOnlineAtTheRelay() => Ui.Run(() =>
         {
             using (var standIn = new StandIn(5201))
             using (var boxes = new Boxes())
@@ -158,10 +158,10 @@ namespace ZalviRa.Tests
                 ModemSettingsForm.server.Disconnect();
                 Close(form);
             }
-        }
+        });
 
         [Fact]
-        public void SettingsEditedAndSavedThroughRelay()
+        public void SettingsEditedAndSavedThroughRelay() => Ui.Run(() =>
         {
             using (var standIn = new StandIn(5201, "--online"))
             using (var boxes = new Boxes())
@@ -176,10 +176,10 @@ namespace ZalviRa.Tests
                 Assert.Equal("77", Get<ModemSettings>(form, "ModemData").GetTimeCall());
                 Close(form);
             }
-        }
+        });
 
         [Fact]
-        public void EventLogAndArchiveThroughRelay()
+        public void EventLogAndArchiveThroughRelay() => Ui.Run(() =>
         {
             using (var standIn = new StandIn(5201, "--online"))
             using (var boxes = new Boxes())
@@ -193,10 +193,10 @@ namespace ZalviRa.Tests
                 Assert.Empty(boxes.Texts);
                 ModemSettingsForm.server.Disconnect();
             }
-        }
+        });
 
         [Fact]
-        public void FirmwareThroughRelayInKilobyteChunks()
+        public void FirmwareThroughRelayInKilobyteChunks() => Ui.Run(() =>
         {
             using (var standIn = new StandIn(5201, "--online"))
             using (var boxes = new Boxes())
@@ -220,10 +220,10 @@ namespace ZalviRa.Tests
                 Assert.Contains("modem: restart with a 3000-byte image", log);
                 ModemSettingsForm.server.Disconnect();
             }
-        }
+        });
 
         [Fact]
-        public void ServerUpdateDeclinedThenRunThenUpToDate()
+        public void ServerUpdateDeclinedThenRunThenUpToDate() => Ui.Run(() =>
         {
             using (var standIn = new StandIn(5201, "--online --flash-from 95"))
             using (var boxes = new Boxes { Yes = false })
@@ -250,10 +250,10 @@ namespace ZalviRa.Tests
                 }, boxes.Texts);
                 ModemSettingsForm.server.Disconnect();
             }
-        }
+        });
 
         [Fact]
-        public void DisconnectReleasesTheDeviceAndResetsTheButtons()
+        public void DisconnectReleasesTheDeviceAndResetsTheButtons() => Ui.Run(() =>
         {
             using (var standIn = new StandIn(5201, "--online"))
             using (var boxes = new Boxes())
@@ -272,10 +272,10 @@ namespace ZalviRa.Tests
                 Assert.Empty(boxes.Texts);
                 Close(form);
             }
-        }
+        });
 
         [Fact]
-        public void SmsInServerModeGoesToTheServerNumber()
+        public void SmsInServerModeGoesToTheServerNumber() => Ui.Run(() =>
         {
             using (var standIn = new StandIn(5201))
             using (var boxes = new Boxes())
@@ -294,6 +294,6 @@ namespace ZalviRa.Tests
                 Assert.Contains("Hello", arrived);
                 Close(form);
             }
-        }
+        });
     }
 }
