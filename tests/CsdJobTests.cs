@@ -1,9 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -24,56 +22,7 @@ namespace ZalviRa.Tests
 
         private static T Get<T>(object form, string name) => StartTests.Get<T>(form, name);
 
-        private static void Call(object form, string handler, EventArgs e = null)
-        {
-            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, e ?? EventArgs.Empty });
-        }
-
-        private static string Log(StandIn standIn) => File.ReadAllText(Path.Combine(standIn.Dir, "standin.log"));
-
-        /// <summary>Answers every message box (worker-thread ones too) by its text, and keeps the texts.</summary>
-        private sealed class Boxes : IDisposable
-        {
-            public readonly List<string> Texts = new List<string>();
-            public Func<string, string> Answer = text => "Yes";
-            private readonly System.Threading.Timer _timer;
-
-            public Boxes()
-            {
-                _timer = new System.Threading.Timer(_ => Scan(), null, 200, 200);
-            }
-
-            private void Scan()
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                {
-                    string type = f.GetType().Name;
-                    if (f.Tag != null || !f.Visible || type == "ModemStatusForm" || type == "ModemSettingsForm")
-                        continue;
-                    // Mono shows the same save dialog form again for the next save.
-                    f.Tag = true;
-                    f.VisibleChanged += (s, e) => f.Tag = f.Visible ? f.Tag : null;
-                    string text = type == "MessageBoxForm"
-                        ? (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)
-                        : f.Text;
-                    lock (Texts)
-                        Texts.Add(text);
-                    // The save dialog of "Считать журнал" already holds the file name the test chose.
-                    string button = type == "MessageBoxForm" ? Answer(text) : "Save";
-                    f.BeginInvoke((Action)(() => All(f).OfType<Button>().FirstOrDefault(b => b.Text == button || b.Text == "OK")?.PerformClick()));
-                }
-            }
-
-            private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
-
-            public bool Saw(string text)
-            {
-                lock (Texts)
-                    return Texts.Any(t => t.Contains(text));
-            }
-
-            public void Dispose() => _timer.Dispose();
-        }
+        private static void Call(object form, string handler, EventArgs e = null) => StartTests.Call(form, handler, e);
 
         /// <summary>The main window in CSD mode, its folder the stand-in's, the GSM terminal chosen as its port.</summary>
         private static ModemSettingsForm Start(StandIn standIn, bool keepCall = false)
@@ -110,7 +59,7 @@ namespace ZalviRa.Tests
                 Assert.False(Run(standIn, ModemActions.Connect, "+79009999999").Successfully);
                 Assert.True(boxes.Saw("Невозможно дозвониться до модема!"));
                 Assert.True(Run(standIn, ModemActions.Connect, is2G: true).Successfully);
-                Assert.Contains("AT+COPS?", Log(standIn));
+                Assert.Contains("AT+COPS?", standIn.Log);
             }
         });
 
@@ -127,11 +76,11 @@ namespace ZalviRa.Tests
                 Assert.Equal("60", Get<TextBox>(form, "tbAutoDial").Text);
                 Assert.True(Get<bool>(form, "_isConnectedToCSD"));
                 Assert.True(Get<BackgroundWorker>(form, "inactionWorker").IsBusy);
-                Assert.DoesNotContain("ATH", Log(standIn));
+                Assert.DoesNotContain("ATH", standIn.Log);
 
                 Call(form, "btDisconnect_Click");
                 Assert.False(Get<bool>(form, "_isConnectedToCSD"));
-                Assert.Contains("ATH", Log(standIn));
+                Assert.Contains("ATH", standIn.Log);
                 form.Close();
             }
         });
@@ -197,7 +146,7 @@ namespace ZalviRa.Tests
                 var status = new ModemStatusForm(StandIn.DevicePhone, standIn.Gsm, "9600", false, ModemActions.Reset);
                 status.ShowDialog();
                 Assert.Contains("SYSSTART", Get<TextBoxBase>(status, "listOfActions").Text);
-                Assert.Contains("gsm: restart", Log(standIn));
+                Assert.Contains("gsm: restart", standIn.Log);
             }
         });
 
@@ -216,7 +165,7 @@ namespace ZalviRa.Tests
                 Get<TextBox>(form, "_tbFirmware").Text = file;
                 Call(form, "_btFirmware_Click");
                 Assert.True(boxes.Saw("Версия прошивки несовместима с модемом!"));
-                Assert.DoesNotContain("fc 41", Log(standIn));
+                Assert.DoesNotContain("fc 41", standIn.Log);
 
                 // The stand-in's compatibility code is 0x0201; bytes 250/251 hold the CRC of bytes 256...
                 image[0] = 0x01;
@@ -234,7 +183,7 @@ namespace ZalviRa.Tests
                 image[251] = (byte)(crc >> 8);
                 File.WriteAllBytes(file, image);
                 Call(form, "_btFirmware_Click");
-                Assert.Contains("modem: restart with a 1000-byte image", Log(standIn));
+                Assert.Contains("modem: restart with a 1000-byte image", standIn.Log);
                 Assert.Equal(3, ModemSettingsForm.SavedFirmwareStep);
                 form.Close();
             }
@@ -249,7 +198,7 @@ namespace ZalviRa.Tests
             {
                 var save = Get<SaveFileDialog>(form, "_saveFileDialog");
                 var files = new[] { "log.elr", "archive.elr" }.Select(f => Path.Combine(standIn.Dir, f)).ToArray();
-                boxes.Answer = text => text == "Считать сжатую хронологию?" && save.FileName == files[0] ? "No" : "Yes";
+                boxes.Yes = text => !(text == "Считать сжатую хронологию?" && save.FileName == files[0]);
                 foreach (var file in files)
                 {
                     save.FileName = file;
@@ -283,7 +232,7 @@ namespace ZalviRa.Tests
                 template.Items.Add("Опрос");
                 template.SelectedItem = "Опрос";
                 Call(form, "btSend_Click");
-                Assert.Contains("AT+CMGS=", Log(standIn));
+                Assert.Contains("AT+CMGS=", standIn.Log);
 
                 Get<TabControl>(form, "tabControl").SelectedIndex = 7;
                 var arrived = Get<RichTextBox>(form, "richArrivedSMS");
@@ -334,7 +283,7 @@ namespace ZalviRa.Tests
                     Call(form, "btUpdate_Click");
                     form.Close();
                 }
-                Assert.Contains("ATH", Log(standIn));
+                Assert.Contains("ATH", standIn.Log);
                 Assert.True(File.Exists(Path.Combine(standIn.Dir, "ZalviRa.bin")));
 
                 using (var form = StartTests.Start())

@@ -42,10 +42,7 @@ namespace ZalviRa.Tests
             return status;
         }
 
-        private static void Click(ModemSettingsForm form, string handler)
-        {
-            typeof(ModemSettingsForm).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, null });
-        }
+        private static void Click(ModemSettingsForm form, string handler) => StartTests.Call(form, handler);
 
         [Fact]
         public void AdjusterWindowReadsAtTheChosenBaudRateAndWritesServiceValues() => Ui.Run(() =>
@@ -82,7 +79,7 @@ namespace ZalviRa.Tests
                     Click(form, "btApply_Click");
                     // The form re-reads after saving: the new values come back from the device.
                     Assert.Equal(new[] { "4321", "13.2", "23.75" }, new[] { id.Text, ubat.Text, uext.Text });
-                    Assert.Contains("fc 06 00-1C-10-E1", File.ReadAllText(Path.Combine(standIn.Dir, "standin.log")));
+                    Assert.Contains("fc 06 00-1C-10-E1", standIn.Log);
 
                     id.Text = "0";
                     Assert.Equal("Введите корректное значение! (1..65535)", StartTests.Get<ErrorProvider>(form, "errorProvider").GetError(id));

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
@@ -20,39 +19,6 @@ namespace ZalviRa.Tests
         // The main window keeps ZalviRa.bin in the current folder: each test starts from the stand-in's empty one.
         public void Dispose() => Environment.CurrentDirectory = _savedDir;
 
-        /// <summary>Answers every message box (Yes or No to a question, OK to the rest) and keeps its text.</summary>
-        private sealed class Boxes : IDisposable
-        {
-            private readonly List<string> _texts = new List<string>();
-            private readonly HashSet<Form> _seen = new HashSet<Form>();
-            private readonly System.Threading.Timer _timer;
-            public bool Yes = true;
-
-            public Boxes() => _timer = new System.Threading.Timer(_ => Answer(), null, 200, 200);
-
-            public string[] Texts { get { lock (_texts) return _texts.ToArray(); } }
-
-            private void Answer()
-            {
-                Form[] forms;
-                try { forms = Application.OpenForms.Cast<Form>().ToArray(); }
-                catch (InvalidOperationException) { return; }
-                foreach (Form box in forms.Where(f => f.GetType().Name == "MessageBoxForm" && f.IsHandleCreated && _seen.Add(f)))
-                {
-                    lock (_texts)
-                        _texts.Add((string)Field(box, "msgbox_text"));
-                    string click = (MessageBoxButtons)Field(box, "msgbox_buttons") == MessageBoxButtons.YesNo ? (Yes ? "YesClick" : "NoClick") : "OkClick";
-                    MethodInfo handler = box.GetType().GetMethod(click, BindingFlags.NonPublic | BindingFlags.Instance);
-                    box.BeginInvoke((MethodInvoker)(() => handler.Invoke(box, new object[] { box, EventArgs.Empty })));
-                }
-            }
-
-            private static object Field(Form f, string name) =>
-                f.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-
-            public void Dispose() => _timer.Dispose();
-        }
-
         private static ModemStatusForm Run(StandIn standIn, ModemActions action, string phone = StandIn.DevicePhone, string firmware = null)
         {
             var status = firmware == null
@@ -62,12 +28,9 @@ namespace ZalviRa.Tests
             return status;
         }
 
-        private static string Log(StandIn standIn) => File.ReadAllText(Path.Combine(standIn.Dir, "standin.log"));
-
         private static T Get<T>(object form, string name) => StartTests.Get<T>(form, name);
 
-        private static void Click(Form form, string handler) =>
-            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+        private static void Click(Form form, string handler) => StartTests.Call(form, handler);
 
         /// <summary>The main window in server mode with both numbers and the stand-in's terminal as the port.</summary>
         private static ModemSettingsForm ServerForm(StandIn standIn, string phone = StandIn.DevicePhone)
@@ -153,7 +116,7 @@ namespace ZalviRa.Tests
                 var form = ServerForm(standIn);
                 Click(form, "btDialBSK_Click");
                 Assert.Equal(new[] { "Хотите совершить голосовой вызов?" }, boxes.Texts);
-                Assert.Contains("gsm: ATD+79001110001;", Log(standIn));
+                Assert.Contains("gsm: ATD+79001110001;", standIn.Log);
                 Assert.True(Run(standIn, ModemActions.GetConnectionWithModem).Successfully);
                 ModemSettingsForm.server.Disconnect();
                 Close(form);
@@ -214,7 +177,7 @@ namespace ZalviRa.Tests
                 Assert.True(Run(standIn, ModemActions.GetConnectionWithModem).Successfully);
                 Assert.True(Run(standIn, ModemActions.Firmware, firmware: file).Successfully);
                 Assert.Empty(boxes.Texts);
-                string log = Log(standIn);
+                string log = standIn.Log;
                 // Command 2020 (07-E4), write at offset 1024 of 1024 bytes.
                 Assert.Contains("fc 41 07-E4-00-00-00-04-00-04-00", log);
                 Assert.Contains("modem: restart with a 3000-byte image", log);
@@ -226,14 +189,14 @@ namespace ZalviRa.Tests
         public void ServerUpdateDeclinedThenRunThenUpToDate() => Ui.Run(() =>
         {
             using (var standIn = new StandIn(5201, "--online --flash-from 95"))
-            using (var boxes = new Boxes { Yes = false })
+            using (var boxes = new Boxes { Yes = text => false })
             {
                 Assert.True(Run(standIn, ModemActions.GetConnectionWithModem).Successfully);
                 Assert.False(Run(standIn, ModemActions.CheckFirmware).Successfully);
-                Assert.Contains("relay: <- STPFRMWRBYSRVR", Log(standIn));
+                Assert.Contains("relay: <- STPFRMWRBYSRVR", standIn.Log);
                 ModemSettingsForm.server.Disconnect();
 
-                boxes.Yes = true;
+                boxes.Yes = text => true;
                 Assert.True(Run(standIn, ModemActions.GetConnectionWithModem).Successfully);
                 var update = Run(standIn, ModemActions.CheckFirmware);
                 Assert.True(update.Successfully);
@@ -264,7 +227,7 @@ namespace ZalviRa.Tests
                 Click(form, "btDisconnectServer_Click");
                 Assert.Equal(new[] { false, false, true, true }, ServerButtons(form));
                 System.Threading.Thread.Sleep(300);
-                Assert.Contains("relay: <- STOPWORK", Log(standIn));
+                Assert.Contains("relay: <- STOPWORK", standIn.Log);
                 var other = new ModbusServer();
                 other.Connect("127.0.0.1", 5201);
                 Assert.Equal(AnswerByServer.CONNECTED, other.SendNumbersAndStayConnection("+79005556677", StandIn.DevicePhone));

@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
@@ -22,6 +25,7 @@ namespace ZalviRa.Tests
         public string Gsm => Path.Combine(Dir, "gsm");
         public string Rs485 => Path.Combine(Dir, "rs485");
         public string DtrLog => Path.Combine(Dir, "dtr.log");
+        public string Log => File.ReadAllText(Path.Combine(Dir, "standin.log"));
 
         public StandIn(int relayPort = 0, string options = "")
         {
@@ -47,6 +51,58 @@ namespace ZalviRa.Tests
             _process.WaitForExit(5000);
             ModemSettingsForm.Modbus.Disconnect();
         }
+    }
+
+    /// <summary>
+    /// Answers every message box (worker-thread ones too): Yes or No to a question as Yes says, OK
+    /// to the rest; keeps their texts. A save dialog is answered Save, with the file name the test
+    /// chose.
+    /// </summary>
+    public sealed class Boxes : IDisposable
+    {
+        private readonly List<string> _texts = new List<string>();
+        private readonly System.Threading.Timer _timer;
+        public Func<string, bool> Yes = text => true;
+
+        public Boxes() => _timer = new System.Threading.Timer(_ => Answer(), null, 200, 200);
+
+        public string[] Texts { get { lock (_texts) return _texts.ToArray(); } }
+
+        public bool Saw(string text) => Texts.Any(t => t.Contains(text));
+
+        private void Answer()
+        {
+            Form[] forms;
+            try { forms = Application.OpenForms.Cast<Form>().ToArray(); }
+            catch (InvalidOperationException) { return; }
+            foreach (Form f in forms)
+            {
+                string type = f.GetType().Name;
+                if (f.Tag != null || !f.Visible || !f.IsHandleCreated || type == "ModemStatusForm" || type == "ModemSettingsForm")
+                    continue;
+                // Mono shows the same save dialog form again for the next save.
+                f.Tag = true;
+                f.VisibleChanged += (s, e) => f.Tag = f.Visible ? f.Tag : null;
+                if (type != "MessageBoxForm")
+                {
+                    f.BeginInvoke((Action)(() => All(f).OfType<Button>().First(b => b.Text == "Save").PerformClick()));
+                    continue;
+                }
+                string text = (string)Field(f, "msgbox_text");
+                lock (_texts)
+                    _texts.Add(text);
+                string click = (MessageBoxButtons)Field(f, "msgbox_buttons") == MessageBoxButtons.YesNo ? (Yes(text) ? "YesClick" : "NoClick") : "OkClick";
+                MethodInfo handler = f.GetType().GetMethod(click, BindingFlags.NonPublic | BindingFlags.Instance);
+                f.BeginInvoke((MethodInvoker)(() => handler.Invoke(f, new object[] { f, EventArgs.Empty })));
+            }
+        }
+
+        private static object Field(Form f, string name) =>
+            f.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+
+        private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+        public void Dispose() => _timer.Dispose();
     }
 
     /// <summary>

@@ -35,6 +35,12 @@ namespace ZalviRa.Tests
             return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form);
         }
 
+        // Runs a form's event handler as the control would.
+        internal static void Call(object form, string handler, EventArgs e = null)
+        {
+            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, e ?? EventArgs.Empty });
+        }
+
         // A new start of the program: the process-wide lists begin empty.
         internal static ModemSettingsForm Start()
         {
