@@ -360,13 +360,7 @@ namespace ZalviRa
 
         private SendDataPackage GetBodyFunction2B(byte address, byte code, byte objectId)
         {
-            SendDataPackage body = new SendDataPackage(5);
-            body[0] = address;
-            body[1] = 43;
-            body[2] = 14;
-            body[3] = code;
-            body[4] = objectId;
-            return body;
+            return Body(address, 43, 14, code, objectId);
         }
 
         #endregion
