@@ -224,7 +224,9 @@ namespace ZalviRa
         #region Adjuster values: temperature, id, supplies, analog inputs, relays
 
         public int InternalTemp => (short)Reg(0);
-        public string[] GetInternalTemp() => new[] { InternalTemp + " °C" };
+        // Item 0 is the reading; item n > 0 is the temperature n-1 the adjuster can write (0..50 °C,
+        // the upper end chosen here).
+        public string[] GetInternalTemp() => new[] { InternalTemp + " °C" }.Concat(Enumerable.Range(0, 51).Select(t => t + " °C")).ToArray();
         public void SetInternalTemp(int value) => SetReg(0, value);
 
         public string IdNum { get => Reg(28).ToString(); set => SetReg(28, int.Parse(value)); }
