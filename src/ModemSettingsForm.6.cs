@@ -741,9 +741,9 @@ namespace ZalviRa
                     Cursor = Cursors.WaitCursor;
                     if (!_isAdjuster && !_isServer)
                     {
-                        // The checkbox decides whether the call stays open after the read; if it
-                        // is clear the finally block hangs up.
-                        _isConnectedToCSD = cbDisconnect.Checked;
+                        // The call is open for the read; the checkbox decides whether it stays
+                        // open after it: if it is clear the finally block hangs up.
+                        _isConnectedToCSD = true;
 
                     }
                     btDisconnect.Visible = _isConnectedToCSD;
@@ -786,7 +786,7 @@ namespace ZalviRa
                             if (_isServer) return;
                             if (!_isAdjuster)
                             {
-                                _isConnectedToCSD = cbDisconnect.Checked;
+                                _isConnectedToCSD = true;
                             }
                             btDisconnect.Visible = _isConnectedToCSD;
                             phone_prev = modemPhone.Text;
@@ -818,7 +818,7 @@ namespace ZalviRa
                             if (_isServer) return;
                             if (!_isAdjuster)
                             {
-                                _isConnectedToCSD = cbDisconnect.Checked;
+                                _isConnectedToCSD = true;
                             }
                             btDisconnect.Visible = _isConnectedToCSD;
                             phone_prev = modemPhone.Text;

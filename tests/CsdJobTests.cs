@@ -190,20 +190,28 @@ namespace ZalviRa.Tests
         });
 
         [Fact]
-        public void EventLogAndArchiveAreSavedAsElr() => Ui.Run(() =>
+        public void EventLogAndArchiveAreSavedAsElrAndHungUpUnlessKept() => Ui.Run(() =>
         {
             using (var boxes = new Boxes())
             using (var standIn = new StandIn())
-            using (var form = Start(standIn, keepCall: true))
+            using (var form = Start(standIn))
             {
                 var save = Get<SaveFileDialog>(form, "_saveFileDialog");
                 var files = new[] { "log.elr", "archive.elr" }.Select(f => Path.Combine(standIn.Dir, f)).ToArray();
                 boxes.Yes = text => !(text == "Считать сжатую хронологию?" && save.FileName == files[0]);
-                foreach (var file in files)
-                {
-                    save.FileName = file;
-                    Call(form, "bt2B_Click");
-                }
+                // "Не отключаться" clear: the call ends after the read.
+                save.FileName = files[0];
+                Call(form, "bt2B_Click");
+                Func<int> hangUps = () => standIn.Log.Split('\n').Count(l => l.EndsWith("gsm: ATH"));
+                Assert.Equal(1, hangUps());
+                Assert.False(Get<bool>(form, "_isConnectedToCSD"));
+
+                // Ticked: the call stays up and "Отключиться" shows.
+                Get<CheckBox>(form, "cbDisconnect").Checked = true;
+                save.FileName = files[1];
+                Call(form, "bt2B_Click");
+                Assert.Equal(1, hangUps());
+                Assert.True(Get<Button>(form, "btDisconnect").Visible);
                 form.Close();
 
                 byte[] log = File.ReadAllBytes(files[0]);
