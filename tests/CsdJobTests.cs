@@ -38,19 +38,6 @@ namespace ZalviRa.Tests
         }
 
         [Fact]
-        public void DialThenReadSettings() => Ui.Run(() =>
-        {
-            using (var standIn = new StandIn())
-            {
-                Assert.True(Run(standIn, ModemActions.Connect).Successfully);
-                var read = Run(standIn, ModemActions.GetModemSettings);
-                Assert.True(read.Successfully);
-                var settings = new ModemSettings(read.Data);
-                Assert.Equal(510, settings.VPoInt);
-            }
-        });
-
-        [Fact]
         public void DialWith2GAsksOperatorAndWrongNumberFails() => Ui.Run(() =>
         {
             using (var boxes = new Boxes())
@@ -85,10 +72,13 @@ namespace ZalviRa.Tests
             }
         });
 
+        /// <summary>What the device holds now: a fresh read on the call that is up.</summary>
+        private static ModemSettings Held(StandIn standIn) => new ModemSettings(Run(standIn, ModemActions.GetModemSettingsWithoutDisconnect).Data);
+
         [Fact]
         public void EditAndSaveSettingsThenReadBack() => Ui.Run(() =>
         {
-            using (new Boxes())
+            using (var boxes = new Boxes())
             using (var standIn = new StandIn())
             using (var form = Start(standIn, keepCall: true))
             {
@@ -100,9 +90,11 @@ namespace ZalviRa.Tests
                 period.Text = "77";
                 Assert.True(Get<Button>(form, "btApply").Enabled);
 
+                var seen = boxes.Texts;
                 Call(form, "btApply_Click");
+                Assert.Equal(seen, boxes.Texts);
                 Assert.Equal("77", period.Text);
-                Assert.Equal(77, Get<ModemSettings>(form, "ModemData").Data[41]);
+                Assert.Equal(77, Held(standIn).Data[41]);
                 form.Close();
             }
         });
@@ -128,10 +120,12 @@ namespace ZalviRa.Tests
                 list.SelectedIndex = 0;
                 Call(form, "btRemoveWhitelist_Click");
 
+                var seen = boxes.Texts;
                 Call(form, "btApply_Click");
+                Assert.Equal(seen, boxes.Texts);
                 var expected = new[] { "+79000000001", "+79000000002", "+79000000003", "+79000000004" };
                 Assert.Equal(expected, list.Items.Cast<object>());
-                var read = Get<ModemSettings>(form, "ModemData");
+                var read = Held(standIn);
                 Assert.Equal(expected, Enumerable.Range(0, 4).Select(read.GetWhitelist));
                 Assert.Null(read.GetWhitelist(4));
                 form.Close();

@@ -47,6 +47,7 @@ namespace ZalviRa.Tests
         [Fact]
         public void AdjusterWindowReadsAtTheChosenBaudRateAndWritesServiceValues() => Ui.Run(() =>
         {
+            using (var boxes = new Boxes())
             using (var standIn = new StandIn())
             {
                 string dir = Environment.CurrentDirectory;
@@ -75,11 +76,17 @@ namespace ZalviRa.Tests
                     id.Text = "4321";
                     ubat.Text = "13.2";
                     uext.Text = "23.75";
+                    var temp = StartTests.Get<ComboBox>(form, "cbInternalTemp");
+                    temp.SelectedItem = "25 °C";
                     Assert.True(apply.Enabled);
                     Click(form, "btApply_Click");
-                    // The form re-reads after saving: the new values come back from the device.
-                    Assert.Equal(new[] { "4321", "13.2", "23.75" }, new[] { id.Text, ubat.Text, uext.Text });
+                    Assert.Empty(boxes.Texts);
+                    Assert.Equal(new[] { "4321", "13.2", "23.75", "25 °C" }, new[] { id.Text, ubat.Text, uext.Text, temp.Text });
                     Assert.Contains("fc 06 00-1C-10-E1", standIn.Log);
+                    Assert.Contains("fc 06 00-00-00-19", standIn.Log);
+                    // What the device holds now, read afresh.
+                    var held = new ModemSettings(Run(standIn.Rs485, ModemActions.GetModemSettings).Data);
+                    Assert.Equal(new object[] { "4321", "13.2", "23.75", 25 }, new object[] { held.IdNum, held.Ubat, held.Uext, held.InternalTemp });
 
                     id.Text = "0";
                     Assert.Equal("Введите корректное значение! (1..65535)", StartTests.Get<ErrorProvider>(form, "errorProvider").GetError(id));

@@ -135,8 +135,8 @@ namespace ZalviRa.Tests
                 Assert.True(Get<Button>(form, "btApply").Enabled);
                 Click(form, "btApply_Click");
                 Assert.Empty(boxes.Texts);
-                // "Принять изменения" reads the settings back from the device.
-                Assert.Equal("77", Get<ModemSettings>(form, "ModemData").GetTimeCall());
+                // What the device holds now, read afresh through the relay.
+                Assert.Equal("77", new ModemSettings(Run(standIn, ModemActions.GetModemSettings).Data).GetTimeCall());
                 Close(form);
             }
         });
