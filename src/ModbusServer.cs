@@ -158,8 +158,8 @@ namespace ZalviRa
 
 
         /// <summary>
-        /// Succeeds only when a single Receive returns exactly responseSize bytes; earlier chunks
-        /// are overwritten and only the last chunk is copied into _buffer.
+        /// Collects the reply's chunks until responseSize bytes have come, taking no more than that,
+        /// and copies them into _buffer; succeeds when all of them came.
         /// </summary>
         protected override bool GetResponse(int responseSize)
         {
@@ -191,7 +191,7 @@ namespace ZalviRa
                 {
                     while(_socket.Available > 0)
                     {
-                        bytesReceived = _socket.Receive(bytes);
+                        bytesReceived += _socket.Receive(bytes, bytesReceived, responseSize - bytesReceived, SocketFlags.None);
                         if (bytesReceived == responseSize)
                             break;
                      }

@@ -599,7 +599,7 @@ using System.Windows.Forms;
                 // The field order here must match WriteConfigFile exactly: port, phone, speed
                 // index, phone archive, templates, 2G flag, own phone, disconnect flag, mode
                 // index, speed index again. Reading out of order shifts every later field.
-                using (BinaryReader reader = new BinaryReader(new FileStream(Path.Combine(Common.StartupDirectory, "ZalviRa.bin"), FileMode.Open)))
+                using (BinaryReader reader = new BinaryReader(new FileStream(Path.Combine(Common.StartupDirectory, "ZalviRa.bin"), FileMode.Open, FileAccess.Read)))
                 {
                     // Port name
                     string portname = reader.ReadString();

@@ -124,7 +124,7 @@ namespace ZalviRa
                 if (!cbDisconnect.Checked && !_isServer)
                     try
                     {
-                        ModemStatusForm modemStatusForm = new ModemStatusForm(modemPhone.Text, cbPorts.Text,
+                        ModemStatusForm modemStatusForm = new ModemStatusForm(modemPhone.Text, _isAdjuster ? cbPorts485.Text : cbPorts.Text,
                             cbBaudrate.Text, _is2G.Checked,
                             ModemActions.Disconnect, new AdjusterSettings(_isAdjuster, _isShowAll));
                         modemStatusForm.ShowDialog(this);
@@ -258,10 +258,13 @@ namespace ZalviRa
                         Match match = regex.Match(nameOfPorts[i]);
                         nameOfPorts[i] = match.Groups[2].Value;
                     }
+                // COM names sort by number; other names (e.g. /dev/ttyS1) by their text.
                 if (nameOfPorts.Count > 0) nameOfPorts.Sort((s1, s2) =>
                     {
-                        int s1Int = int.Parse(s1.Remove(0, 3));
-                        int s2Int = int.Parse(s2.Remove(0, 3));
+                        int s1Int, s2Int;
+                        if (!s1.StartsWith("COM") || !s2.StartsWith("COM") ||
+                            !int.TryParse(s1.Remove(0, 3), out s1Int) || !int.TryParse(s2.Remove(0, 3), out s2Int))
+                            return string.CompareOrdinal(s1, s2);
                         return s1Int.CompareTo(s2Int);
                     });
                 return nameOfPorts.ToArray();
@@ -442,6 +445,7 @@ namespace ZalviRa
             {
                 errorProvider.SetError(tb, @"Неправильный номер!");
                 btUpdate.Enabled = false;
+                bt2B.Enabled = false;
                 _btFirmware.Enabled = false;
                 btDialBSK.Enabled = false;
                 return;

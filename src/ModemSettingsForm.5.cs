@@ -510,7 +510,7 @@ namespace ZalviRa
                     {
                         var statusForm = new ModemStatusForm(
                             modemPhone.Text,
-                            cbPorts.Text,
+                            _isAdjuster ? cbPorts485.Text : cbPorts.Text,
                             cbBaudrate.Text,
                             _is2G.Checked,
                             ModemActions.Disconnect,
@@ -650,7 +650,7 @@ namespace ZalviRa
                     {
                         var statusForm = new ModemStatusForm(
                             modemPhone.Text,
-                            cbPorts.Text,
+                            _isAdjuster ? cbPorts485.Text : cbPorts.Text,
                             cbBaudrate.Text,
                             _is2G.Checked,
                             ModemActions.Disconnect,
@@ -733,11 +733,13 @@ namespace ZalviRa
         private void CheckSendButton()
         {
             // Server mode uses the server phone field. The button requires
-            // a phone, a message body, and no validation error on that phone field.
+            // a phone, a message body of at most MaxLength UTF-8 bytes (the septets ConvertTo7bit
+            // packs), and no validation error on that phone field.
             btSend.Enabled = !string.IsNullOrEmpty(_isServer 
                 ? modemPhoneServer.Text 
                 : modemPhone.Text) &&
                 !string.IsNullOrEmpty(richSMSData.Text) &&
+                Encoding.UTF8.GetBytes(richSMSData.Text).Length <= richSMSData.MaxLength &&
                 errorProvider.GetError(_isServer 
                 ? modemPhoneServer 
                 : modemPhone) == "";

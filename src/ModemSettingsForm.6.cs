@@ -469,9 +469,10 @@ namespace ZalviRa
                 MessageBox.Show("Связь с БСК потеряна. Повторите подключение.", "Информация об ошибке",
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 // The server disconnect runs only if the connection is still flagged open, so a
-                // user-initiated disconnect is not repeated.
+                // user-initiated disconnect is not repeated. It is posted to the UI thread, where it
+                // waits for this worker to end.
                 if (_isConnectedToServer)
-                    btDisconnectServer_Click(null, null);
+                    BeginInvoke(new MethodInvoker(() => btDisconnectServer_Click(null, null)));
             }
             finally
             {
@@ -490,8 +491,7 @@ namespace ZalviRa
             if (tbWhitelistEdit != null)
             {
                 string str = tbWhitelistEdit.Text;
-                // An empty field is allowed and clears the error, but adding it is still possible
-                // because the add button is enabled.
+                // An empty field is allowed and clears the error, but leaves the add button off.
                 if (str.Length > 0)
                 {
                     // A valid entry is a plus followed by digits only, up to 20 characters, for
@@ -509,7 +509,7 @@ namespace ZalviRa
                 }
                 errorProvider.SetError(tbWhitelistEdit, "");
                 _errorControls.Remove(tbWhitelistEdit);
-                btAddWhitelist.Enabled = true;
+                btAddWhitelist.Enabled = str.Length > 0;
                 CheckForEnableApplyButton();
                 EnableButtons();
             }
@@ -579,8 +579,7 @@ namespace ZalviRa
         {
             server.Disconnect();
             _isConnectedToServer = false;
-            // This handler is also called from the keep-alive worker thread, so control updates
-            // are posted to the UI thread when needed.
+            // Control updates are posted to the UI thread when the handler is called off it.
             if (btDisconnectServer.InvokeRequired)
             {
                 BeginInvoke(new MethodInvoker(() =>
@@ -845,7 +844,7 @@ namespace ZalviRa
                     {
                         try
                         {
-                            var modemStatus = new ModemStatusForm(modemPhone.Text, cbPorts.Text, cbBaudrate.Text,
+                            var modemStatus = new ModemStatusForm(modemPhone.Text, _isAdjuster ? cbPorts485.Text : cbPorts.Text, cbBaudrate.Text,
                                                      _is2G.Checked,
                                                      ModemActions.Disconnect,
                                                      new AdjusterSettings(_isAdjuster, _isShowAll));

@@ -116,12 +116,13 @@ namespace ZalviRa
                         // snapshot is updated either way, so the next pass sees no edit.
                         if (sd[tbAnal1.Name] != updbuf)
                         {
+                            sd[tbAnal1.Name] = updbuf;
                             // Values are sent as tenths in one 16-bit register, e.g. "12.3"
                             // becomes 123 = 0x007B. float.Parse uses the current culture, and an
-                            // unparsable entry throws, which skips the rest of this pass.
+                            // unparsable entry throws, which skips the rest of this pass; the
+                            // snapshot already holds it, so the next pass re-reads the register.
                             itmp = Convert.ToInt32(float.Parse(updbuf) * 10);
                             Modbus.GetFunction(0xfc, 6, 0, 137, (byte)(itmp >> 8 & 0xFF), (byte)(itmp & 0xFF));
-                            sd[tbAnal1.Name] = updbuf;
                             invokeText(tbAnal1, updbuf );
                         }
                         else
@@ -145,9 +146,9 @@ namespace ZalviRa
                         invokeColor(tbAnal2, SystemColors.ControlLight);
                         if (sd[tbAnal2.Name] != updbuf)
                         {
+                            sd[tbAnal2.Name] = updbuf;
                             itmp = Convert.ToInt32(float.Parse(updbuf) * 10);
                             Modbus.GetFunction(0xfc, 6, 0, 138, (byte)(itmp >> 8 & 0xFF), (byte)(itmp & 0xFF));
-                            sd[tbAnal2.Name] = updbuf;
                             invokeText(tbAnal2, updbuf);
                         }
                         else
@@ -168,9 +169,9 @@ namespace ZalviRa
                         invokeColor(tbAnal3, SystemColors.ControlLight);
                         if (sd[tbAnal3.Name] != updbuf)
                         {
+                            sd[tbAnal3.Name] = updbuf;
                             itmp = Convert.ToInt32(float.Parse(updbuf) * 10);
                             Modbus.GetFunction(0xfc, 6, 0, 139, (byte)(itmp >> 8 & 0xFF), (byte)(itmp & 0xFF));
-                            sd[tbAnal3.Name] = updbuf;
                             invokeText(tbAnal3, updbuf);
                         }
                         else
@@ -191,9 +192,9 @@ namespace ZalviRa
                         invokeColor(tbAnal4, SystemColors.ControlLight);
                         if (sd[tbAnal4.Name] != updbuf)
                         {
+                            sd[tbAnal4.Name] = updbuf;
                             itmp = Convert.ToInt32(float.Parse(updbuf) * 10);
                             Modbus.GetFunction(0xfc, 6, 0, 140, (byte)(itmp >> 8 & 0xFF), (byte)(itmp & 0xFF));
-                            sd[tbAnal4.Name] = updbuf;
                             invokeText(tbAnal4, updbuf );
                         }
                         else
@@ -215,11 +216,11 @@ namespace ZalviRa
                         invokeColor(tbKKAnal1, SystemColors.ControlLight);
                         if (sd[tbKKAnal1.Name] != updbuf)
                         {
+                            sd[tbKKAnal1.Name] = updbuf;
                             // Coefficients use thousandths: "1.5" becomes 1500. Only the low 16
                             // bits go out, so values above 65.535 wrap around.
                             itmp = Convert.ToInt32(float.Parse(updbuf) * 1000);
                             Modbus.GetFunction(0xfc, 6, 0, 141, (byte)(itmp >> 8 & 0xFF), (byte)(itmp & 0xFF));
-                            sd[tbKKAnal1.Name] = updbuf;
                             invokeText(tbKKAnal1, updbuf);
                         }
                         else
@@ -240,9 +241,9 @@ namespace ZalviRa
                         invokeColor(tbKKAnal2, SystemColors.ControlLight);
                         if (sd[tbKKAnal2.Name] != updbuf)
                         {
+                            sd[tbKKAnal2.Name] = updbuf;
                             itmp = Convert.ToInt32(float.Parse(updbuf) * 1000);
                             Modbus.GetFunction(0xfc, 6, 0, 142, (byte)(itmp >> 8 & 0xFF), (byte)(itmp & 0xFF));
-                            sd[tbKKAnal2.Name] = updbuf;
                             invokeText(tbKKAnal2, updbuf);
                         }
                         else
@@ -263,9 +264,9 @@ namespace ZalviRa
                         invokeColor(tbKKAnal3, SystemColors.ControlLight);
                         if (sd[tbKKAnal3.Name] != updbuf)
                         {
+                            sd[tbKKAnal3.Name] = updbuf;
                             itmp = Convert.ToInt32(float.Parse(updbuf) * 1000);
                             Modbus.GetFunction(0xfc, 6, 0, 143, (byte)(itmp >> 8 & 0xFF), (byte)(itmp & 0xFF));
-                            sd[tbKKAnal3.Name] = updbuf;
                             invokeText(tbKKAnal3, updbuf);
                         }
                         else
@@ -286,9 +287,9 @@ namespace ZalviRa
                         invokeColor(tbKKAnal4, SystemColors.ControlLight);
                         if (sd[tbKKAnal4.Name] != updbuf)
                         {
+                            sd[tbKKAnal4.Name] = updbuf;
                             itmp = Convert.ToInt32(float.Parse(updbuf) * 1000);
                             Modbus.GetFunction(0xfc, 6, 0, 144, (byte)(itmp >> 8 & 0xFF), (byte)(itmp & 0xFF));
-                            sd[tbKKAnal4.Name] = updbuf;
                             invokeText(tbKKAnal4, updbuf);
                         }
                         else
@@ -309,12 +310,12 @@ namespace ZalviRa
                         invokeColor(tbModemID, SystemColors.ControlLight);
                         if (sd[tbModemID.Name] != updbuf)
                         {
+                            sd[tbModemID.Name] = updbuf;
                             // The modem ID is an integer written as is. Only its low 16 bits are
                             // sent.
                             itmp = Convert.ToInt32(updbuf);
                             Modbus.GetFunction(0xfc, 6, 0, 28, (byte)(itmp >> 8 & 0xFF), (byte)(itmp & 0xFF));
 
-                            sd[tbModemID.Name] = updbuf;
                             invokeText(tbModemID, updbuf);
                         }
                         else
@@ -336,11 +337,11 @@ namespace ZalviRa
                         invokeColor(tbUbat, SystemColors.ControlLight);
                         if (sd[tbUbat.Name] != updbuf)
                         {
+                            sd[tbUbat.Name] = updbuf;
                             // Voltages are sent in hundredths: "12.34" becomes 1234.
                             itmp = Convert.ToInt32(float.Parse(updbuf) * 100);
                             Modbus.GetFunction(0xfc, 6, 0, 31, (byte)(itmp >> 8 & 0xFF), (byte)(itmp & 0xFF));
 
-                            sd[tbUbat.Name] = updbuf;
                             invokeText(tbUbat, updbuf);
                         }
                         else
@@ -362,10 +363,10 @@ namespace ZalviRa
                         invokeColor(tbUext, SystemColors.ControlLight);
                         if (sd[tbUext.Name] != updbuf)
                         {
+                            sd[tbUext.Name] = updbuf;
                             itmp = Convert.ToInt32(float.Parse(updbuf) * 100);
                             Modbus.GetFunction(0xfc, 6, 0, 32, (byte)(itmp >> 8 & 0xFF), (byte)(itmp & 0xFF));
 
-                            sd[tbUext.Name] = updbuf;
                             invokeText(tbUext, updbuf);
                         }
                         else
@@ -399,10 +400,9 @@ namespace ZalviRa
 
                                 };
 
-                            // BeginInvoke only queues the read of the selection. The sleep that
-                            // follows gives the UI thread time to set grepsen before it is
-                            // checked. If the UI is busy, the choice is picked up on a later pass.
-                            BeginInvoke(invcbInternalTemp);
+                            // The selection is read on the UI thread, and the worker waits for it,
+                            // so grepsen is set before it is checked.
+                            Invoke(invcbInternalTemp);
 
                         }
 
@@ -455,7 +455,7 @@ namespace ZalviRa
                                     }
                                 };
 
-                            BeginInvoke(invcbReleOut1);
+                            Invoke(invcbReleOut1);
                         }
 
 
@@ -500,7 +500,7 @@ namespace ZalviRa
                                     }
                                 };
 
-                            BeginInvoke(invcbReleOut2);
+                            Invoke(invcbReleOut2);
                         }
 
 
@@ -532,7 +532,9 @@ namespace ZalviRa
                     }
                     catch
                     {
-                        // ignored
+                        // A failed pass pauses like any other step and ends when cancelled.
+                        if (adjusterWorker.CancellationPending) break;
+                        Thread.Sleep(500);
                     }                    
                 }
             }

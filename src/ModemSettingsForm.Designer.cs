@@ -1445,6 +1445,7 @@ namespace ZalviRa
             this.tbKKAnal4.TabIndex = 65;
             this.tbKKAnal4.Tag = "3";
             this.tbKKAnal4.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
+            this.tbKKAnal4.TextChanged += new System.EventHandler(this.tbKKAnal_TextChanged);
             // 
             // tbKKAnal3
             // 
@@ -2216,6 +2217,7 @@ namespace ZalviRa
             // btAddWhitelist
             // 
             this.btAddWhitelist.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.btAddWhitelist.Enabled = false;
             this.btAddWhitelist.Location = new System.Drawing.Point(6, 133);
             this.btAddWhitelist.Name = "btAddWhitelist";
             this.btAddWhitelist.Size = new System.Drawing.Size(80, 23);

@@ -657,6 +657,7 @@ namespace ZalviRa
                 {
                     ModemSettingsForm.SavedPhone = _phone;
                     ModemSettingsForm.SavedFirmware = _firmware;
+                    ModemSettingsForm.SavedFirmwareStep = 0;
 
                     AddMessageAndUpdateTimer(String.Format("<-> Размер передачи: {0}\n", maxSize));
                     do
@@ -1303,6 +1304,7 @@ namespace ZalviRa
             int quantity = 0, fileId = 0, startrecord = 0;
             byte adrLow = 0;
             int quantityRecord = 256;
+            bool isLastFile = false;
 
             try
             {
@@ -1458,6 +1460,7 @@ namespace ZalviRa
                     // pulling anything from a following file.
                     if (fileId + 1 == startrecord)
                     {
+                        isLastFile = true;
                         response = (modbus.GetFunction14(idStation, 20, 7, 6, (byte)(fileId >> 8), (byte)(fileId), 0, adrLow, 0, (byte)quantityRecord));
 
                         if (worker.CancellationPending)
@@ -1568,9 +1571,10 @@ namespace ZalviRa
                 Successfully = false;
             }
             // On error, the file counter has already moved on if a combined request was under way.
-            // In that case the previous file is stored so that its tail is re-read.
+            // In that case the previous file is stored so that its tail is re-read; the last
+            // file's remainder is read without moving on.
             ModemSettingsForm.SavedEventLogFile = 
-                quantityRecord < maxquantity ? (fileId - 1) : fileId;
+                quantityRecord < maxquantity && !isLastFile ? (fileId - 1) : fileId;
             ModemSettingsForm.SavedEventLog = data;
             ModemSettingsForm.SavedRecordAdress = adrLow;
             ModemSettingsForm.SavedQuantityRecord = quantityRecord;
@@ -1776,10 +1780,10 @@ namespace ZalviRa
                         quantity = 0;
                         
                     }
-                    // The decompressor reads SavedDearchiveEventLog, not the local list. The
-                    // archive is only handed over here, when a partial tail was read.
-                    ModemSettingsForm.SavedDearchiveEventLog = data;
                 }
+                // The decompressor reads SavedDearchiveEventLog, not the local list, so the
+                // archive is handed over whether or not a partial tail was read.
+                ModemSettingsForm.SavedDearchiveEventLog = data;
                 // State is saved before decoding, so a failure in the following steps can resume
                 // without downloading the archive again.
                 ModemSettingsForm.SavedArchiveEventLogSize = quantity;
@@ -2099,6 +2103,7 @@ namespace ZalviRa
                 {
                     AddMessage(ModbusGsm.GsmMsgReset[0]);
                 }
+                Successfully = true;
             }
             catch (Exception ex)
             {
@@ -2406,6 +2411,8 @@ namespace ZalviRa
                     if (!_isServer)
                     {
                         Disconnect();
+                        // A hang-up after a failed read does not make the read a success.
+                        Successfully &= e.Result != null;
                     }
                     break;
 

@@ -130,14 +130,14 @@ namespace ZalviRa
                 // При нечетном числе учитывать конечный байт будет не нужно
                 numberLength += (numberLength % 2);
                 string number = GetPhone(reverseString(body.Substring(position, numberLength)));
-                // The +2 also skips the DCS byte after the PID, so data coding is never checked
-                // and 7-bit is assumed.
-                position += numberLength + 2; // + завершающие байты адреса
+                // The PID follows the address. The +4 after it also skips the DCS byte, so data
+                // coding is never checked and 7-bit is assumed.
+                position += numberLength;
 
                 int typeofPID = Convert.ToInt32(body.Substring(position, 2), 16);
                 if (typeofPID != 0) // ???0?? PID
                     return null;
-                position += 2;
+                position += 4;
 
                 // Таймштамп
                 string timeOfArrived = GetTimeArrive(body.Substring(position, 14));

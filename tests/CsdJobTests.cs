@@ -139,6 +139,7 @@ namespace ZalviRa.Tests
             {
                 var status = new ModemStatusForm(StandIn.DevicePhone, standIn.Gsm, "9600", false, ModemActions.Reset);
                 status.ShowDialog();
+                Assert.True(status.Successfully);
                 Assert.Contains("SYSSTART", Get<TextBoxBase>(status, "listOfActions").Text);
                 Assert.Contains("gsm: restart", standIn.Log);
             }
@@ -179,6 +180,25 @@ namespace ZalviRa.Tests
                 Call(form, "_btFirmware_Click");
                 Assert.Contains("modem: restart with a 1000-byte image", standIn.Log);
                 Assert.Equal(3, ModemSettingsForm.SavedFirmwareStep);
+
+                // An earlier attempt stopped at the checksum step: its resume is declined, and the
+                // new transfer is cancelled after its first chunk. The next attempt resumes the
+                // transfer where it stopped.
+                ModemSettingsForm.SavedFirmwareStep = 1;
+                boxes.Yes = text => !text.StartsWith("Вы хотите продолжить прошивку?");
+                var cancel = new System.Threading.Thread(() =>
+                {
+                    while (ModemSettingsForm.SavedAddress == 0)
+                        System.Threading.Thread.Sleep(1);
+                    Form status = Application.OpenForms.Cast<Form>().First(f => f is ModemStatusForm);
+                    status.BeginInvoke((Action)status.Close);
+                });
+                cancel.Start();
+                Call(form, "_btFirmware_Click");
+                Assert.InRange(ModemSettingsForm.SavedAddress, 1, image.Length - 1);
+                boxes.Yes = text => true;
+                Call(form, "_btFirmware_Click");
+                Assert.Equal(2, standIn.Log.Split('\n').Count(l => l.EndsWith("modem: restart with a 1000-byte image")));
                 form.Close();
             }
         });
@@ -229,6 +249,9 @@ namespace ZalviRa.Tests
             using (var form = Start(standIn))
             {
                 Get<ComboBox>(form, "modemPhone").Text = StandIn.OwnPhone;
+                // 140 characters of 3 UTF-8 bytes each are more septets than one SMS holds.
+                Get<RichTextBox>(form, "richSMSData").Text = new string('€', 140);
+                Assert.False(Get<Button>(form, "btSend").Enabled);
                 Common.ArchiveOfTemplates.Add("Опрос", "STATUS?");
                 var template = Get<ComboBox>(form, "cbTemplate");
                 template.Items.Add("Опрос");

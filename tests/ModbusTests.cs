@@ -120,7 +120,10 @@ namespace ZalviRa.Tests
                 Assert.Equal(new byte[] { 0x00, 0x01, 0x00, 0x00, 0x00, 0x06, 0xFC, 0x03, 0x00, 0x1C, 0x00, 0x01 },
                     Receive(relay, 12));
                 byte[] reply = { 0xFC, 0x03, 0x02, 0x00, 0x05, 0x15, 0x93 };
-                relay.Send(reply);
+                // The reply comes in two bursts, as on a slow link.
+                relay.Send(reply.Take(3).ToArray());
+                Thread.Sleep(400);
+                relay.Send(reply.Skip(3).ToArray());
                 Assert.Equal(reply, await call);
 
                 // Requests to the controlled station get 4 more bytes over the relay: 46 + 4.

@@ -91,6 +91,17 @@ namespace ZalviRa.Tests
                     id.Text = "0";
                     Assert.Equal("Введите корректное значение! (1..65535)", StartTests.Get<ErrorProvider>(form, "errorProvider").GetError(id));
                     Assert.False(apply.Enabled);
+
+                    // A refused firmware file: the session's hang-up re-opens the RS-485 line, not
+                    // the GSM terminal's port chosen on the CSD page.
+                    var csdPorts = StartTests.Get<ComboBox>(form, "cbPorts");
+                    csdPorts.SelectedIndex = csdPorts.Items.Add(standIn.Gsm);
+                    string file = Path.Combine(standIn.Dir, "fw.bxx");
+                    File.WriteAllBytes(file, new byte[] { 0x02, 0x01, 0, 0 });
+                    StartTests.Get<TextBox>(form, "_tbFirmware").Text = file;
+                    Click(form, "_btFirmware_Click");
+                    Assert.True(boxes.Saw("Версия прошивки несовместима с модемом!"));
+                    Assert.Equal(standIn.Rs485, ModemSettingsForm.Modbus.Port.PortName);
                 }
                 finally
                 {
@@ -128,8 +139,9 @@ namespace ZalviRa.Tests
                 // The GSM terminal's line: no Modbus device answers there.
                 var silent = Run(standIn.Gsm, ModemActions.GetModemSettings, boxes);
                 var missing = Run(Path.Combine(standIn.Dir, "none"), ModemActions.GetModemSettings, boxes);
-                // The hang-up after a read (here: re-opening the port) sets Successfully again, so
-                // the form goes by Data.
+                // The hang-up after a read (here: re-opening the port) leaves the read failed.
+                Assert.False(silent.Successfully);
+                Assert.False(missing.Successfully);
                 Assert.Null(silent.Data);
                 Assert.Null(missing.Data);
                 Assert.Equal(2, boxes.Count);
