@@ -14,7 +14,7 @@ namespace ZalviRa
     /// </summary>
     public class ModbusGsm : ModbusProvider
     {
-        public static string ControllerVervion = "";
+        public static string ControllerVersion = "";
 
         /// <summary>
         /// Answers of an ordinary command; [0] is success.

@@ -241,11 +241,11 @@ namespace ZalviRa
         }
 
         /// <summary>
-        /// Custom "pack chronology" command: [FC, 41, cmd(2), stationId, hronotype].
+        /// Custom "pack chronology" command: [FC, 41, cmd(2), stationId, chronologyType].
         /// </summary>
-        protected SendDataPackage GetBodyFunction1013(int address, byte stationId, byte hronotype)
+        protected SendDataPackage GetBodyFunction1013(int address, byte stationId, byte chronologyType)
         {
-            return Body(MODEM_ADDRESS, CUSTOM_FUNCTION, (byte)(address >> 8), (byte)address, stationId, hronotype);
+            return Body(MODEM_ADDRESS, CUSTOM_FUNCTION, (byte)(address >> 8), (byte)address, stationId, chronologyType);
         }
 
         /// <summary>
@@ -323,9 +323,9 @@ namespace ZalviRa
             WriteFrame(GetBodyFunction202X(address, blockId, bits));
         }
 
-        protected virtual void SendFunction1013(int address, byte stationId, byte hronotype)
+        protected virtual void SendFunction1013(int address, byte stationId, byte chronologyType)
         {
-            WriteFrame(GetBodyFunction1013(address, stationId, hronotype));
+            WriteFrame(GetBodyFunction1013(address, stationId, chronologyType));
         }
 
         protected virtual void SendFunction1019(int address, byte type, int cmdData, List<byte> values)
@@ -486,12 +486,12 @@ namespace ZalviRa
 
         /// <summary>
         /// Makes the modem pack its chronology into the archive; the reply is
-        /// [FC, 41, cmd(2), stationId, hronotype, status, CRC].
+        /// [FC, 41, cmd(2), stationId, chronologyType, status, CRC].
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public virtual List<byte> GetFunctionPackage1013(int address, byte stationId, byte hronotype)
+        public virtual List<byte> GetFunctionPackage1013(int address, byte stationId, byte chronologyType)
         {
-            return GetResponsePackage(() => SendFunction1013(address, stationId, hronotype), 9);
+            return GetResponsePackage(() => SendFunction1013(address, stationId, chronologyType), 9);
         }
 
         /// <summary>

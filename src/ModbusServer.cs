@@ -406,7 +406,7 @@ namespace ZalviRa
             return AnswerByServer.NOANSWER;
         }
 
-        public override List<byte> GetFunctionPackage1013(int address, byte stationId, byte hronotype)
+        public override List<byte> GetFunctionPackage1013(int address, byte stationId, byte chronologyType)
         {
             bool goodPackage = false;
             int numberAttempt = 3;
@@ -419,7 +419,7 @@ namespace ZalviRa
 
                 _buffer.Clear();
 
-                SendFunction1013(address, stationId, hronotype);
+                SendFunction1013(address, stationId, chronologyType);
                 if (GetResponse(8))
                 {
                     goodPackage = true;
@@ -509,9 +509,9 @@ namespace ZalviRa
             Write(package.Bytes, package.PackageSize);
         }
 
-        protected override void SendFunction1013(int address, byte stationId, byte hronotype)
+        protected override void SendFunction1013(int address, byte stationId, byte chronologyType)
         {
-            SendDataPackage body = GetBodyFunction1013(address, stationId, hronotype);
+            SendDataPackage body = GetBodyFunction1013(address, stationId, chronologyType);
             SendDataPackage package = new SendDataPackage(6 + body.PackageSize);
             package[0] = 0;
             package[1] = 1;

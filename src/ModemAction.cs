@@ -27,7 +27,7 @@ namespace ZalviRa
     /// <summary>
     /// In milliseconds, per the GsmTimeout values below.
     /// </summary>
-    public enum ModbasTimeout
+    public enum ModbusTimeout
     {
         DEFAULT = 70
     }

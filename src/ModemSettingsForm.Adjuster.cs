@@ -61,7 +61,7 @@ namespace ZalviRa
                 {
                     try
                     {
-                        invokeColor(tbDiditalOutputStates, SystemColors.ControlLight);
+                        invokeColor(tbDigitalOutputStates, SystemColors.ControlLight);
 
 
                         // Read one register holding the digital input bits. The reply's value is
@@ -92,18 +92,18 @@ namespace ZalviRa
                             if (invdif == null)
                                 invdif = ()=>
                                     {
-                                        tbDiditalOutputStates.Items.Clear();
+                                        tbDigitalOutputStates.Items.Clear();
                                         // The list box is filled from ModemData.DigIn, not from
                                         // dif. dif is only appended to and keeps growing across
                                         // passes.
-                                        tbDiditalOutputStates.Items.AddRange(ModemData.DigIn);
+                                        tbDigitalOutputStates.Items.AddRange(ModemData.DigIn);
                                     }; 
 
                             BeginInvoke(invdif);
                         }
 
 
-                        invokeColor(tbDiditalOutputStates, SystemColors.Window);
+                        invokeColor(tbDigitalOutputStates, SystemColors.Window);
 
                         if (adjusterWorker.CancellationPending) break;
                         Thread.Sleep(500);

@@ -103,14 +103,14 @@ namespace ZalviRa
             this.tbKKAnal3 = new System.Windows.Forms.TextBox();
             this.tbKKAnal2 = new System.Windows.Forms.TextBox();
             this.tbKKAnal1 = new System.Windows.Forms.TextBox();
-            this.labelEMEI = new System.Windows.Forms.Label();
+            this.labelIMEI = new System.Windows.Forms.Label();
             this.tbIMEI = new System.Windows.Forms.TextBox();
             this.lbInformation = new System.Windows.Forms.ListBox();
             this.gbRele = new System.Windows.Forms.GroupBox();
             this.cbReleOut2 = new System.Windows.Forms.ComboBox();
             this.cbReleOut1 = new System.Windows.Forms.ComboBox();
             this.groupBox8 = new System.Windows.Forms.GroupBox();
-            this.tbDiditalOutputStates = new System.Windows.Forms.ListBox();
+            this.tbDigitalOutputStates = new System.Windows.Forms.ListBox();
             this.gbAnal = new System.Windows.Forms.GroupBox();
             this.tbAnal4 = new System.Windows.Forms.TextBox();
             this.tbAnal3 = new System.Windows.Forms.TextBox();
@@ -142,7 +142,7 @@ namespace ZalviRa
             this.tbProtocol_SU = new System.Windows.Forms.ComboBox();
             this.labeltbProtocol_SU = new System.Windows.Forms.Label();
             this.Filter_MODBUS = new System.Windows.Forms.CheckBox();
-            this.cbTypeOfStatation = new System.Windows.Forms.ComboBox();
+            this.cbTypeOfStation = new System.Windows.Forms.ComboBox();
             this.Switch_to_MODBUS = new System.Windows.Forms.CheckBox();
             this.label43 = new System.Windows.Forms.Label();
             this.groupBox6 = new System.Windows.Forms.GroupBox();
@@ -1375,7 +1375,7 @@ namespace ZalviRa
             // 
             this.tabPage5.BackColor = System.Drawing.SystemColors.Control;
             this.tabPage5.Controls.Add(this.gbKKAnal);
-            this.tabPage5.Controls.Add(this.labelEMEI);
+            this.tabPage5.Controls.Add(this.labelIMEI);
             this.tabPage5.Controls.Add(this.tbIMEI);
             this.tabPage5.Controls.Add(this.lbInformation);
             this.tabPage5.Controls.Add(this.gbRele);
@@ -1480,14 +1480,14 @@ namespace ZalviRa
             this.tbKKAnal1.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this.tbKKAnal1.TextChanged += new System.EventHandler(this.tbKKAnal_TextChanged);
             // 
-            // labelEMEI
+            // labelIMEI
             // 
-            this.labelEMEI.AutoSize = true;
-            this.labelEMEI.Location = new System.Drawing.Point(6, 35);
-            this.labelEMEI.Name = "labelEMEI";
-            this.labelEMEI.Size = new System.Drawing.Size(72, 13);
-            this.labelEMEI.TabIndex = 67;
-            this.labelEMEI.Text = "IMEI модуля:";
+            this.labelIMEI.AutoSize = true;
+            this.labelIMEI.Location = new System.Drawing.Point(6, 35);
+            this.labelIMEI.Name = "labelIMEI";
+            this.labelIMEI.Size = new System.Drawing.Size(72, 13);
+            this.labelIMEI.TabIndex = 67;
+            this.labelIMEI.Text = "IMEI модуля:";
             // 
             // tbIMEI
             // 
@@ -1532,7 +1532,7 @@ namespace ZalviRa
             this.cbReleOut2.Name = "cbReleOut2";
             this.cbReleOut2.Size = new System.Drawing.Size(153, 21);
             this.cbReleOut2.TabIndex = 66;
-            this.cbReleOut2.SelectedIndexChanged += new System.EventHandler(this.сbReleOut2_SelectedIndexChanged);
+            this.cbReleOut2.SelectedIndexChanged += new System.EventHandler(this.cbReleOut2_SelectedIndexChanged);
             // 
             // cbReleOut1
             // 
@@ -1543,11 +1543,11 @@ namespace ZalviRa
             this.cbReleOut1.Name = "cbReleOut1";
             this.cbReleOut1.Size = new System.Drawing.Size(153, 21);
             this.cbReleOut1.TabIndex = 64;
-            this.cbReleOut1.SelectedIndexChanged += new System.EventHandler(this.сbReleOut1_SelectedIndexChanged);
+            this.cbReleOut1.SelectedIndexChanged += new System.EventHandler(this.cbReleOut1_SelectedIndexChanged);
             // 
             // groupBox8
             // 
-            this.groupBox8.Controls.Add(this.tbDiditalOutputStates);
+            this.groupBox8.Controls.Add(this.tbDigitalOutputStates);
             this.groupBox8.Location = new System.Drawing.Point(177, 112);
             this.groupBox8.Name = "groupBox8";
             this.groupBox8.Size = new System.Drawing.Size(339, 139);
@@ -1555,14 +1555,14 @@ namespace ZalviRa
             this.groupBox8.TabStop = false;
             this.groupBox8.Text = "Цифровые входа:";
             // 
-            // tbDiditalOutputStates
+            // tbDigitalOutputStates
             // 
-            this.tbDiditalOutputStates.FormattingEnabled = true;
-            this.tbDiditalOutputStates.Location = new System.Drawing.Point(6, 21);
-            this.tbDiditalOutputStates.Name = "tbDiditalOutputStates";
-            this.tbDiditalOutputStates.SelectionMode = System.Windows.Forms.SelectionMode.None;
-            this.tbDiditalOutputStates.Size = new System.Drawing.Size(320, 108);
-            this.tbDiditalOutputStates.TabIndex = 58;
+            this.tbDigitalOutputStates.FormattingEnabled = true;
+            this.tbDigitalOutputStates.Location = new System.Drawing.Point(6, 21);
+            this.tbDigitalOutputStates.Name = "tbDigitalOutputStates";
+            this.tbDigitalOutputStates.SelectionMode = System.Windows.Forms.SelectionMode.None;
+            this.tbDigitalOutputStates.Size = new System.Drawing.Size(320, 108);
+            this.tbDigitalOutputStates.TabIndex = 58;
             // 
             // gbAnal
             // 
@@ -1658,7 +1658,7 @@ namespace ZalviRa
             this.cbInternalTemp.Name = "cbInternalTemp";
             this.cbInternalTemp.Size = new System.Drawing.Size(307, 21);
             this.cbInternalTemp.TabIndex = 39;
-            this.cbInternalTemp.SelectedIndexChanged += new System.EventHandler(this.сbInternalTemp_SelectedIndexChanged);
+            this.cbInternalTemp.SelectedIndexChanged += new System.EventHandler(this.cbInternalTemp_SelectedIndexChanged);
             // 
             // label42
             // 
@@ -1910,7 +1910,7 @@ namespace ZalviRa
             this.tabPage4.Controls.Add(this.tbProtocol_SU);
             this.tabPage4.Controls.Add(this.labeltbProtocol_SU);
             this.tabPage4.Controls.Add(this.Filter_MODBUS);
-            this.tabPage4.Controls.Add(this.cbTypeOfStatation);
+            this.tabPage4.Controls.Add(this.cbTypeOfStation);
             this.tabPage4.Controls.Add(label44);
             this.tabPage4.Controls.Add(this.Switch_to_MODBUS);
             this.tabPage4.Controls.Add(this.label43);
@@ -1964,19 +1964,19 @@ namespace ZalviRa
             this.Filter_MODBUS.Visible = false;
             this.Filter_MODBUS.CheckedChanged += new System.EventHandler(this.FilterMODBUS_CheckedChanged);
             // 
-            // cbTypeOfStatation
+            // cbTypeOfStation
             // 
-            this.cbTypeOfStatation.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cbTypeOfStatation.DropDownWidth = 165;
-            this.cbTypeOfStatation.FormattingEnabled = true;
-            this.cbTypeOfStatation.Items.AddRange(new object[] {
+            this.cbTypeOfStation.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbTypeOfStation.DropDownWidth = 165;
+            this.cbTypeOfStation.FormattingEnabled = true;
+            this.cbTypeOfStation.Items.AddRange(new object[] {
             "Электон",
             "НЭК"});
-            this.cbTypeOfStatation.Location = new System.Drawing.Point(205, 62);
-            this.cbTypeOfStatation.Name = "cbTypeOfStatation";
-            this.cbTypeOfStatation.Size = new System.Drawing.Size(107, 21);
-            this.cbTypeOfStatation.TabIndex = 103;
-            this.cbTypeOfStatation.SelectedIndexChanged += new System.EventHandler(this.cbTypeOfStatation_SelectedIndexChanged);
+            this.cbTypeOfStation.Location = new System.Drawing.Point(205, 62);
+            this.cbTypeOfStation.Name = "cbTypeOfStation";
+            this.cbTypeOfStation.Size = new System.Drawing.Size(107, 21);
+            this.cbTypeOfStation.TabIndex = 103;
+            this.cbTypeOfStation.SelectedIndexChanged += new System.EventHandler(this.cbTypeOfStation_SelectedIndexChanged);
             // 
             // Switch_to_MODBUS
             // 

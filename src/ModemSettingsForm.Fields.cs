@@ -55,7 +55,7 @@ namespace ZalviRa
         /// <summary>
         /// Stored as a byte, so it holds only 0 to 255.
         /// </summary>
-        public static byte SavedRecordAdress = 0;
+        public static byte SavedRecordAddress = 0;
 
 
         public static int SavedQuantityRecord = 0;

@@ -151,7 +151,7 @@ namespace ZalviRa
             EnableButtons();
         }
 
-        private void сbInternalTemp_SelectedIndexChanged(object sender, EventArgs e)
+        private void cbInternalTemp_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Items after the first are stored as index minus 1. The first item is parsed as a
             // temperature by removing " °C".
@@ -167,7 +167,7 @@ namespace ZalviRa
             }
         }
 
-        private void сbReleOut1_SelectedIndexChanged(object sender, EventArgs e)
+        private void cbReleOut1_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (cbReleOut1.SelectedIndex > 0)
             {
@@ -178,7 +178,7 @@ namespace ZalviRa
             }
         }
 
-        private void сbReleOut2_SelectedIndexChanged(object sender, EventArgs e)
+        private void cbReleOut2_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (cbReleOut2.SelectedIndex > 0)
             {
@@ -187,9 +187,9 @@ namespace ZalviRa
             }
         }
 
-        private void cbTypeOfStatation_SelectedIndexChanged(object sender, EventArgs e)
+        private void cbTypeOfStation_SelectedIndexChanged(object sender, EventArgs e)
         {
-            _data.SetStationType(cbTypeOfStatation.SelectedIndex);
+            _data.SetStationType(cbTypeOfStation.SelectedIndex);
             CheckForEnableApplyButton();
         }
 

@@ -44,8 +44,8 @@ using System.Windows.Forms;
             this.cbEventsForReadingData.SelectedIndex = 0;
             
             this.tbControlledStationID.Text = this.ModemData.GetAdrLook();
-            this.tbDiditalOutputStates.Items.Clear();
-            this.tbDiditalOutputStates.Items.AddRange(this.ModemData.DigIn);
+            this.tbDigitalOutputStates.Items.Clear();
+            this.tbDigitalOutputStates.Items.AddRange(this.ModemData.DigIn);
             this.cbDOOut1.Checked = this.ModemData.GetCbDoOut1();
             this.rbDO1_01.Checked = this.ModemData.GetRbDo101();
             this.rbDO1_10.Checked = this.ModemData.GetRbDo110();
@@ -251,9 +251,9 @@ using System.Windows.Forms;
             this.tbFTPLogin.Text = this.ModemData.GetFtpLogin();
             this.tbFTPPassword.Text = this.ModemData.GetFtpPassword();
             this.tbFTPSite.Text = this.ModemData.GetFtpSite();
-            this.cbTypeOfStatation.SelectedIndex = this.ModemData.GetStationType();
+            this.cbTypeOfStation.SelectedIndex = this.ModemData.GetStationType();
             // Firmware 305 alone locks the station type.
-            this.cbTypeOfStatation.Enabled = !(this.ModemData.VPoInt == 305);
+            this.cbTypeOfStation.Enabled = !(this.ModemData.VPoInt == 305);
             this.tbPeriodCommandCheck.Text = this.ModemData.GetPeriodCommandCheck();
             // The list of connection types depends on the firmware range. FTP exists only below
             // 400, and some MODBUS options only in 318–399. SelectedItem below matches by value,
@@ -541,7 +541,7 @@ using System.Windows.Forms;
             }
             else
             {
-                this.labelEMEI.Visible = false;
+                this.labelIMEI.Visible = false;
                 this.tbIMEI.Visible = false;
             }
 

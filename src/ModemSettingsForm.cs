@@ -184,7 +184,7 @@ namespace ZalviRa {
         private TextBox tbGPRSDNS_SIM2;
         private GroupBox gbSIM1;
         private CheckBox chbTimerResponse;
-        private ListBox tbDiditalOutputStates;
+        private ListBox tbDigitalOutputStates;
         private GroupBox gbAnal;
         private TextBox tbAnal4;
         private TextBox tbAnal3;
@@ -194,7 +194,7 @@ namespace ZalviRa {
         private GroupBox gbRele;
         private ComboBox cbReleOut2;
         private ComboBox cbReleOut1;
-        private ComboBox cbTypeOfStatation;
+        private ComboBox cbTypeOfStation;
         private ListBox lbInformation;
         private TabPage tabPage5;
         private Label labelBalance;
@@ -222,7 +222,7 @@ namespace ZalviRa {
         private Label label69;
         private TextBox tbSpeedWithModem;
         private TextBox tbIMEI;
-        private Label labelEMEI;
+        private Label labelIMEI;
         public CheckBox cbDisconnect;
         private BackgroundWorker inactionWorker;
         private Button btDisconnect;

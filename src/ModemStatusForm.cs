@@ -102,7 +102,7 @@ namespace ZalviRa
         private readonly List<string> _listOfSms;
 
         /// <summary>
-        /// Конструктор класса без указания действия для коммутатора по nuts.
+        /// Конструктор класса без указания действия с модемом.
         /// </summary>
         /// <param name="phone">Номер модема</param>
         /// <param name="port">Номер COM-порта</param>
@@ -175,7 +175,7 @@ namespace ZalviRa
         }
 
         /// <summary>
-        /// Конструктор класса с указанием действия по работе с nuts для сервера.
+        /// Конструктор класса с указанием действия по работе с модемом для сервера.
         /// </summary>
         /// <param name="port">Номер COM-порта</param>
         /// <param name="modemphone">Номер запрашиваемого модема</param>
@@ -214,7 +214,7 @@ namespace ZalviRa
         }
 
         /// <summary>
-        /// Конструктор класса с указанием действия по работе с nuts для клиента.
+        /// Конструктор класса с указанием действия по работе с модемом для клиента.
         /// </summary>
         /// <param name="phone">Номер модема</param>
         /// <param name="port">Номер COM-порта</param>
@@ -230,7 +230,7 @@ namespace ZalviRa
         }
 
         /// <summary>
-        /// Конструктор класса с указанием действия по работе с nuts для клиента.
+        /// Конструктор класса с указанием действия по работе с модемом для клиента.
         /// </summary>
         /// <param name="phone">Номер модема</param>
         /// <param name="port">Номер COM-порта</param>
@@ -248,7 +248,7 @@ namespace ZalviRa
         }
 
         /// <summary>
-        /// Конструктор класса с указанием действия по работе с nuts для клиента.
+        /// Конструктор класса с указанием действия по работе с модемом для клиента.
         /// </summary>
         /// <param name="phone">Номер модема</param>
         /// <param name="port">Номер COM-порта</param>
@@ -1333,7 +1333,7 @@ namespace ZalviRa
                         // Resuming reuses the saved list itself and appends to it. The saved
                         // header and records stay in front.
                         data = ModemSettingsForm.SavedEventLog;
-                        adrLow = ModemSettingsForm.SavedRecordAdress;
+                        adrLow = ModemSettingsForm.SavedRecordAddress;
                         quantityRecord = ModemSettingsForm.SavedQuantityRecord;
                         quantity = ModemSettingsForm.SavedPercent;
                         startrecord = ModemSettingsForm.SavedQuantityFiles;
@@ -1438,7 +1438,7 @@ namespace ZalviRa
                         {
                             ModemSettingsForm.SavedEventLogFile = fileId;
                             ModemSettingsForm.SavedEventLog = data;
-                            ModemSettingsForm.SavedRecordAdress = adrLow;
+                            ModemSettingsForm.SavedRecordAddress = adrLow;
                             ModemSettingsForm.SavedQuantityRecord = quantityRecord;
                             ModemSettingsForm.SavedPercent = quantity;
                             return null;
@@ -1467,7 +1467,7 @@ namespace ZalviRa
                         {
                             ModemSettingsForm.SavedEventLogFile = fileId;
                             ModemSettingsForm.SavedEventLog = data;
-                            ModemSettingsForm.SavedRecordAdress = adrLow;
+                            ModemSettingsForm.SavedRecordAddress = adrLow;
                             ModemSettingsForm.SavedQuantityRecord = quantityRecord;
                             ModemSettingsForm.SavedPercent = quantity;
                             return null;
@@ -1502,7 +1502,7 @@ namespace ZalviRa
                                 // saved file is the one whose tail was being read.
                                 ModemSettingsForm.SavedEventLogFile = fileId - 1;
                                 ModemSettingsForm.SavedEventLog = data;
-                                ModemSettingsForm.SavedRecordAdress = adrLow;
+                                ModemSettingsForm.SavedRecordAddress = adrLow;
                                 ModemSettingsForm.SavedQuantityRecord = quantityRecord;
                                 ModemSettingsForm.SavedPercent = quantity;
                                 return null;
@@ -1555,7 +1555,7 @@ namespace ZalviRa
                 // the beginning.
                 ModemSettingsForm.SavedEventLogFile = 0;
                 ModemSettingsForm.SavedEventLog = new List<byte>();
-                ModemSettingsForm.SavedRecordAdress = 0;
+                ModemSettingsForm.SavedRecordAddress = 0;
                 ModemSettingsForm.SavedQuantityRecord = 0;
                 ModemSettingsForm.SavedQuantityFiles = 0;
                 ModemSettingsForm.SavedPercent = 0;
@@ -1576,7 +1576,7 @@ namespace ZalviRa
             ModemSettingsForm.SavedEventLogFile = 
                 quantityRecord < maxquantity && !isLastFile ? (fileId - 1) : fileId;
             ModemSettingsForm.SavedEventLog = data;
-            ModemSettingsForm.SavedRecordAdress = adrLow;
+            ModemSettingsForm.SavedRecordAddress = adrLow;
             ModemSettingsForm.SavedQuantityRecord = quantityRecord;
             ModemSettingsForm.SavedPercent = quantity;
             return null;
@@ -2215,7 +2215,7 @@ namespace ZalviRa
             ModbusGsm modbus = ModemSettingsForm.Modbus;
             try
             {
-                ModbusGsm.ControllerVervion = "";
+                ModbusGsm.ControllerVersion = "";
                 if (modbus.IsOpen)
                 {
                     modbus.Disconnect();
