@@ -1301,7 +1301,7 @@ namespace ZalviRa
             ModbusProvider modbus = _isServer ? ModemSettingsForm.server : ModemSettingsForm.Modbus;
             List<byte> response = new List<byte>();
             List<byte> data = new List<byte>();
-            int quantity = 0, fileId = 0, startrecord = 0;
+            int percent = 0, fileId = 0, fileCount = 0;
             byte adrLow = 0;
             int quantityRecord = 256;
             bool isLastFile = false;
@@ -1335,8 +1335,8 @@ namespace ZalviRa
                         data = ModemSettingsForm.SavedEventLog;
                         adrLow = ModemSettingsForm.SavedRecordAddress;
                         quantityRecord = ModemSettingsForm.SavedQuantityRecord;
-                        quantity = ModemSettingsForm.SavedPercent;
-                        startrecord = ModemSettingsForm.SavedQuantityFiles;
+                        percent = ModemSettingsForm.SavedPercent;
+                        fileCount = ModemSettingsForm.SavedQuantityFiles;
                     }
                 }
 
@@ -1416,14 +1416,14 @@ namespace ZalviRa
 
                     // The number of event files comes from header bytes 94..95. It is also saved
                     // so that a resumed read knows where to stop.
-                    startrecord = data[94] * 256 + data[95];
-                    ModemSettingsForm.SavedQuantityFiles = startrecord;
+                    fileCount = data[94] * 256 + data[95];
+                    ModemSettingsForm.SavedQuantityFiles = fileCount;
                 }
                 AddMessageAndUpdateTimer("\nЧтение журнала событий...\n");
                 // Each event file holds 256 records, read 120 at a time with file-record requests
                 // (function 20). The file and record position are saved to the ModemSettingsForm
                 // statics on cancel or error, so a later call can resume.
-                while (fileId < startrecord)
+                while (fileId < fileCount)
                 {
                     // Reads whole 120-record chunks from the current file while at least 120
                     // records remain. Starting at record 0 this reads records 0..119 and 120..239,
@@ -1440,7 +1440,7 @@ namespace ZalviRa
                             ModemSettingsForm.SavedEventLog = data;
                             ModemSettingsForm.SavedRecordAddress = adrLow;
                             ModemSettingsForm.SavedQuantityRecord = quantityRecord;
-                            ModemSettingsForm.SavedPercent = quantity;
+                            ModemSettingsForm.SavedPercent = percent;
                             return null;
                         }
 
@@ -1458,7 +1458,7 @@ namespace ZalviRa
                     }
                     // On the last file only its own remainder is read, and the loop ends without
                     // pulling anything from a following file.
-                    if (fileId + 1 == startrecord)
+                    if (fileId + 1 == fileCount)
                     {
                         isLastFile = true;
                         response = (modbus.GetFunction14(idStation, 20, 7, 6, (byte)(fileId >> 8), (byte)(fileId), 0, adrLow, 0, (byte)quantityRecord));
@@ -1469,7 +1469,7 @@ namespace ZalviRa
                             ModemSettingsForm.SavedEventLog = data;
                             ModemSettingsForm.SavedRecordAddress = adrLow;
                             ModemSettingsForm.SavedQuantityRecord = quantityRecord;
-                            ModemSettingsForm.SavedPercent = quantity;
+                            ModemSettingsForm.SavedPercent = percent;
                             return null;
                         }
 
@@ -1504,7 +1504,7 @@ namespace ZalviRa
                                 ModemSettingsForm.SavedEventLog = data;
                                 ModemSettingsForm.SavedRecordAddress = adrLow;
                                 ModemSettingsForm.SavedQuantityRecord = quantityRecord;
-                                ModemSettingsForm.SavedPercent = quantity;
+                                ModemSettingsForm.SavedPercent = percent;
                                 return null;
                             }
 
@@ -1543,10 +1543,10 @@ namespace ZalviRa
                     }
 
                     // Progress is a rough estimate: 2% is added every 41 files, not computed from
-                    // startrecord.
+                    // fileCount.
                     if ((fileId % 41) == 0)
                     {
-                        AddMessageAndUpdateTimer((quantity += 2) + " %\n");
+                        AddMessageAndUpdateTimer((percent += 2) + " %\n");
                     }
                 }
                 AddMessageAndUpdateTimer("\nOK\n");
@@ -1578,7 +1578,7 @@ namespace ZalviRa
             ModemSettingsForm.SavedEventLog = data;
             ModemSettingsForm.SavedRecordAddress = adrLow;
             ModemSettingsForm.SavedQuantityRecord = quantityRecord;
-            ModemSettingsForm.SavedPercent = quantity;
+            ModemSettingsForm.SavedPercent = percent;
             return null;
         }
 
