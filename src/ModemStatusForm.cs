@@ -1638,11 +1638,11 @@ namespace ZalviRa
 
                     AddMessageAndUpdateTimer("Архивация хронологии...\n");
 
-                    int s = 0;
+                    int status = 0;
                     // The first status poll waits 1 s, and later polls wait 5 s, until bit 0x10 of
                     // register 8 reports that packing has finished.
                     Thread.Sleep(1000);
-                    while (s != 0x10)
+                    while (status != 0x10)
                     {
                         response = modbus.GetFunction(0xfc, 3, 0, 8, 0, 1);
 
@@ -1657,7 +1657,7 @@ namespace ZalviRa
                         {
                             if (response != null)
                             {
-                                s = ((response[3] * 256 + response[4]) & 0x10);
+                                status = ((response[3] * 256 + response[4]) & 0x10);
                             }
                             Thread.Sleep(5 * 1000);
                             continue;
@@ -1667,7 +1667,7 @@ namespace ZalviRa
                         {
                             CheckResponseAtModem(modbus);
                         }
-                        s = ((response[3] * 256 + response[4]) & 0x10);
+                        status = ((response[3] * 256 + response[4]) & 0x10);
                         Thread.Sleep(5 * 1000);
                     }
                     response = modbus.GetFunction(0xfc, 3, 0, 102, 0, 2);
@@ -1726,16 +1726,16 @@ namespace ZalviRa
                     // The last partial block is read as whole 1024-byte chunks selected by a bit
                     // mask, and then one final chunk holding the odd remainder.
                     int countNeed = quantity / (1024);
-                    int a = 0;
+                    int mask = 0;
                     // Sets the low countNeed bits. For example, 3000 bytes gives countNeed 2 and
                     // mask 0b11, which reads chunks 0 and 1 (2048 bytes).
                     for (int i = 0; i < countNeed; i++)
                     {
-                        a = a | (1 << i);
+                        mask = mask | (1 << i);
                     }
                     if (countNeed > 0)
                     {
-                        response = modbus.GetFunction202XPackage(_isServer ? 2023 : 1018, blockId, (byte)a, 1024);
+                        response = modbus.GetFunction202XPackage(_isServer ? 2023 : 1018, blockId, (byte)mask, 1024);
                         if (worker.CancellationPending)
                         {
                             ModemSettingsForm.SavedArchiveEventLogSize = quantity;
@@ -1759,9 +1759,9 @@ namespace ZalviRa
                         // The remaining chunk is the next one after the whole chunks. With 3000
                         // bytes, 952 remain, so the mask is 0b100, and only the first 952 bytes of
                         // the 1024-byte reply are kept.
-                        a = 1 << countNeed;
+                        mask = 1 << countNeed;
 
-                        response = modbus.GetFunction202XPackage(_isServer ? 2023 : 1018, blockId, (byte)a, 1024);
+                        response = modbus.GetFunction202XPackage(_isServer ? 2023 : 1018, blockId, (byte)mask, 1024);
                         if (worker.CancellationPending)
                         {
                             ModemSettingsForm.SavedArchiveEventLogSize = quantity;
