@@ -456,7 +456,7 @@ namespace ZalviRa
             int size = 120;
             int percentPrev = 0;
             byte tryCount = 0;
-            List<byte> tmp = new List<byte>();
+            List<byte> response = new List<byte>();
             List<byte> log = new List<byte>();
             ModbusGsm modbus = ModemSettingsForm.Modbus;
 
@@ -483,14 +483,14 @@ namespace ZalviRa
                     }
                     // adr counts bytes while the request addresses registers, so the register
                     // number is half of adr.
-                    int wd = (adr / 2);
+                    int startRegister = adr / 2;
                     // Function 4 to station 252 sends the start register and count as big-endian
                     // byte pairs.
-                    tmp = modbus.GetFunction(
+                    response = modbus.GetFunction(
                         252, 
                         4, 
-                        (byte)(wd >> 8), 
-                        (byte)(wd & 255), 
+                        (byte)(startRegister >> 8), 
+                        (byte)(startRegister & 255), 
                         (byte)(l >> 8), 
                         (byte)(l & 255));
 
@@ -501,7 +501,7 @@ namespace ZalviRa
 
                     // A correct reply is 3 header bytes + l*2 data + 2 CRC. For 120 registers that
                     // is 245 bytes.
-                    if (tmp == null || tmp.Count != (5 + l * 2))
+                    if (response == null || response.Count != (5 + l * 2))
                     {
                         // On failure the request size is halved, down to a floor of 10 registers.
                         // Only failures at the floor count as retries, and a seventh consecutive
@@ -529,7 +529,7 @@ namespace ZalviRa
                     }
                     else
                     {
-                        log.AddRange(tmp.GetRange(3, l * 2));
+                        log.AddRange(response.GetRange(3, l * 2));
 
                         adr += l * 2;
                         tryCount = 0;
