@@ -2341,12 +2341,12 @@ namespace ZalviRa
                 }
                 Successfully = true;
             }
-            catch (DrasavanException eex)
+            catch (DrasavanException ex)
             {
                 if (isShowMessages)
                 {
                     MessageBox.Show(
-                                eex.Message,
+                                ex.Message,
                                 "Информация о ошибке",
                                 MessageBoxButtons.OK,
                                 MessageBoxIcon.Warning);
@@ -2544,10 +2544,10 @@ namespace ZalviRa
                     case ModemActions.CheckFirmware:
                         // Only these actions return a byte array. Data is replaced by a copy of
                         // it, or set to null when nothing was returned.
-                        byte[] var = (byte[])e.Result;
-                        if (var != null)
+                        byte[] result = (byte[])e.Result;
+                        if (result != null)
                         {
-                            Data = (byte[])var.Clone();
+                            Data = (byte[])result.Clone();
                         }
                         else
                         {
