@@ -49,7 +49,7 @@ namespace ZalviRa
         /// <summary>
         /// Порт сервера vcsd.
         /// </summary>
-        private readonly int _address_port = 5201;
+        private readonly int _addressPort = 5201;
 
         /// <summary>
         /// Настройки адаптера.
@@ -2622,7 +2622,7 @@ namespace ZalviRa
                 {
                     // The relay server address and port are fixed fields. Any failure to connect
                     // is reported with one message.
-                    modbus.Connect(_address, _address_port);
+                    modbus.Connect(_address, _addressPort);
                 }
                 catch (Exception)
                 {
