@@ -1048,7 +1048,7 @@ namespace ZalviRa
                         // register 0 from bytes 0..1, 28 from 56..57, 31 from 62..63, and 32 from
                         // 64..65.
                         int data = Data[0] * 256 + Data[1];
-                        response = modbus.GetFunctionPackage(0xFC, 6, 0, data);
+                        response = modbus.GetFunctionPackage(idstation, 6, 0, data);
                         if (worker.CancellationPending)
                         {
                             return;
@@ -1063,7 +1063,7 @@ namespace ZalviRa
                     {
                         AddMessageAndUpdateTimer(".");
                         int data = Data[56] * 256 + Data[57];
-                        response = modbus.GetFunctionPackage(0xFC, 6, 1 * 28, data);
+                        response = modbus.GetFunctionPackage(idstation, 6, 28, data);
                         if (worker.CancellationPending)
                         {
                             return;
@@ -1078,7 +1078,7 @@ namespace ZalviRa
                     {
                         AddMessageAndUpdateTimer(".");
                         int data = Data[62] * 256 + Data[63];
-                        response = modbus.GetFunctionPackage(0xFC, 6, 1 * 31, data);
+                        response = modbus.GetFunctionPackage(idstation, 6, 31, data);
                         if (worker.CancellationPending)
                         {
                             return;
@@ -1093,7 +1093,7 @@ namespace ZalviRa
                     {
                         AddMessageAndUpdateTimer(".");
                         int data = Data[64] * 256 + Data[65];
-                        response = modbus.GetFunctionPackage(0xFC, 6, 1 * 32, data);
+                        response = modbus.GetFunctionPackage(idstation, 6, 32, data);
                         if (worker.CancellationPending)
                         {
                             return;
@@ -1189,7 +1189,7 @@ namespace ZalviRa
 
                 // The block at register 0x3048 (50 registers, 100 bytes) is appended after the 596
                 // bytes above.
-                response = modbus.GetFunction(0xfc, 3, 0x30, 0x48, 0, 0x32);
+                response = modbus.GetFunction(idstation, 3, 0x30, 0x48, 0, 0x32);
                 if (worker.CancellationPending)
                 {
                     return null;
