@@ -42,7 +42,7 @@ namespace ZalviRa
         private bool _userShouldCloseWindow;
 
         /// <summary>
-        /// Адресс сервера vcsd.
+        /// Адрес сервера vcsd.
         /// </summary>
         private string _address = "modem-relay.example";
 
@@ -1219,7 +1219,7 @@ namespace ZalviRa
 
         /// <summary>
         /// Получение аналогового протокола из ведомого.
-        /// Читаеются регистры:
+        /// Читаются регистры:
         /// Причина и время пуска
         /// Значение аналоговых выходов
         /// Состояние дискретных входов
@@ -1231,7 +1231,7 @@ namespace ZalviRa
         /// Управление коммутатором
         /// </summary>
         /// <param name="idstation">Номер ведомого</param>
-        /// <param name="function">Фунция</param>
+        /// <param name="function">Функция</param>
         /// <param name="adr">Адрес</param>
         /// <param name="quantity">Количество</param>
         /// <returns>Список байт</returns>
@@ -2516,7 +2516,7 @@ namespace ZalviRa
         /// Событие, вызываемое по завершению асинхронного выполнения операции
         /// </summary>
         /// <param name="sender">Отправитель события</param>
-        /// <param name="e">Аргументі события</param>
+        /// <param name="e">Аргументы события</param>
         private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             if (e.Cancelled)
@@ -2577,7 +2577,7 @@ namespace ZalviRa
         /// Событие для отображения изменений в асинхронной операции
         /// </summary>
         /// <param name="sender">Отправитель события</param>
-        /// <param name="e">Аругмент события</param>
+        /// <param name="e">Аргумент события</param>
         private void worker_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
             // Code 2 carries no text, so there is nothing to append.
