@@ -1267,7 +1267,7 @@ namespace ZalviRa
             // adr 0x100 and quantity 10 reads 11 registers (22 bytes). Callers that split data by
             // this length rely on the extra 2 bytes.
             quantity++;
-            // Address and count are each sent as a single low byte plus a zero high byte here. The
+            // The count is sent as a single low byte plus a zero high byte here. The
             // final count must therefore stay at or below 255 after the increment, which the
             // 120-register loop guarantees.
             response = modbus.GetFunction(idstation, function, (byte)(adr >> 8), (byte)(adr), 0, (byte)quantity);
@@ -1651,7 +1651,7 @@ namespace ZalviRa
                             return null;
                         }
 
-                        // When connected directly, a missing or short status reply is not treated
+                        // When connected directly, a missing status reply is not treated
                         // as an error; polling simply continues.
                         if (!_isServer)
                         {
