@@ -548,11 +548,11 @@ namespace ZalviRa
 
                         // The percentage is computed from bytes read out of 3000. For example, adr
                         // 1440 gives 48%.
-                        int f = adr * 100 / len;
-                        if (f != percentPrev)
+                        int percent = adr * 100 / len;
+                        if (percent != percentPrev)
                         {
-                            AddMessageAndUpdateTimer(String.Format("{0}%\n", f));
-                            percentPrev = f;
+                            AddMessageAndUpdateTimer(String.Format("{0}%\n", percent));
+                            percentPrev = percent;
                         }
                     }
                 } while (adr < len);
@@ -726,11 +726,11 @@ namespace ZalviRa
                                 AddMessageAndUpdateTimer(String.Format("--> Размер передачи: {0}\n", size));
                             }
 
-                            int f = adr * 100 / len;
-                            if (f != percentPrev)
+                            int percent = adr * 100 / len;
+                            if (percent != percentPrev)
                             {
                                 AddMessageAndUpdateTimer(String.Format("{0}%\n", adr * 100 / len));
-                                percentPrev = f;
+                                percentPrev = percent;
                             }
                         }
                     } while (adr < len);
