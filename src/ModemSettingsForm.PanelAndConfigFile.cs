@@ -599,7 +599,7 @@ using System.Windows.Forms;
                 // The field order here must match WriteConfigFile exactly: port, phone, speed
                 // index, phone archive, templates, 2G flag, own phone, disconnect flag, mode
                 // index, speed index again. Reading out of order shifts every later field.
-                using (BinaryReader reader = new BinaryReader(new FileStream(Path.Combine(Common.StartupDirectory, "ZalviRa.bin"), FileMode.Open, FileAccess.Read)))
+                using (BinaryReader reader = new BinaryReader(new FileStream(Path.Combine(Common.StartupDirectory, Common.BINARY_FILE_NAME), FileMode.Open, FileAccess.Read)))
                 {
                     // Port name
                     string portname = reader.ReadString();
@@ -741,7 +741,7 @@ using System.Windows.Forms;
                 // FileMode.Create truncates the file, so the full record is written on every call.
                 // Errors are swallowed, and a settings file that cannot be written leaves the
                 // program running.
-                using (BinaryWriter writer = new BinaryWriter(new FileStream(Path.Combine(Common.StartupDirectory, "ZalviRa.bin"), FileMode.Create)))
+                using (BinaryWriter writer = new BinaryWriter(new FileStream(Path.Combine(Common.StartupDirectory, Common.BINARY_FILE_NAME), FileMode.Create)))
                 {
                     // Saves the number of the active mode: the server box when _isServer is set,
                     // otherwise the normal phone box.
