@@ -605,7 +605,7 @@ using System.Windows.Forms;
                     string portname = reader.ReadString();
 
                     // Num phone
-                    string numphone = reader.ReadString();
+                    string modemNumber = reader.ReadString();
 
                     // Ports
                     if (this.cbPorts.Items.Contains(portname))
@@ -633,14 +633,14 @@ using System.Windows.Forms;
                     // boxes so they show the same list.
                     while (count-- > 0)
                     {
-                        string phoneTest = reader.ReadString();
-                        if (!Common.ArchiveOfPhones.Contains(phoneTest))
+                        string phone = reader.ReadString();
+                        if (!Common.ArchiveOfPhones.Contains(phone))
                         {
-                            Common.ArchiveOfPhones.Add(phoneTest);
+                            Common.ArchiveOfPhones.Add(phone);
 
-                            this.modemPhone.Items.Add(phoneTest);
-                            this.modemPhoneServer.Items.Add(phoneTest);
-                            this.ownPhone.Items.Add(phoneTest);
+                            this.modemPhone.Items.Add(phone);
+                            this.modemPhoneServer.Items.Add(phone);
+                            this.ownPhone.Items.Add(phone);
                         }
                     }
 
@@ -659,9 +659,9 @@ using System.Windows.Forms;
                     }
 
                     // Numbers
-                    if (this.modemPhone.Items.Contains(numphone))
+                    if (this.modemPhone.Items.Contains(modemNumber))
                     {
-                        this.modemPhone.SelectedItem = numphone;
+                        this.modemPhone.SelectedItem = modemNumber;
                     }
                     else if (this.modemPhone.Items.Count > 0)
                     {
@@ -683,13 +683,13 @@ using System.Windows.Forms;
                         this._is2G.Checked = false;
                     }
 
-                    string ownphone = reader.ReadString();
-                    // The server combo box is matched against numphone, the same saved number as
+                    string ownNumber = reader.ReadString();
+                    // The server combo box is matched against modemNumber, the same saved number as
                     // the normal phone box. A separate server number is never stored, because
                     // WriteConfigFile writes only one number.
-                    if (this.modemPhoneServer.Items.Contains(numphone))
+                    if (this.modemPhoneServer.Items.Contains(modemNumber))
                     {
-                        this.modemPhoneServer.SelectedItem = numphone;
+                        this.modemPhoneServer.SelectedItem = modemNumber;
                     }
                     else if (this.modemPhoneServer.Items.Count > 0)
                     {
@@ -699,9 +699,9 @@ using System.Windows.Forms;
                     {
                         this.modemPhoneServer.SelectedIndex = -1;
                     }
-                    if (this.ownPhone.Items.Contains(ownphone))
+                    if (this.ownPhone.Items.Contains(ownNumber))
                     {
-                        this.ownPhone.SelectedItem = ownphone;
+                        this.ownPhone.SelectedItem = ownNumber;
                     }
                     else if (this.ownPhone.Items.Count > 0)
                     {
@@ -745,7 +745,7 @@ using System.Windows.Forms;
                 {
                     // Saves the number of the active mode: the server box when _isServer is set,
                     // otherwise the normal phone box.
-                    string numphone = this._isServer ? this.modemPhoneServer.Text : this.modemPhone.Text;
+                    string modemNumber = this._isServer ? this.modemPhoneServer.Text : this.modemPhone.Text;
 
                     // Port name
                     string portname = string.Empty;
@@ -760,7 +760,7 @@ using System.Windows.Forms;
                     writer.Write(portname);
 
                     // Num phone
-                    writer.Write(numphone);
+                    writer.Write(modemNumber);
 
                     //Speed
                     writer.Write(this.cbBaudrate.SelectedIndex);
@@ -781,8 +781,7 @@ using System.Windows.Forms;
 
                     writer.Write(this._is2G.Checked);
 
-                    string ownphone = this.ownPhone.Text;
-                    writer.Write(ownphone);
+                    writer.Write(this.ownPhone.Text);
                     writer.Write(this.cbDisconnect.Checked);
                     writer.Write(this.cbSelectMode.SelectedIndex);
                     writer.Write(this.cbBaudrate.SelectedIndex);
