@@ -253,7 +253,7 @@ using System.Windows.Forms;
             this.tbFTPSite.Text = this.ModemData.GetFtpSite();
             this.cbTypeOfStation.SelectedIndex = this.ModemData.GetStationType();
             // Firmware 305 alone locks the station type.
-            this.cbTypeOfStation.Enabled = !(this.ModemData.VPoInt == 305);
+            this.cbTypeOfStation.Enabled = this.ModemData.VPoInt != 305;
             this.tbPeriodCommandCheck.Text = this.ModemData.GetPeriodCommandCheck();
             // The list of connection types depends on the firmware range. FTP exists only below
             // 400, and some MODBUS options only in 318–399. SelectedItem below matches by value,
@@ -507,7 +507,7 @@ using System.Windows.Forms;
             {
                 // -32768, the smallest 16-bit signed value, is handled as "no balance known": it
                 // is shown as dashes in black instead of as a number.
-                if (this.ModemData.Balance == -32768)
+                if (this.ModemData.Balance == short.MinValue)
                 {
                     this.tbBalance.Text = "--- руб.";
                     this.tbBalance.ForeColor = Color.Black;
@@ -574,15 +574,14 @@ using System.Windows.Forms;
             {
                 this.gbWhitelist.Visible = true;
                 this.lbWhitelist.Items.Clear();
-                string numbers = "";
                 // Up to five whitelist slots are read. A null slot is skipped, so the list holds
                 // only the numbers that are present.
                 for (int i = 0; i < 5; i++)
                 {
-                    numbers = this.ModemData.GetWhitelist(i);
-                    if (numbers != null)
+                    string number = this.ModemData.GetWhitelist(i);
+                    if (number != null)
                     {
-                        this.lbWhitelist.Items.Add(numbers);
+                        this.lbWhitelist.Items.Add(number);
                     }
                 }
             }
