@@ -791,8 +791,8 @@ using System.Windows.Forms;
 
         /// <summary>
         /// Apply stays off while any control has an error. Otherwise it is on only when the edited
-        /// data is a different object from _data and _data has been initialised. The != here
-        /// compares with whatever equality the data type defines.
+        /// settings in _data differ from ModemData (ModemSettings compares their bytes) and _data
+        /// has been initialised.
         /// </summary>
         private void CheckForEnableApplyButton()
         {
