@@ -17,7 +17,7 @@ namespace ZalviRa
         /// <param name="e">Параметры события</param>
         private void btUpdate_Click(object sender, EventArgs e)
         {
-            bool flag = false;
+            bool settingsReceived = false;
 
             try
             {
@@ -106,7 +106,7 @@ namespace ZalviRa
 
                         ModemData = new ModemSettings(modemStatus.Data);
                         _data = (ModemSettings)ModemData.Clone();
-                        flag = true;
+                        settingsReceived = true;
 
                         if (_isServer) return;
                         if (!_isAdjuster)
@@ -141,7 +141,7 @@ namespace ZalviRa
             finally
             {
                 Cursor = Cursors.Arrow;
-                if (flag) UpdatePanelElements(true);
+                if (settingsReceived) UpdatePanelElements(true);
                 if (_isServer && _isConnectedToServer && !stayConnectionWorker.IsBusy)
                     stayConnectionWorker.RunWorkerAsync();
                 if (_isConnectedToCSD && !_isServer && !inactionWorker.IsBusy)
