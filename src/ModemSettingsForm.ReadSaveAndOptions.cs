@@ -250,16 +250,16 @@ namespace ZalviRa
         {
             try
             {
-                List<string> nameOfPorts = new List<string>(System.IO.Ports.SerialPort.GetPortNames());
+                List<string> portNames = new List<string>(System.IO.Ports.SerialPort.GetPortNames());
                 Regex regex = new Regex("^(.*)(COM[0-9]+)(.*)$");
-                for (int i = 0; i < nameOfPorts.Count; i++)
-                    if (regex.IsMatch(nameOfPorts[i]))
+                for (int i = 0; i < portNames.Count; i++)
+                    if (regex.IsMatch(portNames[i]))
                     {
-                        Match match = regex.Match(nameOfPorts[i]);
-                        nameOfPorts[i] = match.Groups[2].Value;
+                        Match match = regex.Match(portNames[i]);
+                        portNames[i] = match.Groups[2].Value;
                     }
                 // COM names sort by number; other names (e.g. /dev/ttyS1) by their text.
-                if (nameOfPorts.Count > 0) nameOfPorts.Sort((s1, s2) =>
+                if (portNames.Count > 0) portNames.Sort((s1, s2) =>
                     {
                         int s1Int, s2Int;
                         if (!s1.StartsWith("COM") || !s2.StartsWith("COM") ||
@@ -267,7 +267,7 @@ namespace ZalviRa
                             return string.CompareOrdinal(s1, s2);
                         return s1Int.CompareTo(s2Int);
                     });
-                return nameOfPorts.ToArray();
+                return portNames.ToArray();
             }
             catch
             {
