@@ -253,7 +253,7 @@ using System.Windows.Forms;
             this.tbFTPSite.Text = this.ModemData.GetFtpSite();
             this.cbTypeOfStation.SelectedIndex = this.ModemData.GetStationType();
             // Firmware 305 alone locks the station type.
-            this.cbTypeOfStation.Enabled = !(this.ModemData.VPoInt == 305);
+            this.cbTypeOfStation.Enabled = this.ModemData.VPoInt != 305;
             this.tbPeriodCommandCheck.Text = this.ModemData.GetPeriodCommandCheck();
             // The list of connection types depends on the firmware range. FTP exists only below
             // 400, and some MODBUS options only in 318–399. SelectedItem below matches by value,
@@ -507,7 +507,7 @@ using System.Windows.Forms;
             {
                 // -32768, the smallest 16-bit signed value, is handled as "no balance known": it
                 // is shown as dashes in black instead of as a number.
-                if (this.ModemData.Balance == -32768)
+                if (this.ModemData.Balance == short.MinValue)
                 {
                     this.tbBalance.Text = "--- руб.";
                     this.tbBalance.ForeColor = Color.Black;
@@ -574,15 +574,14 @@ using System.Windows.Forms;
             {
                 this.gbWhitelist.Visible = true;
                 this.lbWhitelist.Items.Clear();
-                string numbers = "";
                 // Up to five whitelist slots are read. A null slot is skipped, so the list holds
                 // only the numbers that are present.
                 for (int i = 0; i < 5; i++)
                 {
-                    numbers = this.ModemData.GetWhitelist(i);
-                    if (numbers != null)
+                    string number = this.ModemData.GetWhitelist(i);
+                    if (number != null)
                     {
-                        this.lbWhitelist.Items.Add(numbers);
+                        this.lbWhitelist.Items.Add(number);
                     }
                 }
             }
@@ -599,13 +598,13 @@ using System.Windows.Forms;
                 // The field order here must match WriteConfigFile exactly: port, phone, speed
                 // index, phone archive, templates, 2G flag, own phone, disconnect flag, mode
                 // index, speed index again. Reading out of order shifts every later field.
-                using (BinaryReader reader = new BinaryReader(new FileStream(Path.Combine(Common.StartupDirectory, "ZalviRa.bin"), FileMode.Open, FileAccess.Read)))
+                using (BinaryReader reader = new BinaryReader(new FileStream(Path.Combine(Common.StartupDirectory, Common.BINARY_FILE_NAME), FileMode.Open, FileAccess.Read)))
                 {
                     // Port name
                     string portname = reader.ReadString();
 
                     // Num phone
-                    string numphone = reader.ReadString();
+                    string modemNumber = reader.ReadString();
 
                     // Ports
                     if (this.cbPorts.Items.Contains(portname))
@@ -633,14 +632,14 @@ using System.Windows.Forms;
                     // boxes so they show the same list.
                     while (count-- > 0)
                     {
-                        string phoneTest = reader.ReadString();
-                        if (!Common.ArchiveOfPhones.Contains(phoneTest))
+                        string phone = reader.ReadString();
+                        if (!Common.ArchiveOfPhones.Contains(phone))
                         {
-                            Common.ArchiveOfPhones.Add(phoneTest);
+                            Common.ArchiveOfPhones.Add(phone);
 
-                            this.modemPhone.Items.Add(phoneTest);
-                            this.modemPhoneServer.Items.Add(phoneTest);
-                            this.ownPhone.Items.Add(phoneTest);
+                            this.modemPhone.Items.Add(phone);
+                            this.modemPhoneServer.Items.Add(phone);
+                            this.ownPhone.Items.Add(phone);
                         }
                     }
 
@@ -659,9 +658,9 @@ using System.Windows.Forms;
                     }
 
                     // Numbers
-                    if (this.modemPhone.Items.Contains(numphone))
+                    if (this.modemPhone.Items.Contains(modemNumber))
                     {
-                        this.modemPhone.SelectedItem = numphone;
+                        this.modemPhone.SelectedItem = modemNumber;
                     }
                     else if (this.modemPhone.Items.Count > 0)
                     {
@@ -683,13 +682,13 @@ using System.Windows.Forms;
                         this._is2G.Checked = false;
                     }
 
-                    string ownphone = reader.ReadString();
-                    // The server combo box is matched against numphone, the same saved number as
+                    string ownNumber = reader.ReadString();
+                    // The server combo box is matched against modemNumber, the same saved number as
                     // the normal phone box. A separate server number is never stored, because
                     // WriteConfigFile writes only one number.
-                    if (this.modemPhoneServer.Items.Contains(numphone))
+                    if (this.modemPhoneServer.Items.Contains(modemNumber))
                     {
-                        this.modemPhoneServer.SelectedItem = numphone;
+                        this.modemPhoneServer.SelectedItem = modemNumber;
                     }
                     else if (this.modemPhoneServer.Items.Count > 0)
                     {
@@ -699,9 +698,9 @@ using System.Windows.Forms;
                     {
                         this.modemPhoneServer.SelectedIndex = -1;
                     }
-                    if (this.ownPhone.Items.Contains(ownphone))
+                    if (this.ownPhone.Items.Contains(ownNumber))
                     {
-                        this.ownPhone.SelectedItem = ownphone;
+                        this.ownPhone.SelectedItem = ownNumber;
                     }
                     else if (this.ownPhone.Items.Count > 0)
                     {
@@ -741,11 +740,11 @@ using System.Windows.Forms;
                 // FileMode.Create truncates the file, so the full record is written on every call.
                 // Errors are swallowed, and a settings file that cannot be written leaves the
                 // program running.
-                using (BinaryWriter writer = new BinaryWriter(new FileStream(Path.Combine(Common.StartupDirectory, "ZalviRa.bin"), FileMode.Create)))
+                using (BinaryWriter writer = new BinaryWriter(new FileStream(Path.Combine(Common.StartupDirectory, Common.BINARY_FILE_NAME), FileMode.Create)))
                 {
                     // Saves the number of the active mode: the server box when _isServer is set,
                     // otherwise the normal phone box.
-                    string numphone = this._isServer ? this.modemPhoneServer.Text : this.modemPhone.Text;
+                    string modemNumber = this._isServer ? this.modemPhoneServer.Text : this.modemPhone.Text;
 
                     // Port name
                     string portname = string.Empty;
@@ -760,7 +759,7 @@ using System.Windows.Forms;
                     writer.Write(portname);
 
                     // Num phone
-                    writer.Write(numphone);
+                    writer.Write(modemNumber);
 
                     //Speed
                     writer.Write(this.cbBaudrate.SelectedIndex);
@@ -781,8 +780,7 @@ using System.Windows.Forms;
 
                     writer.Write(this._is2G.Checked);
 
-                    string ownphone = this.ownPhone.Text;
-                    writer.Write(ownphone);
+                    writer.Write(this.ownPhone.Text);
                     writer.Write(this.cbDisconnect.Checked);
                     writer.Write(this.cbSelectMode.SelectedIndex);
                     writer.Write(this.cbBaudrate.SelectedIndex);
@@ -793,8 +791,8 @@ using System.Windows.Forms;
 
         /// <summary>
         /// Apply stays off while any control has an error. Otherwise it is on only when the edited
-        /// data is a different object from _data and _data has been initialised. The != here
-        /// compares with whatever equality the data type defines.
+        /// settings in _data differ from ModemData (ModemSettings compares their bytes) and _data
+        /// has been initialised.
         /// </summary>
         private void CheckForEnableApplyButton()
         {

@@ -17,7 +17,7 @@ namespace ZalviRa
         /// <param name="e">Параметры события</param>
         private void btUpdate_Click(object sender, EventArgs e)
         {
-            bool flag = false;
+            bool settingsReceived = false;
 
             try
             {
@@ -106,7 +106,7 @@ namespace ZalviRa
 
                         ModemData = new ModemSettings(modemStatus.Data);
                         _data = (ModemSettings)ModemData.Clone();
-                        flag = true;
+                        settingsReceived = true;
 
                         if (_isServer) return;
                         if (!_isAdjuster)
@@ -141,7 +141,7 @@ namespace ZalviRa
             finally
             {
                 Cursor = Cursors.Arrow;
-                if (flag) UpdatePanelElements(true);
+                if (settingsReceived) UpdatePanelElements(true);
                 if (_isServer && _isConnectedToServer && !stayConnectionWorker.IsBusy)
                     stayConnectionWorker.RunWorkerAsync();
                 if (_isConnectedToCSD && !_isServer && !inactionWorker.IsBusy)
@@ -250,16 +250,16 @@ namespace ZalviRa
         {
             try
             {
-                List<string> nameOfPorts = new List<string>(System.IO.Ports.SerialPort.GetPortNames());
+                List<string> portNames = new List<string>(System.IO.Ports.SerialPort.GetPortNames());
                 Regex regex = new Regex("^(.*)(COM[0-9]+)(.*)$");
-                for (int i = 0; i < nameOfPorts.Count; i++)
-                    if (regex.IsMatch(nameOfPorts[i]))
+                for (int i = 0; i < portNames.Count; i++)
+                    if (regex.IsMatch(portNames[i]))
                     {
-                        Match match = regex.Match(nameOfPorts[i]);
-                        nameOfPorts[i] = match.Groups[2].Value;
+                        Match match = regex.Match(portNames[i]);
+                        portNames[i] = match.Groups[2].Value;
                     }
                 // COM names sort by number; other names (e.g. /dev/ttyS1) by their text.
-                if (nameOfPorts.Count > 0) nameOfPorts.Sort((s1, s2) =>
+                if (portNames.Count > 0) portNames.Sort((s1, s2) =>
                     {
                         int s1Int, s2Int;
                         if (!s1.StartsWith("COM") || !s2.StartsWith("COM") ||
@@ -267,7 +267,7 @@ namespace ZalviRa
                             return string.CompareOrdinal(s1, s2);
                         return s1Int.CompareTo(s2Int);
                     });
-                return nameOfPorts.ToArray();
+                return portNames.ToArray();
             }
             catch
             {
@@ -276,7 +276,7 @@ namespace ZalviRa
         }
 
         /// <summary>
-        /// Обработчик изменения текста в TextBox0, отвечающем за номер абонента при приеме баланса
+        /// Обработчик изменения текста в tbBalanceNumber, отвечающем за номер абонента при приеме баланса
         /// Проверяет на правильность введеного значения
         /// </summary>
         /// <param name="sender">Объект, генерировавший событие</param>
@@ -314,7 +314,7 @@ namespace ZalviRa
             }
         }
         /// <summary>
-        /// Обработчик изменения текста в TextBox1, отвечающем за номер абонента при приеме баланса
+        /// Обработчик изменения текста в tbBalanceNumberText, отвечающем за номер абонента при приеме баланса
         /// Проверяет на правильность введеного значения
         /// </summary>
         /// <param name="sender">Объект, генерировавший событие</param>
@@ -428,7 +428,7 @@ namespace ZalviRa
         /// <summary>
         /// Метод проверки номера
         /// </summary>
-        /// <param name="tb">Вышестоящий контрол</param>
+        /// <param name="tb">Поле с проверяемым номером</param>
         private void tbModemDescription_Validating(Control tb)
         {
             if (null == tb)
@@ -938,7 +938,7 @@ namespace ZalviRa
         }
 
         /// <summary>
-        /// Обработчик события - Изменение состояния флага "01" - абонентская группа «Выход № 1»
+        /// Обработчик события - Изменение состояния флага "01" - абонентская группа «Выход № 1» - группа № 2
         /// "01" - в ответном сообщении не должны содержаться...:
         /// Нет
         /// </summary>
