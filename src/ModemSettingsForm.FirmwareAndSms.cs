@@ -14,7 +14,7 @@ namespace ZalviRa
 {
     public sealed partial class ModemSettingsForm : Form
     {
-        #region Обработчики событий контролов на странице "Состояния входов" панели управлениия
+        #region Обработчики событий контролов на странице "Состояния входов" панели управления
 
         private void tbKKAnal_TextChanged(object sender, EventArgs e)
         {
@@ -28,8 +28,8 @@ namespace ZalviRa
             if (string.IsNullOrEmpty(text))
             {
                 errorProvider.SetError(textBox, "Введите значение!");
-                // _errorControls keeps each failing control only once. EnableButtons presumably
-                // reads it, so every branch calls it.
+                // _errorControls keeps each failing control only once. EnableButtons disables
+                // Apply while it is not empty, so every branch calls it.
                 if (!_errorControls.Contains(textBox))
                 {
                     _errorControls.Add(textBox);
@@ -66,7 +66,7 @@ namespace ZalviRa
 
         #endregion
 
-        #region Обработчики событий контролов на странице "Поведение модема" панели управлениия
+        #region Обработчики событий контролов на странице "Поведение модема" панели управления
 
         private void tbModemID_TextChanged(object sender, EventArgs e)
         {
@@ -541,7 +541,7 @@ namespace ZalviRa
 
         #endregion
 
-        #region Обработчики событий контролов на странице "Связь с модемом" панели управлениия
+        #region Обработчики событий контролов на странице "Связь с модемом" панели управления
 
         private void tbPinCode_TextChanged(object sender, EventArgs e)
         {
@@ -587,7 +587,7 @@ namespace ZalviRa
 
         #endregion
 
-        #region Обработчики событий контролов на странице "Информация о модеме" панели управлениия
+        #region Обработчики событий контролов на странице "Информация о модеме" панели управления
 
         private void _cbLanType_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -683,7 +683,7 @@ namespace ZalviRa
 
         #endregion
 
-        #region  Обработчики событий на странице "Дополнительно" панели управлениия
+        #region  Обработчики событий на странице "Дополнительно" панели управления
 
         private void chbTimerResponse_CheckedChanged(object sender, EventArgs e)
         {
@@ -895,7 +895,8 @@ namespace ZalviRa
         private static string ConvertTo7bit(string text)
         {
             // UTF-8 bytes are packed as septets, so only ASCII characters map one to one. Each
-            // byte of a multi-byte character counts as its own septet and loses its top bit.
+            // byte of a multi-byte character counts as its own septet, and its top bit is not
+            // masked: it lands on the next septet's lowest bit, or is cut off at bit offset 1.
             var textInBytes = Encoding.UTF8.GetBytes(text);
             
             // The buffer holds 350 packed bytes, which is room for 400 septets (400 * 7 / 8 =
