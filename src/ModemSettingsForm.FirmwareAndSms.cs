@@ -796,13 +796,13 @@ namespace ZalviRa
 
         private void btSend_Click(object sender, EventArgs e)
         {
-            var length = 0;
+            int phoneLength;
 
-            var phone = GetConvertedPhoneNumber(out length);
+            var phone = GetConvertedPhoneNumber(out phoneLength);
 
-            var listBody = GetUnicodeTextMessage();
+            var listBody = GetPackedTextMessage();
 
-            var listSms = PrepareSmsBody(phone, length, listBody);
+            var listSms = PrepareSmsBody(phone, phoneLength, listBody);
 
             var number = _isServer
                 ? modemPhoneServer.Text
@@ -868,11 +868,10 @@ namespace ZalviRa
                 phone += "F";
             }
 
-            var phoneLength = phone.Length;
             var result = "";
             // This swaps each digit pair into semi-octet order. Example: "79123" becomes "79123F",
             // then "9721F3".
-            for (var i = 0; i < phoneLength; i += 2)
+            for (var i = 0; i < phone.Length; i += 2)
             {
                 result += phone[i + 1];
                 result += phone[i];
@@ -881,13 +880,13 @@ namespace ZalviRa
             return result;
         }
 
-        private List<string> GetUnicodeTextMessage()
+        private List<string> GetPackedTextMessage()
         {
             var textMessage = richSMSData.Text;
             var list = new List<string>();
 
-            var textInBytes = ConvertTo7bit(textMessage);
-            list.Add(textInBytes);
+            var packedText = ConvertTo7bit(textMessage);
+            list.Add(packedText);
 
             return list;
         }
@@ -908,17 +907,17 @@ namespace ZalviRa
             {
                 // Each input byte takes 7 bits, so septet n starts at bit 7*n of the packed
                 // output. Example: septet 3 starts at bit 21, which is byte 2, shift 5.
-                var pos2 = count * 7 / 8;
+                var bytePos = count * 7 / 8;
                 // This ORs the low bits of the byte into the current output byte at the septet's
                 // bit offset. The byte cast drops the bits that spill past that output byte.
-                result[pos2] |= (byte)(b << (7 * count % 8));
+                result[bytePos] |= (byte)(b << (7 * count % 8));
 
                 // At bit offsets of 2 or more the septet crosses into the next byte. This writes
                 // its spilled high bits there, and the next septet ORs its own bits in after them.
                 if ((7 * count % 8) >= 2)
                 {
-                    pos2++;
-                    result[pos2] = (byte)(b >> (8 - (7 * count % 8)));
+                    bytePos++;
+                    result[bytePos] = (byte)(b >> (8 - (7 * count % 8)));
                 }
 
                 count++;
@@ -926,17 +925,16 @@ namespace ZalviRa
 
             // This rounds the packed length up to whole bytes. Example: 5 septets take 35 bits, so
             // 4 full bytes plus 1 partial byte makes 5 bytes.
-            var posEnd = count * 7 / 8 + ((7 * count % 8 > 0) ? 1 : 0);
+            var packedLength = count * 7 / 8 + ((7 * count % 8 > 0) ? 1 : 0);
             // The septet count is prefixed as two hex digits. Counts above 255 would produce more
             // than two digits.
-            var strRet = count.ToString("x2");
-            for (var i = 0; i < posEnd; i++)
+            var hex = count.ToString("x2");
+            for (var i = 0; i < packedLength; i++)
             {
-                var b = result[i];
-                strRet += b.ToString("x2");
+                hex += result[i].ToString("x2");
             }
 
-            return strRet;
+            return hex;
         }
 
         /// <summary>
@@ -946,21 +944,21 @@ namespace ZalviRa
         /// </summary>
         private static List<string> PrepareSmsBody(string phone, int phoneLength, IEnumerable<string> listBody)
         {
-            var listRetSms = new List<string>();
+            var pduList = new List<string>();
             
             foreach (var body in listBody)
             {
-                var currSms = "000100";
+                var pdu = "000100";
                 // This is the digit count before the "F" padding, not the padded length.
-                currSms += phoneLength.ToString("x2");
-                currSms += "91";
-                currSms += phone;
-                currSms += "0000";
-                currSms += body;
-                listRetSms.Add(currSms);
+                pdu += phoneLength.ToString("x2");
+                pdu += "91";
+                pdu += phone;
+                pdu += "0000";
+                pdu += body;
+                pduList.Add(pdu);
             }
 
-            return listRetSms;
+            return pduList;
         }
 
         private void PerformSend(List<string> listSms)
@@ -991,9 +989,7 @@ namespace ZalviRa
 
             // The counter shows UTF-8 byte length, which is what ConvertTo7bit packs as septets,
             // not the character count.
-            var textInBytes = Encoding.UTF8.GetBytes(richSMSData.Text);
-            var length = textInBytes.Length;
-            lSymbolCount.Text = length.ToString();
+            lSymbolCount.Text = Encoding.UTF8.GetBytes(richSMSData.Text).Length.ToString();
         }
 
         private void btSaveAsTemplate_Click(object sender, EventArgs e)
