@@ -1130,8 +1130,8 @@ namespace ZalviRa
         {
             try
             {
-                var isPresentSmsList = false;
-                string[] arrList = null;
+                var hasSmsList = false;
+                string[] lines = null;
 
                 var port = GetPortText();
                 var baudrate = GetBaudrateText();
@@ -1157,35 +1157,34 @@ namespace ZalviRa
                         string strResponse = "";
 
                         Modbus.GSMCommandEcho(ref strResponse, false);
-                        if (Modbus.GSMGetCommandResponse(ref strResponse, ZalviRa.GsmTimeout.COMMAND, ModbusGsm.GsmMsgOkerr))
+                        if (Modbus.GSMGetCommandResponse(ref strResponse, GsmTimeout.COMMAND, ModbusGsm.GsmMsgOkerr))
                         {
                             #region Настройка модема и получение списка сообщений
                             strResponse = "";
                             Modbus.GSMSendATCMGF(0);
-                            if (Modbus.GSMGetCommandResponse(ref strResponse, ZalviRa.GsmTimeout.COMMAND, ModbusGsm.GsmMsgOkerr))
+                            if (Modbus.GSMGetCommandResponse(ref strResponse, GsmTimeout.COMMAND, ModbusGsm.GsmMsgOkerr))
                             {
                                 strResponse = "";
                                 Modbus.GSMSendATCSMS(0);
-                                if (Modbus.GSMGetCommandResponse(ref strResponse, ZalviRa.GsmTimeout.COMMAND, ModbusGsm.GsmMsgOkerr))
+                                if (Modbus.GSMGetCommandResponse(ref strResponse, GsmTimeout.COMMAND, ModbusGsm.GsmMsgOkerr))
                                 {
                                     strResponse = "";
                                     Modbus.GSMSendATCNMI();
-                                    if (Modbus.GSMGetCommandResponse(ref strResponse, ZalviRa.GsmTimeout.COMMAND, ModbusGsm.GsmMsgOkerr))
+                                    if (Modbus.GSMGetCommandResponse(ref strResponse, GsmTimeout.COMMAND, ModbusGsm.GsmMsgOkerr))
                                     {
                                         strResponse = "";
                                         Modbus.GSMGetListOfSMS();
-                                        if (Modbus.GSMGetCommandResponse(ref strResponse, ZalviRa.GsmTimeout.COMMAND, ModbusGsm.GsmMsgOkerr))
+                                        if (Modbus.GSMGetCommandResponse(ref strResponse, GsmTimeout.COMMAND, ModbusGsm.GsmMsgOkerr))
                                         {
                                             // This strips the final OK so it does not become a
                                             // stray line and break the pairing.
                                             strResponse = strResponse.Replace("OK", "");
-                                            arrList = strResponse.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
-                                            var arrLen = arrList.Length;
+                                            lines = strResponse.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
 
                                             // The listing comes as a header line plus a PDU line
                                             // for each message. An odd or zero count of lines
                                             // means the listing is not processed.
-                                            isPresentSmsList = arrLen != 0 && arrList.Length%2 == 0;
+                                            hasSmsList = lines.Length != 0 && lines.Length%2 == 0;
                                         }
                                     }
                                 }
@@ -1201,9 +1200,9 @@ namespace ZalviRa
                         }
                     }
 
-                    if (isPresentSmsList)
+                    if (hasSmsList)
                     {
-                        ResponseAtSMS(arrList, port, baudrate);
+                        ShowArrivedSms(lines, port, baudrate);
                     }
                 }
             }
@@ -1212,35 +1211,34 @@ namespace ZalviRa
             }
         }
 
-        private void ResponseAtSMS(string[] list, string port, string baudrate)
+        private void ShowArrivedSms(string[] list, string port, string baudrate)
         {
             try
             {
                 var sortedSmsDictionary = new SortedDictionary<int, SmsBody>();
 
-                var regexGetNum = new Regex("^\\+CMGL: ([0-9]+),");
+                var indexRegex = new Regex("^\\+CMGL: ([0-9]+),");
 
-                var len = list.Length;
                 // This reads entries in pairs: the +CMGL header holding the storage index, then
                 // the PDU body.
-                for (var i = 0; i < len; i += 2)
+                for (var i = 0; i < list.Length; i += 2)
                 {
-                    var curStr = list[i];
-                    var curBodyStr = list[i + 1];
-                    if (string.IsNullOrEmpty(curStr) || string.IsNullOrEmpty(curBodyStr))
+                    var header = list[i];
+                    var pdu = list[i + 1];
+                    if (string.IsNullOrEmpty(header) || string.IsNullOrEmpty(pdu))
                     {
                         continue;
                     }
 
-                    var matchRes = regexGetNum.Match(list[i]);
-                    int currNum;
+                    var match = indexRegex.Match(header);
+                    int storageIndex;
 
-                    if (matchRes.Success && int.TryParse(matchRes.Groups[1].ToString(), out currNum))
+                    if (match.Success && int.TryParse(match.Groups[1].ToString(), out storageIndex))
                     {
-                        var smsBody = SmsBody.Decode(curBodyStr);
+                        var smsBody = SmsBody.Decode(pdu);
                         // A duplicate index makes Add throw, and the outer catch then discards the
                         // whole batch.
-                        sortedSmsDictionary.Add(currNum, smsBody);
+                        sortedSmsDictionary.Add(storageIndex, smsBody);
                     }
                 }
 
@@ -1262,11 +1260,11 @@ namespace ZalviRa
                         // failed to decode. Those are then dropped from display.
                         foreach (var key in sortedSmsDictionary.Keys)
                         {
-                            var tmpStr = "";
+                            var reply = "";
                             // The storage index is cast to byte, so an index above 255 wraps
                             // around.
                             Modbus.GSMSendATCMGD((byte)key);
-                            Modbus.GSMGetCommandResponse(ref tmpStr, ZalviRa.GsmTimeout.COMMAND, ModbusGsm.GsmMsgOkerr);
+                            Modbus.GSMGetCommandResponse(ref reply, GsmTimeout.COMMAND, ModbusGsm.GsmMsgOkerr);
                             if (sortedSmsDictionary[key] == null)
                             {
                                 keysForRemove.Add(key);
@@ -1289,16 +1287,16 @@ namespace ZalviRa
 
                 foreach (var pair in sortedSmsDictionary)
                 {
-                    var tmpSmsBody = pair.Value;
-                    var tmpStr = string.Format(
+                    var sms = pair.Value;
+                    var entry = string.Format(
                         "Время     : {0}\nАбонент   : {1}\nCообщение :\n-------------------------------------------\n{2}\n-------------------------------------------\n\n",
-                        tmpSmsBody.TimeOfArrived,tmpSmsBody.Phone,tmpSmsBody.Message);
+                        sms.TimeOfArrived,sms.Phone,sms.Message);
 
                     // Messages are prepended in ascending index order, so the highest index ends
                     // up at the top of the text.
                     BeginInvoke(new MethodInvoker(() =>
                     {
-                        richArrivedSMS.Text = tmpStr + richArrivedSMS.Text;
+                        richArrivedSMS.Text = entry + richArrivedSMS.Text;
                     }));
                 }
             }
