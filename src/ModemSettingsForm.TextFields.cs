@@ -801,9 +801,9 @@ namespace ZalviRa
             // This handler is shared by several boxes; each one's Tag holds its integer index,
             // which selects the channel in SetAnal. A box whose Tag is missing or not an integer
             // would throw here.
-            var k = int.Parse(tb.Tag.ToString());
+            var index = int.Parse(tb.Tag.ToString());
             // The text is passed unchanged, as with the voltage fields.
-            _data.SetAnal(k, tb.Text);
+            _data.SetAnal(index, tb.Text);
             CheckForEnableApplyButton();
             EnableButtons();
         }
