@@ -14,7 +14,7 @@ namespace ZalviRa
 {
     public sealed partial class ModemSettingsForm : Form
     {
-        #region Обработчики событий контролов на странице "Состояния входов" панели управлениия
+        #region Обработчики событий контролов на странице "Состояния входов" панели управления
 
         private void tbKKAnal_TextChanged(object sender, EventArgs e)
         {
@@ -28,8 +28,8 @@ namespace ZalviRa
             if (string.IsNullOrEmpty(text))
             {
                 errorProvider.SetError(textBox, "Введите значение!");
-                // _errorControls keeps each failing control only once. EnableButtons presumably
-                // reads it, so every branch calls it.
+                // _errorControls keeps each failing control only once. EnableButtons disables
+                // Apply while it is not empty, so every branch calls it.
                 if (!_errorControls.Contains(textBox))
                 {
                     _errorControls.Add(textBox);
@@ -66,7 +66,7 @@ namespace ZalviRa
 
         #endregion
 
-        #region Обработчики событий контролов на странице "Поведение модема" панели управлениия
+        #region Обработчики событий контролов на странице "Поведение модема" панели управления
 
         private void tbModemID_TextChanged(object sender, EventArgs e)
         {
@@ -541,7 +541,7 @@ namespace ZalviRa
 
         #endregion
 
-        #region Обработчики событий контролов на странице "Связь с модемом" панели управлениия
+        #region Обработчики событий контролов на странице "Связь с модемом" панели управления
 
         private void tbPinCode_TextChanged(object sender, EventArgs e)
         {
@@ -587,7 +587,7 @@ namespace ZalviRa
 
         #endregion
 
-        #region Обработчики событий контролов на странице "Информация о модеме" панели управлениия
+        #region Обработчики событий контролов на странице "Информация о модеме" панели управления
 
         private void _cbLanType_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -683,7 +683,7 @@ namespace ZalviRa
 
         #endregion
 
-        #region  Обработчики событий на странице "Дополнительно" панели управлениия
+        #region  Обработчики событий на странице "Дополнительно" панели управления
 
         private void chbTimerResponse_CheckedChanged(object sender, EventArgs e)
         {
@@ -796,13 +796,13 @@ namespace ZalviRa
 
         private void btSend_Click(object sender, EventArgs e)
         {
-            var length = 0;
+            int phoneLength;
 
-            var phone = GetConvertedPhoneNumber(out length);
+            var phone = GetConvertedPhoneNumber(out phoneLength);
 
-            var listBody = GetUnicodeTextMessage();
+            var listBody = GetPackedTextMessage();
 
-            var listSms = PrepareSmsBody(phone, length, listBody);
+            var listSms = PrepareSmsBody(phone, phoneLength, listBody);
 
             var number = _isServer
                 ? modemPhoneServer.Text
@@ -868,11 +868,10 @@ namespace ZalviRa
                 phone += "F";
             }
 
-            var phoneLength = phone.Length;
             var result = "";
             // This swaps each digit pair into semi-octet order. Example: "79123" becomes "79123F",
             // then "9721F3".
-            for (var i = 0; i < phoneLength; i += 2)
+            for (var i = 0; i < phone.Length; i += 2)
             {
                 result += phone[i + 1];
                 result += phone[i];
@@ -881,13 +880,13 @@ namespace ZalviRa
             return result;
         }
 
-        private List<string> GetUnicodeTextMessage()
+        private List<string> GetPackedTextMessage()
         {
             var textMessage = richSMSData.Text;
             var list = new List<string>();
 
-            var textInBytes = ConvertTo7bit(textMessage);
-            list.Add(textInBytes);
+            var packedText = ConvertTo7bit(textMessage);
+            list.Add(packedText);
 
             return list;
         }
@@ -895,7 +894,8 @@ namespace ZalviRa
         private static string ConvertTo7bit(string text)
         {
             // UTF-8 bytes are packed as septets, so only ASCII characters map one to one. Each
-            // byte of a multi-byte character counts as its own septet and loses its top bit.
+            // byte of a multi-byte character counts as its own septet, and its top bit is not
+            // masked: it lands on the next septet's lowest bit, or is cut off at bit offset 1.
             var textInBytes = Encoding.UTF8.GetBytes(text);
             
             // The buffer holds 350 packed bytes, which is room for 400 septets (400 * 7 / 8 =
@@ -907,17 +907,17 @@ namespace ZalviRa
             {
                 // Each input byte takes 7 bits, so septet n starts at bit 7*n of the packed
                 // output. Example: septet 3 starts at bit 21, which is byte 2, shift 5.
-                var pos2 = count * 7 / 8;
+                var bytePos = count * 7 / 8;
                 // This ORs the low bits of the byte into the current output byte at the septet's
                 // bit offset. The byte cast drops the bits that spill past that output byte.
-                result[pos2] |= (byte)(b << (7 * count % 8));
+                result[bytePos] |= (byte)(b << (7 * count % 8));
 
                 // At bit offsets of 2 or more the septet crosses into the next byte. This writes
                 // its spilled high bits there, and the next septet ORs its own bits in after them.
                 if ((7 * count % 8) >= 2)
                 {
-                    pos2++;
-                    result[pos2] = (byte)(b >> (8 - (7 * count % 8)));
+                    bytePos++;
+                    result[bytePos] = (byte)(b >> (8 - (7 * count % 8)));
                 }
 
                 count++;
@@ -925,17 +925,16 @@ namespace ZalviRa
 
             // This rounds the packed length up to whole bytes. Example: 5 septets take 35 bits, so
             // 4 full bytes plus 1 partial byte makes 5 bytes.
-            var posEnd = count * 7 / 8 + ((7 * count % 8 > 0) ? 1 : 0);
+            var packedLength = count * 7 / 8 + ((7 * count % 8 > 0) ? 1 : 0);
             // The septet count is prefixed as two hex digits. Counts above 255 would produce more
             // than two digits.
-            var strRet = count.ToString("x2");
-            for (var i = 0; i < posEnd; i++)
+            var hex = count.ToString("x2");
+            for (var i = 0; i < packedLength; i++)
             {
-                var b = result[i];
-                strRet += b.ToString("x2");
+                hex += result[i].ToString("x2");
             }
 
-            return strRet;
+            return hex;
         }
 
         /// <summary>
@@ -945,21 +944,21 @@ namespace ZalviRa
         /// </summary>
         private static List<string> PrepareSmsBody(string phone, int phoneLength, IEnumerable<string> listBody)
         {
-            var listRetSms = new List<string>();
+            var pduList = new List<string>();
             
             foreach (var body in listBody)
             {
-                var currSms = "000100";
+                var pdu = "000100";
                 // This is the digit count before the "F" padding, not the padded length.
-                currSms += phoneLength.ToString("x2");
-                currSms += "91";
-                currSms += phone;
-                currSms += "0000";
-                currSms += body;
-                listRetSms.Add(currSms);
+                pdu += phoneLength.ToString("x2");
+                pdu += "91";
+                pdu += phone;
+                pdu += "0000";
+                pdu += body;
+                pduList.Add(pdu);
             }
 
-            return listRetSms;
+            return pduList;
         }
 
         private void PerformSend(List<string> listSms)
@@ -990,9 +989,7 @@ namespace ZalviRa
 
             // The counter shows UTF-8 byte length, which is what ConvertTo7bit packs as septets,
             // not the character count.
-            var textInBytes = Encoding.UTF8.GetBytes(richSMSData.Text);
-            var length = textInBytes.Length;
-            lSymbolCount.Text = length.ToString();
+            lSymbolCount.Text = Encoding.UTF8.GetBytes(richSMSData.Text).Length.ToString();
         }
 
         private void btSaveAsTemplate_Click(object sender, EventArgs e)
@@ -1133,8 +1130,8 @@ namespace ZalviRa
         {
             try
             {
-                var isPresentSmsList = false;
-                string[] arrList = null;
+                var hasSmsList = false;
+                string[] lines = null;
 
                 var port = GetPortText();
                 var baudrate = GetBaudrateText();
@@ -1160,35 +1157,34 @@ namespace ZalviRa
                         string strResponse = "";
 
                         Modbus.GSMCommandEcho(ref strResponse, false);
-                        if (Modbus.GSMGetCommandResponse(ref strResponse, ZalviRa.GsmTimeout.COMMAND, ModbusGsm.GsmMsgOkerr))
+                        if (Modbus.GSMGetCommandResponse(ref strResponse, GsmTimeout.COMMAND, ModbusGsm.GsmMsgOkerr))
                         {
                             #region Настройка модема и получение списка сообщений
                             strResponse = "";
                             Modbus.GSMSendATCMGF(0);
-                            if (Modbus.GSMGetCommandResponse(ref strResponse, ZalviRa.GsmTimeout.COMMAND, ModbusGsm.GsmMsgOkerr))
+                            if (Modbus.GSMGetCommandResponse(ref strResponse, GsmTimeout.COMMAND, ModbusGsm.GsmMsgOkerr))
                             {
                                 strResponse = "";
                                 Modbus.GSMSendATCSMS(0);
-                                if (Modbus.GSMGetCommandResponse(ref strResponse, ZalviRa.GsmTimeout.COMMAND, ModbusGsm.GsmMsgOkerr))
+                                if (Modbus.GSMGetCommandResponse(ref strResponse, GsmTimeout.COMMAND, ModbusGsm.GsmMsgOkerr))
                                 {
                                     strResponse = "";
                                     Modbus.GSMSendATCNMI();
-                                    if (Modbus.GSMGetCommandResponse(ref strResponse, ZalviRa.GsmTimeout.COMMAND, ModbusGsm.GsmMsgOkerr))
+                                    if (Modbus.GSMGetCommandResponse(ref strResponse, GsmTimeout.COMMAND, ModbusGsm.GsmMsgOkerr))
                                     {
                                         strResponse = "";
                                         Modbus.GSMGetListOfSMS();
-                                        if (Modbus.GSMGetCommandResponse(ref strResponse, ZalviRa.GsmTimeout.COMMAND, ModbusGsm.GsmMsgOkerr))
+                                        if (Modbus.GSMGetCommandResponse(ref strResponse, GsmTimeout.COMMAND, ModbusGsm.GsmMsgOkerr))
                                         {
                                             // This strips the final OK so it does not become a
                                             // stray line and break the pairing.
                                             strResponse = strResponse.Replace("OK", "");
-                                            arrList = strResponse.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
-                                            var arrLen = arrList.Length;
+                                            lines = strResponse.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
 
                                             // The listing comes as a header line plus a PDU line
                                             // for each message. An odd or zero count of lines
                                             // means the listing is not processed.
-                                            isPresentSmsList = arrLen != 0 && arrList.Length%2 == 0;
+                                            hasSmsList = lines.Length != 0 && lines.Length%2 == 0;
                                         }
                                     }
                                 }
@@ -1204,9 +1200,9 @@ namespace ZalviRa
                         }
                     }
 
-                    if (isPresentSmsList)
+                    if (hasSmsList)
                     {
-                        ResponseAtSMS(arrList, port, baudrate);
+                        ShowArrivedSms(lines, port, baudrate);
                     }
                 }
             }
@@ -1215,35 +1211,34 @@ namespace ZalviRa
             }
         }
 
-        private void ResponseAtSMS(string[] list, string port, string baudrate)
+        private void ShowArrivedSms(string[] list, string port, string baudrate)
         {
             try
             {
                 var sortedSmsDictionary = new SortedDictionary<int, SmsBody>();
 
-                var regexGetNum = new Regex("^\\+CMGL: ([0-9]+),");
+                var indexRegex = new Regex("^\\+CMGL: ([0-9]+),");
 
-                var len = list.Length;
                 // This reads entries in pairs: the +CMGL header holding the storage index, then
                 // the PDU body.
-                for (var i = 0; i < len; i += 2)
+                for (var i = 0; i < list.Length; i += 2)
                 {
-                    var curStr = list[i];
-                    var curBodyStr = list[i + 1];
-                    if (string.IsNullOrEmpty(curStr) || string.IsNullOrEmpty(curBodyStr))
+                    var header = list[i];
+                    var pdu = list[i + 1];
+                    if (string.IsNullOrEmpty(header) || string.IsNullOrEmpty(pdu))
                     {
                         continue;
                     }
 
-                    var matchRes = regexGetNum.Match(list[i]);
-                    int currNum;
+                    var match = indexRegex.Match(header);
+                    int storageIndex;
 
-                    if (matchRes.Success && int.TryParse(matchRes.Groups[1].ToString(), out currNum))
+                    if (match.Success && int.TryParse(match.Groups[1].ToString(), out storageIndex))
                     {
-                        var smsBody = SmsBody.Decode(curBodyStr);
+                        var smsBody = SmsBody.Decode(pdu);
                         // A duplicate index makes Add throw, and the outer catch then discards the
                         // whole batch.
-                        sortedSmsDictionary.Add(currNum, smsBody);
+                        sortedSmsDictionary.Add(storageIndex, smsBody);
                     }
                 }
 
@@ -1265,11 +1260,11 @@ namespace ZalviRa
                         // failed to decode. Those are then dropped from display.
                         foreach (var key in sortedSmsDictionary.Keys)
                         {
-                            var tmpStr = "";
+                            var reply = "";
                             // The storage index is cast to byte, so an index above 255 wraps
                             // around.
                             Modbus.GSMSendATCMGD((byte)key);
-                            Modbus.GSMGetCommandResponse(ref tmpStr, ZalviRa.GsmTimeout.COMMAND, ModbusGsm.GsmMsgOkerr);
+                            Modbus.GSMGetCommandResponse(ref reply, GsmTimeout.COMMAND, ModbusGsm.GsmMsgOkerr);
                             if (sortedSmsDictionary[key] == null)
                             {
                                 keysForRemove.Add(key);
@@ -1292,16 +1287,16 @@ namespace ZalviRa
 
                 foreach (var pair in sortedSmsDictionary)
                 {
-                    var tmpSmsBody = pair.Value;
-                    var tmpStr = string.Format(
+                    var sms = pair.Value;
+                    var entry = string.Format(
                         "Время     : {0}\nАбонент   : {1}\nCообщение :\n-------------------------------------------\n{2}\n-------------------------------------------\n\n",
-                        tmpSmsBody.TimeOfArrived,tmpSmsBody.Phone,tmpSmsBody.Message);
+                        sms.TimeOfArrived,sms.Phone,sms.Message);
 
                     // Messages are prepended in ascending index order, so the highest index ends
                     // up at the top of the text.
                     BeginInvoke(new MethodInvoker(() =>
                     {
-                        richArrivedSMS.Text = tmpStr + richArrivedSMS.Text;
+                        richArrivedSMS.Text = entry + richArrivedSMS.Text;
                     }));
                 }
             }
