@@ -30,17 +30,17 @@ namespace ZalviRa
                 MethodInvoker invcbReleOut1Text = null;
                 MethodInvoker invcbReleOut2 = null;
                 MethodInvoker invcbReleOut2Text = null;
-                MethodInvoker invdif = null;
+                MethodInvoker invtbDigitalOutputStates = null;
 
-                string proverka = "";
+                string readText = "";
                 string updbuf = "";
-                List<string> dif= new List<string>();
+                List<string> inputStates= new List<string>();
                 List<byte> ioBuf = new List<byte>();
                 // Last value shown per field, keyed by control name. A field counts as edited by
                 // the user when its current text differs from this entry. Controls must have
                 // distinct names, or Add throws before the loop starts.
                 SortedDictionary<string, string> sd = new SortedDictionary<string, string>();
-                int? grepsen = null;
+                int? valueToWrite = null;
                 sd.Add(tbAnal1.Name, tbAnal1.Text);
                 sd.Add(tbAnal2.Name, tbAnal2.Text);
                 sd.Add(tbAnal3.Name, tbAnal3.Text);
@@ -55,7 +55,7 @@ namespace ZalviRa
                 sd.Add(tbUbat.Name, tbUbat.Text);
                 sd.Add(tbUext.Name, tbUext.Text);
 
-                int itmp;
+                int raw;
 
                 while (true)
                 {
@@ -67,21 +67,21 @@ namespace ZalviRa
                         // Read one register holding the digital input bits. The reply's value is
                         // big-endian in bytes 3 and 4, so bytes 0x01 and 0x05 give 0x0105 = 261.
                         ioBuf = Modbus.GetFunction(252, 3, 0, 11, 0, 1);
-                        itmp = ioBuf[3] * 256 + ioBuf[4];
+                        raw = ioBuf[3] * 256 + ioBuf[4];
 
                         // Bits 0-1 are the two 5 V inputs on every device. Inputs 3-4 and the 24 V
                         // group in bits 8-11 are listed only when VPoInt is 500 or more.
-                        dif.Add((itmp & 0x1) > 0 ? "Вход №1(5В) замкнут" : "Вход №1(5В) разомкнут");
-                        dif.Add((itmp & 0x2) > 0 ? "Вход №2(5В) замкнут" : "Вход №2(5В) разомкнут");
+                        inputStates.Add((raw & 0x1) > 0 ? "Вход №1(5В) замкнут" : "Вход №1(5В) разомкнут");
+                        inputStates.Add((raw & 0x2) > 0 ? "Вход №2(5В) замкнут" : "Вход №2(5В) разомкнут");
                         if (ModemData.VPoInt >= 500)
                         {
-                            dif.Add((itmp & 0x4) > 0 ? "Вход №3(5В) замкнут" : "Вход №3(5В) разомкнут");
-                            dif.Add((itmp & 0x8) > 0 ? "Вход №4(5В) замкнут" : "Вход №4(5В) разомкнут");
+                            inputStates.Add((raw & 0x4) > 0 ? "Вход №3(5В) замкнут" : "Вход №3(5В) разомкнут");
+                            inputStates.Add((raw & 0x8) > 0 ? "Вход №4(5В) замкнут" : "Вход №4(5В) разомкнут");
 
-                            dif.Add((itmp & 0x100) > 0 ? "Вход №1(24В) замкнут" : "Вход №1(24В) разомкнут");
-                            dif.Add((itmp & 0x200) > 0 ? "Вход №2(24В) замкнут" : "Вход №2(24В) разомкнут");
-                            dif.Add((itmp & 0x400) > 0 ? "Вход №3(24В) замкнут" : "Вход №3(24В) разомкнут");
-                            dif.Add((itmp & 0x800) > 0 ? "Вход №4(24В) замкнут" : "Вход №4(24В) разомкнут");
+                            inputStates.Add((raw & 0x100) > 0 ? "Вход №1(24В) замкнут" : "Вход №1(24В) разомкнут");
+                            inputStates.Add((raw & 0x200) > 0 ? "Вход №2(24В) замкнут" : "Вход №2(24В) разомкнут");
+                            inputStates.Add((raw & 0x400) > 0 ? "Вход №3(24В) замкнут" : "Вход №3(24В) разомкнут");
+                            inputStates.Add((raw & 0x800) > 0 ? "Вход №4(24В) замкнут" : "Вход №4(24В) разомкнут");
                         }
 
                         // The UI update is queued only when called off the UI thread, which is
@@ -89,17 +89,17 @@ namespace ZalviRa
                         // on every pass.
                         if (cbInternalTemp.InvokeRequired)
                         {
-                            if (invdif == null)
-                                invdif = ()=>
+                            if (invtbDigitalOutputStates == null)
+                                invtbDigitalOutputStates = ()=>
                                     {
                                         tbDigitalOutputStates.Items.Clear();
                                         // The list box is filled from ModemData.DigIn, not from
-                                        // dif. dif is only appended to and keeps growing across
-                                        // passes.
+                                        // inputStates, which is only appended to and keeps
+                                        // growing across passes.
                                         tbDigitalOutputStates.Items.AddRange(ModemData.DigIn);
                                     }; 
 
-                            BeginInvoke(invdif);
+                            BeginInvoke(invtbDigitalOutputStates);
                         }
 
 
@@ -121,8 +121,8 @@ namespace ZalviRa
                             // becomes 123 = 0x007B. float.Parse uses the current culture, and an
                             // unparsable entry throws, which skips the rest of this pass; the
                             // snapshot already holds it, so the next pass re-reads the register.
-                            itmp = Convert.ToInt32(float.Parse(updbuf) * 10);
-                            Modbus.GetFunction(0xfc, 6, 0, 137, (byte)(itmp >> 8 & 0xFF), (byte)(itmp & 0xFF));
+                            raw = Convert.ToInt32(float.Parse(updbuf) * 10);
+                            Modbus.GetFunction(0xfc, 6, 0, 137, (byte)(raw >> 8 & 0xFF), (byte)(raw & 0xFF));
                             invokeText(tbAnal1, updbuf );
                         }
                         else
@@ -131,9 +131,9 @@ namespace ZalviRa
                             // Reverse of the write scaling: raw 123 becomes "12.3". The text is
                             // produced with the current culture, so it parses back with
                             // float.Parse.
-                            proverka = ((ioBuf[3] * 256 + ioBuf[4]) / 10f).ToString();
-                            sd[tbAnal1.Name] = proverka;
-                            invokeText(tbAnal1, proverka);
+                            readText = ((ioBuf[3] * 256 + ioBuf[4]) / 10f).ToString();
+                            sd[tbAnal1.Name] = readText;
+                            invokeText(tbAnal1, readText);
                         }
 
                         invokeColor(tbAnal1, SystemColors.Window);
@@ -147,16 +147,16 @@ namespace ZalviRa
                         if (sd[tbAnal2.Name] != updbuf)
                         {
                             sd[tbAnal2.Name] = updbuf;
-                            itmp = Convert.ToInt32(float.Parse(updbuf) * 10);
-                            Modbus.GetFunction(0xfc, 6, 0, 138, (byte)(itmp >> 8 & 0xFF), (byte)(itmp & 0xFF));
+                            raw = Convert.ToInt32(float.Parse(updbuf) * 10);
+                            Modbus.GetFunction(0xfc, 6, 0, 138, (byte)(raw >> 8 & 0xFF), (byte)(raw & 0xFF));
                             invokeText(tbAnal2, updbuf);
                         }
                         else
                         {
                             ioBuf = Modbus.GetFunction(0xfc, 3, 0, 138, 0, 1);
-                            proverka = ((ioBuf[3] * 256 + ioBuf[4]) / 10f).ToString();
-                            sd[tbAnal2.Name] = proverka;
-                            invokeText(tbAnal2, proverka);
+                            readText = ((ioBuf[3] * 256 + ioBuf[4]) / 10f).ToString();
+                            sd[tbAnal2.Name] = readText;
+                            invokeText(tbAnal2, readText);
                         }
 
                         invokeColor(tbAnal2, SystemColors.Window);
@@ -170,16 +170,16 @@ namespace ZalviRa
                         if (sd[tbAnal3.Name] != updbuf)
                         {
                             sd[tbAnal3.Name] = updbuf;
-                            itmp = Convert.ToInt32(float.Parse(updbuf) * 10);
-                            Modbus.GetFunction(0xfc, 6, 0, 139, (byte)(itmp >> 8 & 0xFF), (byte)(itmp & 0xFF));
+                            raw = Convert.ToInt32(float.Parse(updbuf) * 10);
+                            Modbus.GetFunction(0xfc, 6, 0, 139, (byte)(raw >> 8 & 0xFF), (byte)(raw & 0xFF));
                             invokeText(tbAnal3, updbuf);
                         }
                         else
                         {
                             ioBuf = Modbus.GetFunction(0xfc, 3, 0, 139, 0, 1);
-                            proverka = ((ioBuf[3] * 256 + ioBuf[4]) / 10f).ToString();
-                            sd[tbAnal3.Name] = proverka;
-                            invokeText(tbAnal3, proverka);
+                            readText = ((ioBuf[3] * 256 + ioBuf[4]) / 10f).ToString();
+                            sd[tbAnal3.Name] = readText;
+                            invokeText(tbAnal3, readText);
                         }
 
                         invokeColor(tbAnal3, SystemColors.Window);
@@ -193,16 +193,16 @@ namespace ZalviRa
                         if (sd[tbAnal4.Name] != updbuf)
                         {
                             sd[tbAnal4.Name] = updbuf;
-                            itmp = Convert.ToInt32(float.Parse(updbuf) * 10);
-                            Modbus.GetFunction(0xfc, 6, 0, 140, (byte)(itmp >> 8 & 0xFF), (byte)(itmp & 0xFF));
+                            raw = Convert.ToInt32(float.Parse(updbuf) * 10);
+                            Modbus.GetFunction(0xfc, 6, 0, 140, (byte)(raw >> 8 & 0xFF), (byte)(raw & 0xFF));
                             invokeText(tbAnal4, updbuf );
                         }
                         else
                         {
                             ioBuf = Modbus.GetFunction(0xfc, 3, 0, 140, 0, 1);
-                            proverka = ((ioBuf[3] * 256 + ioBuf[4]) / 10f).ToString();
-                            sd[tbAnal4.Name] = proverka;
-                            invokeText(tbAnal4, proverka);
+                            readText = ((ioBuf[3] * 256 + ioBuf[4]) / 10f).ToString();
+                            sd[tbAnal4.Name] = readText;
+                            invokeText(tbAnal4, readText);
                         }
 
                         invokeColor(tbAnal4, SystemColors.Window);
@@ -219,16 +219,16 @@ namespace ZalviRa
                             sd[tbKKAnal1.Name] = updbuf;
                             // Coefficients use thousandths: "1.5" becomes 1500. Only the low 16
                             // bits go out, so values above 65.535 wrap around.
-                            itmp = Convert.ToInt32(float.Parse(updbuf) * 1000);
-                            Modbus.GetFunction(0xfc, 6, 0, 141, (byte)(itmp >> 8 & 0xFF), (byte)(itmp & 0xFF));
+                            raw = Convert.ToInt32(float.Parse(updbuf) * 1000);
+                            Modbus.GetFunction(0xfc, 6, 0, 141, (byte)(raw >> 8 & 0xFF), (byte)(raw & 0xFF));
                             invokeText(tbKKAnal1, updbuf);
                         }
                         else
                         {
                             ioBuf = Modbus.GetFunction(0xfc, 3, 0, 141, 0, 1);
-                            proverka = ((ioBuf[3] * 256 + ioBuf[4]) / 1000f).ToString();
-                            sd[tbKKAnal1.Name] = proverka;
-                            invokeText(tbKKAnal1, proverka);
+                            readText = ((ioBuf[3] * 256 + ioBuf[4]) / 1000f).ToString();
+                            sd[tbKKAnal1.Name] = readText;
+                            invokeText(tbKKAnal1, readText);
                         }
 
                         invokeColor(tbKKAnal1, SystemColors.Window);
@@ -242,16 +242,16 @@ namespace ZalviRa
                         if (sd[tbKKAnal2.Name] != updbuf)
                         {
                             sd[tbKKAnal2.Name] = updbuf;
-                            itmp = Convert.ToInt32(float.Parse(updbuf) * 1000);
-                            Modbus.GetFunction(0xfc, 6, 0, 142, (byte)(itmp >> 8 & 0xFF), (byte)(itmp & 0xFF));
+                            raw = Convert.ToInt32(float.Parse(updbuf) * 1000);
+                            Modbus.GetFunction(0xfc, 6, 0, 142, (byte)(raw >> 8 & 0xFF), (byte)(raw & 0xFF));
                             invokeText(tbKKAnal2, updbuf);
                         }
                         else
                         {
                             ioBuf = Modbus.GetFunction(0xfc, 3, 0, 142, 0, 1);
-                            proverka = ((ioBuf[3] * 256 + ioBuf[4]) / 1000f).ToString();
-                            sd[tbKKAnal2.Name] = proverka;
-                            invokeText(tbKKAnal2, proverka);
+                            readText = ((ioBuf[3] * 256 + ioBuf[4]) / 1000f).ToString();
+                            sd[tbKKAnal2.Name] = readText;
+                            invokeText(tbKKAnal2, readText);
                         }
 
                         invokeColor(tbKKAnal2, SystemColors.Window);
@@ -265,16 +265,16 @@ namespace ZalviRa
                         if (sd[tbKKAnal3.Name] != updbuf)
                         {
                             sd[tbKKAnal3.Name] = updbuf;
-                            itmp = Convert.ToInt32(float.Parse(updbuf) * 1000);
-                            Modbus.GetFunction(0xfc, 6, 0, 143, (byte)(itmp >> 8 & 0xFF), (byte)(itmp & 0xFF));
+                            raw = Convert.ToInt32(float.Parse(updbuf) * 1000);
+                            Modbus.GetFunction(0xfc, 6, 0, 143, (byte)(raw >> 8 & 0xFF), (byte)(raw & 0xFF));
                             invokeText(tbKKAnal3, updbuf);
                         }
                         else
                         {
                             ioBuf = Modbus.GetFunction(0xfc, 3, 0, 143, 0, 1);
-                            proverka = ((ioBuf[3] * 256 + ioBuf[4]) / 1000f).ToString();
-                            sd[tbKKAnal3.Name] = proverka;
-                            invokeText(tbKKAnal3, proverka);
+                            readText = ((ioBuf[3] * 256 + ioBuf[4]) / 1000f).ToString();
+                            sd[tbKKAnal3.Name] = readText;
+                            invokeText(tbKKAnal3, readText);
                         }
 
                         invokeColor(tbKKAnal3, SystemColors.Window);
@@ -288,16 +288,16 @@ namespace ZalviRa
                         if (sd[tbKKAnal4.Name] != updbuf)
                         {
                             sd[tbKKAnal4.Name] = updbuf;
-                            itmp = Convert.ToInt32(float.Parse(updbuf) * 1000);
-                            Modbus.GetFunction(0xfc, 6, 0, 144, (byte)(itmp >> 8 & 0xFF), (byte)(itmp & 0xFF));
+                            raw = Convert.ToInt32(float.Parse(updbuf) * 1000);
+                            Modbus.GetFunction(0xfc, 6, 0, 144, (byte)(raw >> 8 & 0xFF), (byte)(raw & 0xFF));
                             invokeText(tbKKAnal4, updbuf);
                         }
                         else
                         {
                             ioBuf = Modbus.GetFunction(0xfc, 3, 0, 144, 0, 1);
-                            proverka = ((ioBuf[3] * 256 + ioBuf[4]) / 1000f).ToString();
-                            sd[tbKKAnal4.Name] = proverka;
-                            invokeText(tbKKAnal4, proverka);
+                            readText = ((ioBuf[3] * 256 + ioBuf[4]) / 1000f).ToString();
+                            sd[tbKKAnal4.Name] = readText;
+                            invokeText(tbKKAnal4, readText);
                         }
 
                         invokeColor(tbKKAnal4, SystemColors.Window);
@@ -313,18 +313,18 @@ namespace ZalviRa
                             sd[tbModemID.Name] = updbuf;
                             // The modem ID is an integer written as is. Only its low 16 bits are
                             // sent.
-                            itmp = Convert.ToInt32(updbuf);
-                            Modbus.GetFunction(0xfc, 6, 0, 28, (byte)(itmp >> 8 & 0xFF), (byte)(itmp & 0xFF));
+                            raw = Convert.ToInt32(updbuf);
+                            Modbus.GetFunction(0xfc, 6, 0, 28, (byte)(raw >> 8 & 0xFF), (byte)(raw & 0xFF));
 
                             invokeText(tbModemID, updbuf);
                         }
                         else
                         {
                             ioBuf = Modbus.GetFunction(0xfc, 3, 0, 28, 0, 1);
-                            itmp = ioBuf[3] * 256 + ioBuf[4];
+                            raw = ioBuf[3] * 256 + ioBuf[4];
                             
-                            sd[tbModemID.Name] = itmp.ToString();
-                            invokeText(tbModemID, itmp.ToString());
+                            sd[tbModemID.Name] = raw.ToString();
+                            invokeText(tbModemID, raw.ToString());
                         }
 
                         invokeColor(tbModemID, SystemColors.Window);
@@ -339,18 +339,18 @@ namespace ZalviRa
                         {
                             sd[tbUbat.Name] = updbuf;
                             // Voltages are sent in hundredths: "12.34" becomes 1234.
-                            itmp = Convert.ToInt32(float.Parse(updbuf) * 100);
-                            Modbus.GetFunction(0xfc, 6, 0, 31, (byte)(itmp >> 8 & 0xFF), (byte)(itmp & 0xFF));
+                            raw = Convert.ToInt32(float.Parse(updbuf) * 100);
+                            Modbus.GetFunction(0xfc, 6, 0, 31, (byte)(raw >> 8 & 0xFF), (byte)(raw & 0xFF));
 
                             invokeText(tbUbat, updbuf);
                         }
                         else
                         {
                             ioBuf = Modbus.GetFunction(0xfc, 3, 0, 31, 0, 1);
-                            proverka = ((ioBuf[3] * 256 + ioBuf[4])/100f).ToString();
+                            readText = ((ioBuf[3] * 256 + ioBuf[4])/100f).ToString();
                             
-                            sd[tbUbat.Name] = proverka;
-                            invokeText(tbUbat, proverka);
+                            sd[tbUbat.Name] = readText;
+                            invokeText(tbUbat, readText);
                         }
 
                         invokeColor(tbUbat, SystemColors.Window);
@@ -364,18 +364,18 @@ namespace ZalviRa
                         if (sd[tbUext.Name] != updbuf)
                         {
                             sd[tbUext.Name] = updbuf;
-                            itmp = Convert.ToInt32(float.Parse(updbuf) * 100);
-                            Modbus.GetFunction(0xfc, 6, 0, 32, (byte)(itmp >> 8 & 0xFF), (byte)(itmp & 0xFF));
+                            raw = Convert.ToInt32(float.Parse(updbuf) * 100);
+                            Modbus.GetFunction(0xfc, 6, 0, 32, (byte)(raw >> 8 & 0xFF), (byte)(raw & 0xFF));
 
                             invokeText(tbUext, updbuf);
                         }
                         else
                         {
                             ioBuf = Modbus.GetFunction(0xfc, 3, 0, 32, 0, 1);
-                            proverka = string.Format("{0}", (ioBuf[3]*256 + ioBuf[4])/100f);
+                            readText = string.Format("{0}", (ioBuf[3]*256 + ioBuf[4])/100f);
                             
-                            sd[tbUext.Name] = proverka;
-                            invokeText(tbUext, proverka);
+                            sd[tbUext.Name] = readText;
+                            invokeText(tbUext, readText);
                         }
 
                         invokeColor(tbUext, SystemColors.Window);
@@ -387,7 +387,7 @@ namespace ZalviRa
 
                         // Index 0 of the combo box is the display slot showing the current
                         // reading. A user choice at index n > 0 is written as value n-1.
-                        grepsen = null;
+                        valueToWrite = null;
                         if (cbInternalTemp.InvokeRequired)
                         {
                             if (invcbInternalTemp == null)
@@ -395,30 +395,30 @@ namespace ZalviRa
                                 {
                                     if (cbInternalTemp.SelectedIndex > 0)
                                     {
-                                        grepsen = cbInternalTemp.SelectedIndex - 1;
+                                        valueToWrite = cbInternalTemp.SelectedIndex - 1;
                                     }
 
                                 };
 
                             // The selection is read on the UI thread, and the worker waits for it,
-                            // so grepsen is set before it is checked.
+                            // so valueToWrite is set before it is checked.
                             Invoke(invcbInternalTemp);
 
                         }
 
 
                         Thread.Sleep(500);
-                        if (grepsen != null)
+                        if (valueToWrite != null)
                         {
-                            Modbus.GetFunction(0xfc, 6, 0, 0, (byte)((0xff00 & grepsen.Value) >> 8), (byte)(0xff & grepsen.Value));
+                            Modbus.GetFunction(0xfc, 6, 0, 0, (byte)((0xff00 & valueToWrite.Value) >> 8), (byte)(0xff & valueToWrite.Value));
                         }
 
 
                         ioBuf = Modbus.GetFunction(0xfc, 3, 0, 0, 0, 1);
-                        itmp = ioBuf[3] * 256 + ioBuf[4];
+                        raw = ioBuf[3] * 256 + ioBuf[4];
                         // The register is a signed 16-bit temperature, so raw 0xFFF6 shows as "-10
                         // °C".
-                        updbuf = (short)itmp + " °C";
+                        updbuf = (short)raw + " °C";
 
                         if (cbInternalTemp.InvokeRequired)
                         {
@@ -437,7 +437,7 @@ namespace ZalviRa
                         #endregion
 
                         if (adjusterWorker.CancellationPending) break;
-                        grepsen = null;
+                        valueToWrite = null;
                         // Both relays share register 181, bit 0 for relay 1 and bit 1 for relay 2.
                         // The register is read first so a write changes only this relay's bit and
                         // keeps the other bit as read.
@@ -451,7 +451,7 @@ namespace ZalviRa
                                     {
                                         // Index 1 clears the bit and index 2 or higher sets it.
                                         // With raw 0x0002, choosing index 2 writes 0x0003.
-                                        grepsen = cbReleOut1.SelectedIndex-1 > 0 ? (ioBuf[3] * 256 + ioBuf[4]) | 0x01 : (ioBuf[3] * 256 + ioBuf[4]) & ~0x01;
+                                        valueToWrite = cbReleOut1.SelectedIndex-1 > 0 ? (ioBuf[3] * 256 + ioBuf[4]) | 0x01 : (ioBuf[3] * 256 + ioBuf[4]) & ~0x01;
                                     }
                                 };
 
@@ -461,12 +461,12 @@ namespace ZalviRa
 
                         Thread.Sleep(500);
 
-                        if (grepsen != null)
+                        if (valueToWrite != null)
                         {
-                            Modbus.GetFunction(0xfc, 6, 0, 181, (byte)((0xff00 & grepsen.Value) >> 8), (byte)(0xff & grepsen.Value));
+                            Modbus.GetFunction(0xfc, 6, 0, 181, (byte)((0xff00 & valueToWrite.Value) >> 8), (byte)(0xff & valueToWrite.Value));
                             // After a write, the shown state comes from the value sent, not from a
                             // fresh read.
-                            updbuf = (grepsen.Value & 1) == 0 ? "выключен" : "включен";
+                            updbuf = (valueToWrite.Value & 1) == 0 ? "выключен" : "включен";
                         }
                         else
                             updbuf = ((ioBuf[3] * 256) + ioBuf[4] >> 0 & 1) == 0 ? "выключен" : "включен";
@@ -485,7 +485,7 @@ namespace ZalviRa
                         }
 
                         if (adjusterWorker.CancellationPending) break;
-                        grepsen = null;
+                        valueToWrite = null;
                         // The register is read again after relay 1 may have changed, so relay 2's
                         // write builds on the updated bits.
                         ioBuf = Modbus.GetFunction(0xfc, 3, 0, 181, 0, 1);
@@ -496,7 +496,7 @@ namespace ZalviRa
                                 {
                                     if (cbReleOut2.SelectedIndex > 0)
                                     {
-                                        grepsen = cbReleOut2.SelectedIndex-1 > 0 ? (ioBuf[3] * 256 + ioBuf[4]) | 0x02 : (ioBuf[3] * 256 + ioBuf[4]) & ~0x02;
+                                        valueToWrite = cbReleOut2.SelectedIndex-1 > 0 ? (ioBuf[3] * 256 + ioBuf[4]) | 0x02 : (ioBuf[3] * 256 + ioBuf[4]) & ~0x02;
                                     }
                                 };
 
@@ -506,10 +506,10 @@ namespace ZalviRa
 
                         Thread.Sleep(500);
 
-                        if (grepsen != null)
+                        if (valueToWrite != null)
                         {
-                            Modbus.GetFunction(0xfc, 6, 0, 181, (byte)((0xff00 & grepsen.Value) >> 8), (byte)(0xff & grepsen.Value));
-                            updbuf = (grepsen.Value & 2) == 0 ? "выключен" : "включен";
+                            Modbus.GetFunction(0xfc, 6, 0, 181, (byte)((0xff00 & valueToWrite.Value) >> 8), (byte)(0xff & valueToWrite.Value));
+                            updbuf = (valueToWrite.Value & 2) == 0 ? "выключен" : "включен";
                         }
                         else
                             updbuf = ((ioBuf[3] * 256) + ioBuf[4] >> 1 & 1) == 0 ? "выключен" : "включен";
