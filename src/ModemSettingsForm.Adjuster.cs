@@ -39,21 +39,21 @@ namespace ZalviRa
                 // Last value shown per field, keyed by control name. A field counts as edited by
                 // the user when its current text differs from this entry. Controls must have
                 // distinct names, or Add throws before the loop starts.
-                SortedDictionary<string, string> sd = new SortedDictionary<string, string>();
+                SortedDictionary<string, string> lastShown = new SortedDictionary<string, string>();
                 int? valueToWrite = null;
-                sd.Add(tbAnal1.Name, tbAnal1.Text);
-                sd.Add(tbAnal2.Name, tbAnal2.Text);
-                sd.Add(tbAnal3.Name, tbAnal3.Text);
-                sd.Add(tbAnal4.Name, tbAnal4.Text);
+                lastShown.Add(tbAnal1.Name, tbAnal1.Text);
+                lastShown.Add(tbAnal2.Name, tbAnal2.Text);
+                lastShown.Add(tbAnal3.Name, tbAnal3.Text);
+                lastShown.Add(tbAnal4.Name, tbAnal4.Text);
 
-                sd.Add(tbKKAnal1.Name, tbKKAnal1.Text);
-                sd.Add(tbKKAnal2.Name, tbKKAnal2.Text);
-                sd.Add(tbKKAnal3.Name, tbKKAnal3.Text);
-                sd.Add(tbKKAnal4.Name, tbKKAnal4.Text);
+                lastShown.Add(tbKKAnal1.Name, tbKKAnal1.Text);
+                lastShown.Add(tbKKAnal2.Name, tbKKAnal2.Text);
+                lastShown.Add(tbKKAnal3.Name, tbKKAnal3.Text);
+                lastShown.Add(tbKKAnal4.Name, tbKKAnal4.Text);
 
-                sd.Add(tbModemID.Name, tbModemID.Text);
-                sd.Add(tbUbat.Name, tbUbat.Text);
-                sd.Add(tbUext.Name, tbUext.Text);
+                lastShown.Add(tbModemID.Name, tbModemID.Text);
+                lastShown.Add(tbUbat.Name, tbUbat.Text);
+                lastShown.Add(tbUext.Name, tbUext.Text);
 
                 int raw;
 
@@ -114,9 +114,9 @@ namespace ZalviRa
                         // Text differs from the last value shown, so the user edited it: write the
                         // new value. Otherwise re-read so changes made elsewhere show up. The
                         // snapshot is updated either way, so the next pass sees no edit.
-                        if (sd[tbAnal1.Name] != updbuf)
+                        if (lastShown[tbAnal1.Name] != updbuf)
                         {
-                            sd[tbAnal1.Name] = updbuf;
+                            lastShown[tbAnal1.Name] = updbuf;
                             // Values are sent as tenths in one 16-bit register, e.g. "12.3"
                             // becomes 123 = 0x007B. float.Parse uses the current culture, and an
                             // unparsable entry throws, which skips the rest of this pass; the
@@ -132,7 +132,7 @@ namespace ZalviRa
                             // produced with the current culture, so it parses back with
                             // float.Parse.
                             readText = ((ioBuf[3] * 256 + ioBuf[4]) / 10f).ToString();
-                            sd[tbAnal1.Name] = readText;
+                            lastShown[tbAnal1.Name] = readText;
                             invokeText(tbAnal1, readText);
                         }
 
@@ -144,9 +144,9 @@ namespace ZalviRa
                         #region Обработка Tbanal2
                         updbuf = tbAnal2.Text;
                         invokeColor(tbAnal2, SystemColors.ControlLight);
-                        if (sd[tbAnal2.Name] != updbuf)
+                        if (lastShown[tbAnal2.Name] != updbuf)
                         {
-                            sd[tbAnal2.Name] = updbuf;
+                            lastShown[tbAnal2.Name] = updbuf;
                             raw = Convert.ToInt32(float.Parse(updbuf) * 10);
                             Modbus.GetFunction(0xfc, 6, 0, 138, (byte)(raw >> 8 & 0xFF), (byte)(raw & 0xFF));
                             invokeText(tbAnal2, updbuf);
@@ -155,7 +155,7 @@ namespace ZalviRa
                         {
                             ioBuf = Modbus.GetFunction(0xfc, 3, 0, 138, 0, 1);
                             readText = ((ioBuf[3] * 256 + ioBuf[4]) / 10f).ToString();
-                            sd[tbAnal2.Name] = readText;
+                            lastShown[tbAnal2.Name] = readText;
                             invokeText(tbAnal2, readText);
                         }
 
@@ -167,9 +167,9 @@ namespace ZalviRa
                         #region Обработка Tbanal3
                         updbuf = tbAnal3.Text;
                         invokeColor(tbAnal3, SystemColors.ControlLight);
-                        if (sd[tbAnal3.Name] != updbuf)
+                        if (lastShown[tbAnal3.Name] != updbuf)
                         {
-                            sd[tbAnal3.Name] = updbuf;
+                            lastShown[tbAnal3.Name] = updbuf;
                             raw = Convert.ToInt32(float.Parse(updbuf) * 10);
                             Modbus.GetFunction(0xfc, 6, 0, 139, (byte)(raw >> 8 & 0xFF), (byte)(raw & 0xFF));
                             invokeText(tbAnal3, updbuf);
@@ -178,7 +178,7 @@ namespace ZalviRa
                         {
                             ioBuf = Modbus.GetFunction(0xfc, 3, 0, 139, 0, 1);
                             readText = ((ioBuf[3] * 256 + ioBuf[4]) / 10f).ToString();
-                            sd[tbAnal3.Name] = readText;
+                            lastShown[tbAnal3.Name] = readText;
                             invokeText(tbAnal3, readText);
                         }
 
@@ -190,9 +190,9 @@ namespace ZalviRa
                         #region Обработка Tbanal4
                         updbuf = tbAnal4.Text;
                         invokeColor(tbAnal4, SystemColors.ControlLight);
-                        if (sd[tbAnal4.Name] != updbuf)
+                        if (lastShown[tbAnal4.Name] != updbuf)
                         {
-                            sd[tbAnal4.Name] = updbuf;
+                            lastShown[tbAnal4.Name] = updbuf;
                             raw = Convert.ToInt32(float.Parse(updbuf) * 10);
                             Modbus.GetFunction(0xfc, 6, 0, 140, (byte)(raw >> 8 & 0xFF), (byte)(raw & 0xFF));
                             invokeText(tbAnal4, updbuf );
@@ -201,7 +201,7 @@ namespace ZalviRa
                         {
                             ioBuf = Modbus.GetFunction(0xfc, 3, 0, 140, 0, 1);
                             readText = ((ioBuf[3] * 256 + ioBuf[4]) / 10f).ToString();
-                            sd[tbAnal4.Name] = readText;
+                            lastShown[tbAnal4.Name] = readText;
                             invokeText(tbAnal4, readText);
                         }
 
@@ -214,9 +214,9 @@ namespace ZalviRa
                         
                         updbuf = tbKKAnal1.Text;
                         invokeColor(tbKKAnal1, SystemColors.ControlLight);
-                        if (sd[tbKKAnal1.Name] != updbuf)
+                        if (lastShown[tbKKAnal1.Name] != updbuf)
                         {
-                            sd[tbKKAnal1.Name] = updbuf;
+                            lastShown[tbKKAnal1.Name] = updbuf;
                             // Coefficients use thousandths: "1.5" becomes 1500. Only the low 16
                             // bits go out, so values above 65.535 wrap around.
                             raw = Convert.ToInt32(float.Parse(updbuf) * 1000);
@@ -227,7 +227,7 @@ namespace ZalviRa
                         {
                             ioBuf = Modbus.GetFunction(0xfc, 3, 0, 141, 0, 1);
                             readText = ((ioBuf[3] * 256 + ioBuf[4]) / 1000f).ToString();
-                            sd[tbKKAnal1.Name] = readText;
+                            lastShown[tbKKAnal1.Name] = readText;
                             invokeText(tbKKAnal1, readText);
                         }
 
@@ -239,9 +239,9 @@ namespace ZalviRa
                         #region Обработка TbKKanal2
                         updbuf = tbKKAnal2.Text;
                         invokeColor(tbKKAnal2, SystemColors.ControlLight);
-                        if (sd[tbKKAnal2.Name] != updbuf)
+                        if (lastShown[tbKKAnal2.Name] != updbuf)
                         {
-                            sd[tbKKAnal2.Name] = updbuf;
+                            lastShown[tbKKAnal2.Name] = updbuf;
                             raw = Convert.ToInt32(float.Parse(updbuf) * 1000);
                             Modbus.GetFunction(0xfc, 6, 0, 142, (byte)(raw >> 8 & 0xFF), (byte)(raw & 0xFF));
                             invokeText(tbKKAnal2, updbuf);
@@ -250,7 +250,7 @@ namespace ZalviRa
                         {
                             ioBuf = Modbus.GetFunction(0xfc, 3, 0, 142, 0, 1);
                             readText = ((ioBuf[3] * 256 + ioBuf[4]) / 1000f).ToString();
-                            sd[tbKKAnal2.Name] = readText;
+                            lastShown[tbKKAnal2.Name] = readText;
                             invokeText(tbKKAnal2, readText);
                         }
 
@@ -262,9 +262,9 @@ namespace ZalviRa
                         #region Обработка TbKKanal3
                         updbuf = tbKKAnal3.Text;
                         invokeColor(tbKKAnal3, SystemColors.ControlLight);
-                        if (sd[tbKKAnal3.Name] != updbuf)
+                        if (lastShown[tbKKAnal3.Name] != updbuf)
                         {
-                            sd[tbKKAnal3.Name] = updbuf;
+                            lastShown[tbKKAnal3.Name] = updbuf;
                             raw = Convert.ToInt32(float.Parse(updbuf) * 1000);
                             Modbus.GetFunction(0xfc, 6, 0, 143, (byte)(raw >> 8 & 0xFF), (byte)(raw & 0xFF));
                             invokeText(tbKKAnal3, updbuf);
@@ -273,7 +273,7 @@ namespace ZalviRa
                         {
                             ioBuf = Modbus.GetFunction(0xfc, 3, 0, 143, 0, 1);
                             readText = ((ioBuf[3] * 256 + ioBuf[4]) / 1000f).ToString();
-                            sd[tbKKAnal3.Name] = readText;
+                            lastShown[tbKKAnal3.Name] = readText;
                             invokeText(tbKKAnal3, readText);
                         }
 
@@ -285,9 +285,9 @@ namespace ZalviRa
                         #region Обработка TbKKanal4
                         updbuf = tbKKAnal4.Text;
                         invokeColor(tbKKAnal4, SystemColors.ControlLight);
-                        if (sd[tbKKAnal4.Name] != updbuf)
+                        if (lastShown[tbKKAnal4.Name] != updbuf)
                         {
-                            sd[tbKKAnal4.Name] = updbuf;
+                            lastShown[tbKKAnal4.Name] = updbuf;
                             raw = Convert.ToInt32(float.Parse(updbuf) * 1000);
                             Modbus.GetFunction(0xfc, 6, 0, 144, (byte)(raw >> 8 & 0xFF), (byte)(raw & 0xFF));
                             invokeText(tbKKAnal4, updbuf);
@@ -296,7 +296,7 @@ namespace ZalviRa
                         {
                             ioBuf = Modbus.GetFunction(0xfc, 3, 0, 144, 0, 1);
                             readText = ((ioBuf[3] * 256 + ioBuf[4]) / 1000f).ToString();
-                            sd[tbKKAnal4.Name] = readText;
+                            lastShown[tbKKAnal4.Name] = readText;
                             invokeText(tbKKAnal4, readText);
                         }
 
@@ -308,9 +308,9 @@ namespace ZalviRa
                         #region Обработка TbModemID
                         updbuf = tbModemID.Text;
                         invokeColor(tbModemID, SystemColors.ControlLight);
-                        if (sd[tbModemID.Name] != updbuf)
+                        if (lastShown[tbModemID.Name] != updbuf)
                         {
-                            sd[tbModemID.Name] = updbuf;
+                            lastShown[tbModemID.Name] = updbuf;
                             // The modem ID is an integer written as is. Only its low 16 bits are
                             // sent.
                             raw = Convert.ToInt32(updbuf);
@@ -323,7 +323,7 @@ namespace ZalviRa
                             ioBuf = Modbus.GetFunction(0xfc, 3, 0, 28, 0, 1);
                             raw = ioBuf[3] * 256 + ioBuf[4];
                             
-                            sd[tbModemID.Name] = raw.ToString();
+                            lastShown[tbModemID.Name] = raw.ToString();
                             invokeText(tbModemID, raw.ToString());
                         }
 
@@ -335,9 +335,9 @@ namespace ZalviRa
                         #region Обработка TbUbat
                         updbuf = tbUbat.Text;
                         invokeColor(tbUbat, SystemColors.ControlLight);
-                        if (sd[tbUbat.Name] != updbuf)
+                        if (lastShown[tbUbat.Name] != updbuf)
                         {
-                            sd[tbUbat.Name] = updbuf;
+                            lastShown[tbUbat.Name] = updbuf;
                             // Voltages are sent in hundredths: "12.34" becomes 1234.
                             raw = Convert.ToInt32(float.Parse(updbuf) * 100);
                             Modbus.GetFunction(0xfc, 6, 0, 31, (byte)(raw >> 8 & 0xFF), (byte)(raw & 0xFF));
@@ -349,7 +349,7 @@ namespace ZalviRa
                             ioBuf = Modbus.GetFunction(0xfc, 3, 0, 31, 0, 1);
                             readText = ((ioBuf[3] * 256 + ioBuf[4])/100f).ToString();
                             
-                            sd[tbUbat.Name] = readText;
+                            lastShown[tbUbat.Name] = readText;
                             invokeText(tbUbat, readText);
                         }
 
@@ -361,9 +361,9 @@ namespace ZalviRa
                         #region Обработка TbUext
                         updbuf = tbUext.Text;
                         invokeColor(tbUext, SystemColors.ControlLight);
-                        if (sd[tbUext.Name] != updbuf)
+                        if (lastShown[tbUext.Name] != updbuf)
                         {
-                            sd[tbUext.Name] = updbuf;
+                            lastShown[tbUext.Name] = updbuf;
                             raw = Convert.ToInt32(float.Parse(updbuf) * 100);
                             Modbus.GetFunction(0xfc, 6, 0, 32, (byte)(raw >> 8 & 0xFF), (byte)(raw & 0xFF));
 
@@ -374,7 +374,7 @@ namespace ZalviRa
                             ioBuf = Modbus.GetFunction(0xfc, 3, 0, 32, 0, 1);
                             readText = string.Format("{0}", (ioBuf[3]*256 + ioBuf[4])/100f);
                             
-                            sd[tbUext.Name] = readText;
+                            lastShown[tbUext.Name] = readText;
                             invokeText(tbUext, readText);
                         }
 
