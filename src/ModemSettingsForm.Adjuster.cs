@@ -551,13 +551,13 @@ namespace ZalviRa
         /// Changes the background color only when called off the UI thread, and does so
         /// asynchronously. Calls made on the UI thread do nothing.
         /// </summary>
-        private void invokeColor(Control req, Color col)
+        private void invokeColor(Control control, Color col)
         {
-            if (req.InvokeRequired)
+            if (control.InvokeRequired)
             {
                 MethodInvoker inv = () =>
                 {
-                    req.BackColor = col;
+                    control.BackColor = col;
                 };
 
                 BeginInvoke(inv);
@@ -567,13 +567,13 @@ namespace ZalviRa
         /// <summary>
         /// Same as invokeColor: sets text only from a non-UI thread, through a queued call.
         /// </summary>
-        private void invokeText(Control req, string text)
+        private void invokeText(Control control, string text)
         {
-            if (req.InvokeRequired)
+            if (control.InvokeRequired)
             {
                 MethodInvoker inv = () =>
                 {
-                    req.Text = text;
+                    control.Text = text;
                 };
 
                 BeginInvoke(inv);
