@@ -354,22 +354,22 @@ namespace ZalviRa
         {
             // Removal needs Ctrl+Delete; a plain Delete edits the text as usual.
             if (e.KeyCode != Keys.Delete || !e.Control) return;
-            string string_to_be_removed = modemPhoneServer.Text;
+            string phone = modemPhoneServer.Text;
             // Only numbers present in the shared phone archive can be removed; typed numbers that
             // are not stored are ignored.
-            if (!Common.ArchiveOfPhones.Contains(string_to_be_removed))
+            if (!Common.ArchiveOfPhones.Contains(phone))
                 return;
             if (
                 MessageBox.Show(
-                    "Вы хотите удалить номер \"" + string_to_be_removed + "\" из списка?",
+                    "Вы хотите удалить номер \"" + phone + "\" из списка?",
                     "Сообщение",
                     MessageBoxButtons.YesNo,
                     MessageBoxIcon.Question,
                     MessageBoxDefaultButton.Button2
                     ) == DialogResult.Yes)
             {
-                Common.ArchiveOfPhones.Remove(string_to_be_removed);
-                modemPhoneServer.Items.Remove(string_to_be_removed);
+                Common.ArchiveOfPhones.Remove(phone);
+                modemPhoneServer.Items.Remove(phone);
                 // The text is revalidated because the removed number may have been the current
                 // entry.
                 tbModemDescription_Validating(sender as Control);
@@ -414,19 +414,19 @@ namespace ZalviRa
         private void ownPhone_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode != Keys.Delete || !e.Control) return;
-            string string_to_be_removed = ownPhone.Text;
-            if (!Common.ArchiveOfPhones.Contains(string_to_be_removed)) return;
+            string phone = ownPhone.Text;
+            if (!Common.ArchiveOfPhones.Contains(phone)) return;
             if (
                 MessageBox.Show(
-                    "Вы хотите удалить номер \"" + string_to_be_removed + "\" из списка?",
+                    "Вы хотите удалить номер \"" + phone + "\" из списка?",
                     "Сообщение",
                     MessageBoxButtons.YesNo,
                     MessageBoxIcon.Question,
                     MessageBoxDefaultButton.Button2
                     ) == DialogResult.Yes)
             {
-                Common.ArchiveOfPhones.Remove(string_to_be_removed);
-                ownPhone.Items.Remove(string_to_be_removed);
+                Common.ArchiveOfPhones.Remove(phone);
+                ownPhone.Items.Remove(phone);
                 tbModemDescription_Validating(sender as Control);
             }
             else
