@@ -348,7 +348,7 @@ namespace ZalviRa
         }
 
         /// <summary>
-        /// Метод отвеает за реализацию удаления номера из списка вызова
+        /// Метод отвечает за реализацию удаления номера из списка вызова
         /// </summary>
         private void modemPhoneServer_KeyDown(object sender, KeyEventArgs e)
         {
@@ -409,7 +409,7 @@ namespace ZalviRa
         }
 
         /// <summary>
-        /// Метод отвеает за реализацию удаления номера из списка речевых вызовов
+        /// Метод отвечает за реализацию удаления номера из списка речевых вызовов
         /// </summary>
         private void ownPhone_KeyDown(object sender, KeyEventArgs e)
         {
