@@ -409,9 +409,9 @@ namespace ZalviRa {
             // Falls back to the first mode when the config file gave none. An empty text would
             // leave the mode unset.
             if (cbSelectMode.Text == "") { cbSelectMode.SelectedIndex = 0; }
-            // _isAdjuster is always false at this point, because the adjuster constructor sets it
-            // only after this constructor returns. So the baud rate default and the SMS worker
-            // start on every form, adjuster mode included.
+            // The adjuster constructor has not run yet, so _isAdjuster is true here only when the
+            // config file chose the wired mode (cbSelectMode_SelectedIndexChanged sets it). So the
+            // baud rate default and the SMS worker start unless the saved mode is the wired one.
             if(!_isAdjuster){
                 // Index 10 must exist in the baud rate list, or setting it throws during
                 // construction.
