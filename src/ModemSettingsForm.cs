@@ -365,13 +365,13 @@ namespace ZalviRa {
             string[] files;
             string dir = Environment.CurrentDirectory; // путь к настройкам
             string exeFileName = Environment.GetCommandLineArgs()[0]; // абсолютный путь к EXE-файлу
-            string prExeFileName = System.Reflection.Assembly.GetExecutingAssembly().ManifestModule.Name; // только имя программы
+            string programFileName = System.Reflection.Assembly.GetExecutingAssembly().ManifestModule.Name; // только имя программы
             // Removes the program file name from the full command-line path to get the folder it
             // was started from. The default is the current directory, which can differ from the
             // EXE folder. Replace removes every occurrence of the name, including one that appears
             // in a folder name.
-            if (exeFileName.Contains(prExeFileName)) {
-                dir = exeFileName.Replace(prExeFileName, "");
+            if (exeFileName.Contains(programFileName)) {
+                dir = exeFileName.Replace(programFileName, "");
             }
             // Each *.tlf file in the program folder is one phone book, and its name without the
             // extension is the phone entry. An empty folder leaves every phone list empty.
