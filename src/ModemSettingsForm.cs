@@ -365,13 +365,13 @@ namespace ZalviRa {
             string[] files;
             string dir = Environment.CurrentDirectory; // путь к настройкам
             string exeFileName = Environment.GetCommandLineArgs()[0]; // абсолютный путь к EXE-файлу
-            string prExeFileName = System.Reflection.Assembly.GetExecutingAssembly().ManifestModule.Name; // только имя программы
+            string programFileName = System.Reflection.Assembly.GetExecutingAssembly().ManifestModule.Name; // только имя программы
             // Removes the program file name from the full command-line path to get the folder it
             // was started from. The default is the current directory, which can differ from the
             // EXE folder. Replace removes every occurrence of the name, including one that appears
             // in a folder name.
-            if (exeFileName.Contains(prExeFileName)) {
-                dir = exeFileName.Replace(prExeFileName, "");
+            if (exeFileName.Contains(programFileName)) {
+                dir = exeFileName.Replace(programFileName, "");
             }
             // Each *.tlf file in the program folder is one phone book, and its name without the
             // extension is the phone entry. An empty folder leaves every phone list empty.
@@ -409,9 +409,9 @@ namespace ZalviRa {
             // Falls back to the first mode when the config file gave none. An empty text would
             // leave the mode unset.
             if (cbSelectMode.Text == "") { cbSelectMode.SelectedIndex = 0; }
-            // _isAdjuster is always false at this point, because the adjuster constructor sets it
-            // only after this constructor returns. So the baud rate default and the SMS worker
-            // start on every form, adjuster mode included.
+            // The adjuster constructor has not run yet, so _isAdjuster is true here only when the
+            // config file chose the wired mode (cbSelectMode_SelectedIndexChanged sets it). So the
+            // baud rate default and the SMS worker start unless the saved mode is the wired one.
             if(!_isAdjuster){
                 // Index 10 must exist in the baud rate list, or setting it throws during
                 // construction.
