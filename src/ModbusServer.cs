@@ -142,15 +142,11 @@ namespace ZalviRa
 
         public List<byte> GetResponseFirmware(int count)
         {
-            bool goodPackage = false;
             _buffer.Clear();
 
             // Leaves whatever arrived in _buffer and returns null when the byte count does not
             // match.
             if (!GetResponse(count))
-                return null;
-            goodPackage = true;
-            if (!goodPackage)
                 return null;
 
             return _buffer;
@@ -218,7 +214,6 @@ namespace ZalviRa
         protected override bool GSMGetResponseAfterWait()
         {
             int bytesReceived = 0;
-            bool goodPackage = false;
             Stopwatch sw = new Stopwatch();
             sw.Start();
             byte[] bytes = new Byte[256];
@@ -241,8 +236,7 @@ namespace ZalviRa
             sw.Stop();
             for (int i = 0; i < bytesReceived; i++) _buffer.Add(bytes[i]);
 
-            goodPackage = true;
-            return goodPackage;
+            return true;
         }
 
 
