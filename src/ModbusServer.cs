@@ -217,7 +217,7 @@ namespace ZalviRa
             Stopwatch sw = new Stopwatch();
             sw.Start();
             byte[] bytes = new Byte[256];
-            while (sw.ElapsedMilliseconds < 5000)
+            while (sw.ElapsedMilliseconds < (int)GsmTimeout.COMMAND_WAIT)
             {
                 if (Program.AbortingOperation.WaitOne(0, false))
                     break;
@@ -371,9 +371,8 @@ namespace ZalviRa
                 _socket.Send(numbersFill);
                 sw.Start();
 
-                // Waits up to 60 seconds for the server to dial and report, the same as
-                // MODEM_RING_RESPONSE.
-                while (sw.ElapsedMilliseconds < 60*1000)
+                // Waits up to MODEM_RING_RESPONSE (60 seconds) for the server to dial and report.
+                while (sw.ElapsedMilliseconds < (int)GsmTimeout.MODEM_RING_RESPONSE)
                 {
                     if (Program.AbortingOperation.WaitOne(0, false))
                         break;
