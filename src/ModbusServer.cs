@@ -358,8 +358,7 @@ namespace ZalviRa
             Byte[] numbersFill = new Byte[40];
 
             Byte[] numbers = Encoding.ASCII.GetBytes(ownnumber);
-            int maxSize = numbers.Length;
-            for (int i = 0; i < maxSize; i++)
+            for (int i = 0; i < numbers.Length; i++)
                 numbersFill[i] = numbers[i];
             numbers = Encoding.ASCII.GetBytes(modemnumber);
             for (int i = 0; i < numbers.Length; i++)
@@ -455,10 +454,10 @@ namespace ZalviRa
             package[4] = 0;
             package[5] = 5;
             package[6] = address;
-            package[7] = (byte)43;
-            package[8] = (byte)14;
-            package[9] = (byte)1;
-            package[10] = (byte)0;
+            package[7] = 43;
+            package[8] = 14;
+            package[9] = 1;
+            package[10] = 0;
             Write(package.Bytes, package.PackageSize);
         }
 
@@ -475,10 +474,10 @@ namespace ZalviRa
             package[4] = 0;
             package[5] = 5;
             package[6] = address;
-            package[7] = (byte)43;
-            package[8] = (byte)14;
-            package[9] = (byte)3;
-            package[10] = (byte)128;
+            package[7] = 43;
+            package[8] = 14;
+            package[9] = 3;
+            package[10] = 128;
             Write(package.Bytes, package.PackageSize);
         }
 
@@ -495,10 +494,10 @@ namespace ZalviRa
             package[4] = 0;
             package[5] = 5;
             package[6] = address;
-            package[7] = (byte)43;
-            package[8] = (byte)14;
-            package[9] = (byte)3;
-            package[10] = (byte)144;
+            package[7] = 43;
+            package[8] = 14;
+            package[9] = 3;
+            package[10] = 144;
             Write(package.Bytes, package.PackageSize);
         }
 
