@@ -160,7 +160,7 @@ namespace ZalviRa
         protected override bool GetResponse(int responseSize)
         {
             int bytesReceived = 0;
-            int milliSeconds = 20000;
+            int timeout = 20000;
             Stopwatch sw = new Stopwatch();
             sw.Reset();
             sw.Start();
@@ -176,9 +176,9 @@ namespace ZalviRa
             // Block reads via GetFunction202XPackage wait 3 s instead of 20 s; this matches the
             // direct caller's name.
             if (new StackFrame(1).GetMethod().ToString().Contains("GetFunction202XPackage"))
-                milliSeconds = 3000;
+                timeout = 3000;
 
-            while (sw.ElapsedMilliseconds < milliSeconds)
+            while (sw.ElapsedMilliseconds < timeout)
             {
                 if (Program.AbortingOperation.WaitOne(0, false))
                     break;
@@ -352,15 +352,15 @@ namespace ZalviRa
         /// Sends a 40-byte block: own number padded with zeros in bytes 0–19, modem number from
         /// byte 20. Numbers longer than 20 characters overflow into the next field or throw.
         /// </summary>
-        public AnswerByServer SendNumbersAndStayConnection(string ownnumber, string modemnumber)
+        public AnswerByServer SendNumbersAndStayConnection(string ownNumber, string modemNumber)
         {
             Byte[] bytes = new Byte[256];
             Byte[] numbersFill = new Byte[40];
 
-            Byte[] numbers = Encoding.ASCII.GetBytes(ownnumber);
+            Byte[] numbers = Encoding.ASCII.GetBytes(ownNumber);
             for (int i = 0; i < numbers.Length; i++)
                 numbersFill[i] = numbers[i];
-            numbers = Encoding.ASCII.GetBytes(modemnumber);
+            numbers = Encoding.ASCII.GetBytes(modemNumber);
             for (int i = 0; i < numbers.Length; i++)
                 numbersFill[20 + i] = numbers[i];
 
@@ -377,14 +377,14 @@ namespace ZalviRa
                         break;
                     while (_socket.Available > 0)
                     {
-                        int byteReceived = _socket.Receive(bytes);
+                        int bytesReceived = _socket.Receive(bytes);
                         try
                         {
                             // The server replies with an AnswerByServer name as ASCII text,
                             // matched case-insensitively; unknown text gives NOANSWER.
                             return (AnswerByServer)
                                 Enum.Parse(typeof(AnswerByServer),
-                                Encoding.ASCII.GetString(bytes).Substring(0, byteReceived), true);
+                                Encoding.ASCII.GetString(bytes).Substring(0, bytesReceived), true);
                         }
                         catch
                         {
