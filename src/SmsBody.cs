@@ -42,22 +42,21 @@ namespace ZalviRa
         /// Swaps each pair of characters, as semi-octet BCD fields in PDU SMS are nibble-swapped,
         /// e.g. "2143" becomes "1234". Needs an even length or it throws.
         /// </summary>
-        static private string reverseString(string text)
+        static private string SwapPairs(string text)
         {
-            string x = "";
+            string swapped = "";
             for (int i = 0; i < text.Length; i += 2)
             {
-                x += text[i + 1];
-                x += text[i];
+                swapped += text[i + 1];
+                swapped += text[i];
             }
-            return x;
+            return swapped;
         }
 
         static private string GetPhone(string text)
         {
             // Odd-length numbers are padded with an 'F' nibble, which is stripped here.
-            text = '+' + text.TrimEnd('F');
-            return text;
+            return '+' + text.TrimEnd('F');
         }
 
         /// <summary>
@@ -66,10 +65,10 @@ namespace ZalviRa
         /// </summary>
         static private string GetTimeArrive(string text)
         {
-            string revText = reverseString(text);
-            return (revText.Substring(4, 2) + '.' + revText.Substring(2, 2) + ".20" +
-                revText.Substring(0, 2) + ' ' + revText.Substring(6, 2) + ':' +
-                revText.Substring(8, 2) + ':' + revText.Substring(10, 2));
+            string digits = SwapPairs(text);
+            return (digits.Substring(4, 2) + '.' + digits.Substring(2, 2) + ".20" +
+                digits.Substring(0, 2) + ' ' + digits.Substring(6, 2) + ':' +
+                digits.Substring(8, 2) + ':' + digits.Substring(10, 2));
         }
 
         /// <summary>
@@ -129,13 +128,13 @@ namespace ZalviRa
 
                 // При нечетном числе учитывать конечный байт будет не нужно
                 numberLength += (numberLength % 2);
-                string number = GetPhone(reverseString(body.Substring(position, numberLength)));
+                string number = GetPhone(SwapPairs(body.Substring(position, numberLength)));
                 // The PID follows the address. The +4 after it also skips the DCS byte, so data
                 // coding is never checked and 7-bit is assumed.
                 position += numberLength;
 
-                int typeofPID = Convert.ToInt32(body.Substring(position, 2), 16);
-                if (typeofPID != 0) // ???0?? PID
+                int pid = Convert.ToInt32(body.Substring(position, 2), 16);
+                if (pid != 0) // only PID 0 is read
                     return null;
                 position += 4;
 
@@ -146,9 +145,9 @@ namespace ZalviRa
                 // User data length is in septets, which DecodeBody uses as the character count.
                 int messageLength = Convert.ToInt32(body.Substring(position, 2), 16);
                 position += 2;
-                string mess = DecodeBody(messageLength, body.Substring(position, body.Length - position));
+                string message = DecodeBody(messageLength, body.Substring(position, body.Length - position));
 
-                return new SmsBody { Phone = number, Message = mess, TimeOfArrived = timeOfArrived };
+                return new SmsBody { Phone = number, Message = message, TimeOfArrived = timeOfArrived };
             }
             catch (Exception)
             {
