@@ -79,34 +79,34 @@ namespace ZalviRa
         static private string DecodeBody(int messageLength, string body)
         {
             int bodyLength = body.Length;
-            int bytes = body.Length / 2;
-            byte[] destPtr;
+            int octets = body.Length / 2;
+            byte[] buffer;
             int i, m;
             // Eight septets fit in seven octets, so the buffer is sized for about 8/7 of the input
             // plus slack.
-            int destLength = bytes + bytes / 8 + 15;
+            int bufferLength = octets + octets / 8 + 15;
 
-            destPtr = new byte[destLength];
-            for (i = 0; i < destLength; i++) destPtr[i] = 0;
+            buffer = new byte[bufferLength];
+            for (i = 0; i < bufferLength; i++) buffer[i] = 0;
             i = 0;
             for (int j = 0; j < bodyLength; j += 2)
-                destPtr[i++] = Convert.ToByte(body.Substring(j, 2), 16);
+                buffer[i++] = Convert.ToByte(body.Substring(j, 2), 16);
 
             // сдвигаем все биты в упакованной строке
-            for (i = 1; i < destLength; ++i)
-                for (m = destLength - 1; m >= i; --m)
+            for (i = 1; i < bufferLength; ++i)
+                for (m = bufferLength - 1; m >= i; --m)
                 {
-                    destPtr[m] <<= 1;
+                    buffer[m] <<= 1;
 
-                    if ((destPtr[m - 1] & 0x80) > 0)  /*if previous byte has bit 7 set */
-                        destPtr[m] |= 0x01;
+                    if ((buffer[m - 1] & 0x80) > 0)  /*if previous byte has bit 7 set */
+                        buffer[m] |= 0x01;
                     else
-                        destPtr[m] &= 0xFE;
+                        buffer[m] &= 0xFE;
                 }
 
             string result = "";
             for (int j = 0; j < messageLength; j++)
-                result += Convert.ToChar(destPtr[j] & 0x7F);
+                result += Convert.ToChar(buffer[j] & 0x7F);
             return result;
         }
 
