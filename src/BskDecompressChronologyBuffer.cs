@@ -94,21 +94,21 @@ namespace ZalviRa
                     if (_code == Eof || _code == Nil || _code > _available)
                         break;
 
-                    int tempChar;
+                    int firstByte;
                     // The code is the entry about to be made, so its string is the previous string
                     // plus that string's first byte, written out a second time.
                     if ((_code == _available) && (oldCode != Nil))
                     {
-                        tempChar = WriteString(oldCode);
-                        Fputc((byte)tempChar);
+                        firstByte = WriteString(oldCode);
+                        Fputc((byte)firstByte);
                     }
                     else
-                        tempChar = WriteString(_code);
+                        firstByte = WriteString(_code);
                     // The first code after a start or a Shrink has no prefix, so no entry is
                     // filled, though _available still advances.
                     if (oldCode != Nil)
                     {
-                        _dic[_available].Name = tempChar;
+                        _dic[_available].Name = firstByte;
                         _dic[_available].Son = Nil;
                         _dic[_available].Dad = oldCode;
                     }
@@ -243,9 +243,9 @@ namespace ZalviRa
                 return Eof;
         }
 
-        private void Fputc(byte field)
+        private void Fputc(byte value)
         {
-            _target.Add(field);
+            _target.Add(value);
         }
 
         /// <summary>
@@ -281,7 +281,7 @@ namespace ZalviRa
             {
                 _dic[_dic[codeValue].Dad].Son = codeValue;
             }
-            int nameValue = _dic[codeValue].Name;
+            int firstByte = _dic[codeValue].Name;
             do
             {
                 int nextValue = _dic[codeValue].Son;
@@ -289,7 +289,7 @@ namespace ZalviRa
                 Fputc((byte)_dic[codeValue].Name);
                 codeValue = nextValue;
             } while (codeValue != Nil);
-            return (nameValue);
+            return firstByte;
         }
 
         /// <summary>
@@ -368,13 +368,13 @@ namespace ZalviRa
             // is cleared to Nil.
             for (int i = 0; i < _available; i++)
             {
-                int x = _dic[i].Son;
+                int node = _dic[i].Son;
                 _dic[i].Son = Nil;
-                while (x != Nil)
+                while (node != Nil)
                 {
-                    int y = _dic[x].Dad;
-                    _dic[x].Dad = i;
-                    x = y;
+                    int next = _dic[node].Dad;
+                    _dic[node].Dad = i;
+                    node = next;
                 }
             }
         }
