@@ -16,15 +16,15 @@ namespace ZalviRa
         /// <summary>
         /// The Change flags stay false with this constructor.
         /// </summary>
-        public AdjusterSettings(bool withoutModem, bool isShowAll)
+        public AdjusterSettings(bool withoutModem, bool saveAll)
         {
             WithoutModem = withoutModem;
-            SaveAll = isShowAll;
+            SaveAll = saveAll;
         }
 
-        public AdjusterSettings(bool withoutModem, bool isShowAll, bool changeInternalTemp, bool changeIdNum, bool changeUbat, bool changeUext)
+        public AdjusterSettings(bool withoutModem, bool saveAll, bool changeInternalTemp, bool changeIdNum, bool changeUbat, bool changeUext)
         {
-            SaveAll = isShowAll;
+            SaveAll = saveAll;
             WithoutModem = withoutModem;
             ChangeInternalTemp = changeInternalTemp;
             ChangeIdNum = changeIdNum;
