@@ -142,15 +142,11 @@ namespace ZalviRa
 
         public List<byte> GetResponseFirmware(int count)
         {
-            bool goodPackage = false;
             _buffer.Clear();
 
             // Leaves whatever arrived in _buffer and returns null when the byte count does not
             // match.
             if (!GetResponse(count))
-                return null;
-            goodPackage = true;
-            if (!goodPackage)
                 return null;
 
             return _buffer;
@@ -164,7 +160,7 @@ namespace ZalviRa
         protected override bool GetResponse(int responseSize)
         {
             int bytesReceived = 0;
-            int milliSeconds = 20000;
+            int timeout = 20000;
             Stopwatch sw = new Stopwatch();
             sw.Reset();
             sw.Start();
@@ -180,9 +176,9 @@ namespace ZalviRa
             // Block reads via GetFunction202XPackage wait 3 s instead of 20 s; this matches the
             // direct caller's name.
             if (new StackFrame(1).GetMethod().ToString().Contains("GetFunction202XPackage"))
-                milliSeconds = 3000;
+                timeout = 3000;
 
-            while (sw.ElapsedMilliseconds < milliSeconds)
+            while (sw.ElapsedMilliseconds < timeout)
             {
                 if (Program.AbortingOperation.WaitOne(0, false))
                     break;
@@ -218,11 +214,10 @@ namespace ZalviRa
         protected override bool GSMGetResponseAfterWait()
         {
             int bytesReceived = 0;
-            bool goodPackage = false;
             Stopwatch sw = new Stopwatch();
             sw.Start();
             byte[] bytes = new Byte[256];
-            while (sw.ElapsedMilliseconds < 5000)
+            while (sw.ElapsedMilliseconds < (int)GsmTimeout.COMMAND_WAIT)
             {
                 if (Program.AbortingOperation.WaitOne(0, false))
                     break;
@@ -241,8 +236,7 @@ namespace ZalviRa
             sw.Stop();
             for (int i = 0; i < bytesReceived; i++) _buffer.Add(bytes[i]);
 
-            goodPackage = true;
-            return goodPackage;
+            return true;
         }
 
 
@@ -358,16 +352,15 @@ namespace ZalviRa
         /// Sends a 40-byte block: own number padded with zeros in bytes 0–19, modem number from
         /// byte 20. Numbers longer than 20 characters overflow into the next field or throw.
         /// </summary>
-        public AnswerByServer SendNumbersAndStayConnection(string ownnumber, string modemnumber)
+        public AnswerByServer SendNumbersAndStayConnection(string ownNumber, string modemNumber)
         {
             Byte[] bytes = new Byte[256];
             Byte[] numbersFill = new Byte[40];
 
-            Byte[] numbers = Encoding.ASCII.GetBytes(ownnumber);
-            int maxSize = numbers.Length;
-            for (int i = 0; i < maxSize; i++)
+            Byte[] numbers = Encoding.ASCII.GetBytes(ownNumber);
+            for (int i = 0; i < numbers.Length; i++)
                 numbersFill[i] = numbers[i];
-            numbers = Encoding.ASCII.GetBytes(modemnumber);
+            numbers = Encoding.ASCII.GetBytes(modemNumber);
             for (int i = 0; i < numbers.Length; i++)
                 numbersFill[20 + i] = numbers[i];
 
@@ -377,22 +370,21 @@ namespace ZalviRa
                 _socket.Send(numbersFill);
                 sw.Start();
 
-                // Waits up to 60 seconds for the server to dial and report, the same as
-                // MODEM_RING_RESPONSE.
-                while (sw.ElapsedMilliseconds < 60*1000)
+                // Waits up to MODEM_RING_RESPONSE (60 seconds) for the server to dial and report.
+                while (sw.ElapsedMilliseconds < (int)GsmTimeout.MODEM_RING_RESPONSE)
                 {
                     if (Program.AbortingOperation.WaitOne(0, false))
                         break;
                     while (_socket.Available > 0)
                     {
-                        int byteReceived = _socket.Receive(bytes);
+                        int bytesReceived = _socket.Receive(bytes);
                         try
                         {
                             // The server replies with an AnswerByServer name as ASCII text,
                             // matched case-insensitively; unknown text gives NOANSWER.
                             return (AnswerByServer)
                                 Enum.Parse(typeof(AnswerByServer),
-                                Encoding.ASCII.GetString(bytes).Substring(0, byteReceived), true);
+                                Encoding.ASCII.GetString(bytes).Substring(0, bytesReceived), true);
                         }
                         catch
                         {
@@ -462,10 +454,10 @@ namespace ZalviRa
             package[4] = 0;
             package[5] = 5;
             package[6] = address;
-            package[7] = (byte)43;
-            package[8] = (byte)14;
-            package[9] = (byte)1;
-            package[10] = (byte)0;
+            package[7] = 43;
+            package[8] = 14;
+            package[9] = 1;
+            package[10] = 0;
             Write(package.Bytes, package.PackageSize);
         }
 
@@ -482,10 +474,10 @@ namespace ZalviRa
             package[4] = 0;
             package[5] = 5;
             package[6] = address;
-            package[7] = (byte)43;
-            package[8] = (byte)14;
-            package[9] = (byte)3;
-            package[10] = (byte)128;
+            package[7] = 43;
+            package[8] = 14;
+            package[9] = 3;
+            package[10] = 128;
             Write(package.Bytes, package.PackageSize);
         }
 
@@ -502,10 +494,10 @@ namespace ZalviRa
             package[4] = 0;
             package[5] = 5;
             package[6] = address;
-            package[7] = (byte)43;
-            package[8] = (byte)14;
-            package[9] = (byte)3;
-            package[10] = (byte)144;
+            package[7] = 43;
+            package[8] = 14;
+            package[9] = 3;
+            package[10] = 144;
             Write(package.Bytes, package.PackageSize);
         }
 
