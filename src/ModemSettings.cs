@@ -16,7 +16,7 @@ namespace ZalviRa
     ///   1..3     time of the last chronology read, one byte each: Data[2..7] = ss mm hh DD MM YY
     ///   4        AdrKeep            5   RamStat (shown as a number)
     ///   6        CallStat bits: 0 input 1, 1 input 2, 2 mains off, 3 mains on, 4 timer
-    ///   7        Status bits: 0 flash error (isFlashError), 1 SIM 1, 2 SIM 2, 3 no GSM network
+    ///   7        Status bits: 0 flash error (IsFlashError), 1 SIM 1, 2 SIM 2, 3 no GSM network
     ///   8        status bits (0x10 archive packed, ModemStatusForm)      9   Balance, signed
     ///   26       VPoInt             27  GetCompatCode     28  IdNum
     ///   31, 32   Ubat, Uext, hundredths of a volt
@@ -207,7 +207,7 @@ namespace ZalviRa
         public string RamStat => Reg(5).ToString();
         public string[] CallStat => Flags(6, CallReasons);
         public string[] Status => Flags(7, StatusTexts);
-        public bool isFlashError => Bit(7, 0);
+        public bool IsFlashError => Bit(7, 0);
         public int Balance => (short)Reg(9);
 
         public string[] DigIn
@@ -421,7 +421,7 @@ namespace ZalviRa
         public void SetRbGprs110(bool isChecked) => SetEdge(13, 1, true, isChecked);
         public string GetSendIn1Actions() => Item(Actions, Data[36]);
         public void SetSendIn1Actions(int index) => SetCode(36, index);
-        public bool GetCbGprsOut2() => Bit(13, 2);
+        public bool GetCbGPRSOut2() => Bit(13, 2);
         public void SetCbGPRSOut2(bool on) => SetBit(13, 2, on);
         public bool GetRbGprs201() => !Bit(13, 3);
         public void SetRbGprs201(bool isChecked) => SetEdge(13, 3, false, isChecked);

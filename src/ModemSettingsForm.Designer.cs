@@ -446,7 +446,7 @@ namespace ZalviRa
             this.tbControlledStationID.Size = new System.Drawing.Size(180, 20);
             this.tbControlledStationID.TabIndex = 1;
             this.tbControlledStationID.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
-            this.tbControlledStationID.TextChanged += new System.EventHandler(this.tbControlledStationID_Validating);
+            this.tbControlledStationID.TextChanged += new System.EventHandler(this.tbControlledStationID_TextChanged);
             // 
             // tbWhitelistEdit
             // 

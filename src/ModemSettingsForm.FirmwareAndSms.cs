@@ -720,7 +720,7 @@ namespace ZalviRa
                 Common.ArchiveOfPhones.Remove(number);
                 modemPhone.Items.Remove(number);
 
-                tbModemDescription_Validating(sender as Control);
+                ValidatePhoneNumber(sender as Control);
             }
             else
             {

@@ -94,7 +94,7 @@ using System.Windows.Forms;
             this.tbModemVersion.Text = this.ModemData.VPoInt >= 404 ? $"{this.ModemData.VPo} ({this._data.GetCompatCode()})" : this.ModemData.VPo;
             this.lbInformation.Items.Clear();
             this.lbInformation.Items.AddRange(this.ModemData.Status);
-            this.lbInformation.BackColor = this.ModemData.isFlashError ? Color.LightCoral : SystemColors.Window;
+            this.lbInformation.BackColor = this.ModemData.IsFlashError ? Color.LightCoral : SystemColors.Window;
             this.tbModemID.Text = this.ModemData.IdNum;
             if (fromModem)
             {
@@ -161,7 +161,7 @@ using System.Windows.Forms;
             this.rbP2_2_10_start.Checked = this.ModemData.GetRbP2210Start();
             this.tbPhone2.Text = this.ModemData.GetPhone2();
             this.cbGPRSOut1.Checked = this.ModemData.GetCbGPRSOut1();
-            this.cbGPRSOut2.Checked = this.ModemData.GetCbGprsOut2();
+            this.cbGPRSOut2.Checked = this.ModemData.GetCbGPRSOut2();
             this.cbGPRS_OFF.Checked = this.ModemData.GetCbGprsOff();
             this.cbGPRS_ON.Checked = this.ModemData.GetCbGprsOn();
             this.cbGPRS_SentByTimer.Checked = this.ModemData.GetCbGprsSentByTimer();

@@ -52,7 +52,7 @@ namespace ZalviRa
                         inactionWorker.CancelAsync();
                         while (!resetEvent.WaitOne(50)) Application.DoEvents();
                     }
-                    if (_isConnectedToCSD && (modemPhone.Text != phone_prev) && !_isServer)
+                    if (_isConnectedToCSD && (modemPhone.Text != _connectedPhone) && !_isServer)
                     {
                         try
                         {
@@ -112,7 +112,7 @@ namespace ZalviRa
                         if (!_isAdjuster)
                             _isConnectedToCSD = cbDisconnect.Checked;
                         btDisconnect.Visible = _isConnectedToCSD;
-                        phone_prev = modemPhone.Text;
+                        _connectedPhone = modemPhone.Text;
                     }
                     else
                         throw new Exception(@"Параметры модема не получены! Попробуйте снова.");
@@ -224,9 +224,9 @@ namespace ZalviRa
                             _data.SetInternalTemp(ModemData.InternalTemp);
                         ModemData = (ModemSettings)_data.Clone();
                         UpdatePanelElements();
-                        update = true;
+                        _skipNextDial = true;
                         btUpdate_Click(null, null);
-                        update = false;
+                        _skipNextDial = false;
                     }
                     else
                         throw new Exception(@"Параметры модема не сохранены! Попробуйте снова.");
@@ -423,13 +423,13 @@ namespace ZalviRa
         /// <param name="e">Параметры события</param>
         private void modemPhone_TextChanged(object sender, EventArgs e)
         {
-            tbModemDescription_Validating(sender as Control);
+            ValidatePhoneNumber(sender as Control);
         }
         /// <summary>
         /// Метод проверки номера
         /// </summary>
         /// <param name="tb">Поле с проверяемым номером</param>
-        private void tbModemDescription_Validating(Control tb)
+        private void ValidatePhoneNumber(Control tb)
         {
             if (null == tb)
                 return;
@@ -463,7 +463,7 @@ namespace ZalviRa
         /// </summary>
         /// <param name="sender">Объект, инициализирующий событие</param>
         /// <param name="e">Параметры события</param>
-        private void tbControlledStationID_Validating(object sender, EventArgs e)
+        private void tbControlledStationID_TextChanged(object sender, EventArgs e)
         {
             TextBox tb = sender as TextBox;
             if (tb == null)

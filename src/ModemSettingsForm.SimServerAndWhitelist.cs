@@ -284,7 +284,7 @@ namespace ZalviRa
 
         private void ownPhone_TextChanged(object sender, EventArgs e)
         {
-            tbModemDescription_Validating(sender as Control);
+            ValidatePhoneNumber(sender as Control);
         }
 
         /// <summary>
@@ -372,7 +372,7 @@ namespace ZalviRa
                 modemPhoneServer.Items.Remove(phone);
                 // The text is revalidated because the removed number may have been the current
                 // entry.
-                tbModemDescription_Validating(sender as Control);
+                ValidatePhoneNumber(sender as Control);
             }
             else
                 e.Handled = true;
@@ -427,7 +427,7 @@ namespace ZalviRa
             {
                 Common.ArchiveOfPhones.Remove(phone);
                 ownPhone.Items.Remove(phone);
-                tbModemDescription_Validating(sender as Control);
+                ValidatePhoneNumber(sender as Control);
             }
             else
                 e.Handled = true;
@@ -707,7 +707,7 @@ namespace ZalviRa
 
                     // If the user changed the phone number since the last call, the old session is
                     // dropped first so the new number is dialled instead of reusing the open call.
-                    if (_isConnectedToCSD && modemPhone.Text != phone_prev && !_isServer)
+                    if (_isConnectedToCSD && modemPhone.Text != _connectedPhone && !_isServer)
                     {
                         try
                         {
@@ -746,7 +746,7 @@ namespace ZalviRa
 
                     }
                     btDisconnect.Visible = _isConnectedToCSD;
-                    phone_prev = modemPhone.Text;
+                    _connectedPhone = modemPhone.Text;
                     if (
                         MessageBox.Show(
                             "Считать сжатую хронологию?",
@@ -788,7 +788,7 @@ namespace ZalviRa
                                 _isConnectedToCSD = true;
                             }
                             btDisconnect.Visible = _isConnectedToCSD;
-                            phone_prev = modemPhone.Text;
+                            _connectedPhone = modemPhone.Text;
                         }
                         else
                             throw new Exception("Журнал событий не получен! Попробуйте снова.");
@@ -820,7 +820,7 @@ namespace ZalviRa
                                 _isConnectedToCSD = true;
                             }
                             btDisconnect.Visible = _isConnectedToCSD;
-                            phone_prev = modemPhone.Text;
+                            _connectedPhone = modemPhone.Text;
                         }
                         else
                             throw new Exception("Журнал событий не получен! Попробуйте снова.");

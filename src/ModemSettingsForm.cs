@@ -10,14 +10,14 @@ namespace ZalviRa {
         public ModemSettings ModemData = new ModemSettings();
         private bool isSMSTabSelected;
         private ModemSettings _data;
-        string phone_prev;
+        string _connectedPhone;
         private readonly List<Control> _errorControls;
         private bool _isAdjuster;
         private bool _isServer;
         private readonly bool _isShowAll;
         private bool _isConnectedToServer;
         private bool _isConnectedToCSD;
-        bool update = false;
+        bool _skipNextDial = false;
 
         private string _headerText;
 
@@ -296,12 +296,12 @@ namespace ZalviRa {
         #region TryDial
 
         /// <summary>
-        /// Returns true without dialing when the update flag is set, and clears the flag so the
+        /// Returns true without dialing when _skipNextDial is set, and clears the flag so the
         /// next call dials again. The flag is a one-shot bypass, not a connection state.
         /// </summary>
         public bool TryDial() {
-            if (update) {
-                update = false; return true;
+            if (_skipNextDial) {
+                _skipNextDial = false; return true;
             }
             ModemStatusForm status;
             // Keeps asking until a connection succeeds or the user declines. Answering anything
@@ -396,9 +396,9 @@ namespace ZalviRa {
                 modemPhone.SelectedIndex = 0;
                 modemPhoneServer.SelectedIndex = 0;
                 ownPhone.SelectedIndex = 0;
-                this.tbModemDescription_Validating(modemPhone);
-                this.tbModemDescription_Validating(modemPhoneServer);
-                this.tbModemDescription_Validating(ownPhone);
+                this.ValidatePhoneNumber(modemPhone);
+                this.ValidatePhoneNumber(modemPhoneServer);
+                this.ValidatePhoneNumber(ownPhone);
             }
             // Sets the Apply button state once the initial selections and validation are done, so
             // it reflects the loaded values.
