@@ -169,9 +169,6 @@ namespace ZalviRa
             this(port, modemphone, ownphone, baudrate, isServer)
         {
             _action = action;
-            // The operation starts as soon as the window is built. Fields it uses must be set
-            // before this call.
-            worker.RunWorkerAsync();
         }
 
         /// <summary>
@@ -189,7 +186,6 @@ namespace ZalviRa
         {
             _action = action;
             _firmware = firmware;
-            worker.RunWorkerAsync();
         }
 
         /// <summary>
@@ -210,7 +206,6 @@ namespace ZalviRa
                 Data = (byte[]) array.Clone();
             }
             _action = action;
-            worker.RunWorkerAsync();
         }
 
         /// <summary>
@@ -225,8 +220,6 @@ namespace ZalviRa
             this(phone, port, baudrate, is2G)
         {
             _action = action;
-            // The worker starts immediately, so _action must be assigned first.
-            worker.RunWorkerAsync();
         }
 
         /// <summary>
@@ -243,8 +236,6 @@ namespace ZalviRa
         {
             _action = action;
             _adjuster = adjuster;
-
-            worker.RunWorkerAsync();
         }
 
         /// <summary>
@@ -263,8 +254,6 @@ namespace ZalviRa
             _firmware = firmware;
             _action = action;
             _adjuster = adjuster;
-
-            worker.RunWorkerAsync();
         }
 
         /// <summary>
@@ -285,8 +274,6 @@ namespace ZalviRa
             Text = "Отправка SMS...";
             _action = action;
             _listOfSms = listOfSms;
-
-            worker.RunWorkerAsync();
         }
 
         /// <summary>
@@ -308,8 +295,6 @@ namespace ZalviRa
                 Data = (byte[]) array.Clone();
             }
             _action = action;
-
-            worker.RunWorkerAsync();
         }
 
         /// <summary>
@@ -331,7 +316,17 @@ namespace ZalviRa
             }
             _adjuster = adjuster;
             _action = action;
+        }
 
+        /// <summary>
+        /// Запуск операции при первом показе окна.
+        /// </summary>
+        /// <param name="e">Аргументы события</param>
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            // The operation starts only once the window is shown, so a message box it opens is not
+            // disabled by this modal window.
             worker.RunWorkerAsync();
         }
 
